@@ -1,0 +1,245 @@
+using Zalrimex.Core.Classes.Spartan_BR_History;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Services.Spartan_BR_History;
+using oAuth.WebAPI.Consumer;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using System.Web;
+using System.Web.Http;
+using System.Web.Http.Description;
+using System.Web.Script.Serialization;
+
+namespace Zalrimex.WebApi.Controllers
+{
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_BR_HistoryController : BaseApiController
+    {
+        #region Constructors, Service Declaration
+        private ISpartan_BR_HistoryService service;
+		public string baseApi;
+
+        public static string ApiControllerUrl { get; set; }
+
+        public Spartan_BR_HistoryController(ISpartan_BR_HistoryService service)
+        {
+            this.service = service;
+            baseApi = ConfigurationManager.AppSettings["DBBaseURL"].ToString();
+            ApiControllerUrl = "api/Spartan_BR_History";
+        }
+
+        #endregion
+
+
+        #region API Functions
+
+        [Authorize]
+        // Get a single Spartan_BR_History by Id /api/Spartan_BR_History
+        public HttpResponseMessage Get(int id)
+        {
+            var Spartan_BR_History = service.GetByKey(id, false);
+
+            return Request.CreateResponse(HttpStatusCode.OK, Spartan_BR_History, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        // Get all Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage GetAll()
+        {
+            var Spartan_BR_Historys = service.SelAll(false);
+            return Request.CreateResponse(HttpStatusCode.OK, Spartan_BR_Historys, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        // Get all Spartan_BR_History /api/Spartan_BR_History
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            var Spartan_BR_Historys = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            Spartan_BR_Historys.RowCount = service.ListaSelAllCount(where);
+            return Request.CreateResponse(HttpStatusCode.OK, Spartan_BR_Historys, Configuration.Formatters.JsonFormatter);
+        }
+
+		[Authorize]
+        // Get all Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage GetAllComplete()
+        {
+            var Spartan_BR_Historys = service.SelAllComplete(false);
+
+            return Request.CreateResponse(HttpStatusCode.OK, Spartan_BR_Historys, Configuration.Formatters.JsonFormatter);
+        }
+
+		[Authorize]
+        // Get all Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            var Spartan_BR_Historys = service.SelAll(false, where, order);
+            return Request.CreateResponse(HttpStatusCode.OK, Spartan_BR_Historys, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        
+        // insert a new Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage Post(Spartan_BR_History varSpartan_BR_History)
+        {
+            if (ModelState.IsValid)
+            {
+                string strReturn = "-1";
+                try
+                {
+                    strReturn = Convert.ToString(service.Insert(varSpartan_BR_History));
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, strReturn, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+        }
+
+		[Authorize]
+		[HttpPut]
+        // update a new Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage Put(int id, Spartan_BR_History varSpartan_BR_History)
+        {
+            if (ModelState.IsValid && id == varSpartan_BR_History.Key_History)
+            {
+                string strReturn = "-1";
+                try
+                {
+                    strReturn = Convert.ToString(service.Update(varSpartan_BR_History));
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, strReturn, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+        }
+        #endregion
+
+        #region Tunnel API Functions
+		[HttpGet]
+        // Get all Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage GetAllTunnel(string user, string password )
+        {
+            var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
+
+            WebClient wc = new WebClient();
+            wc.Headers = authHeaders;
+            var RetValue = wc.DownloadString(baseApi + ApiControllerUrl + "/GetAll");
+
+            JavaScriptSerializer js = new JavaScriptSerializer();
+            var obj = js.Deserialize<List<Spartan_BR_History>>(RetValue);
+
+            return Request.CreateResponse(HttpStatusCode.OK, obj, Configuration.Formatters.JsonFormatter);
+        }
+
+		// Get Spartan_BR_History by Id /api/Spartan_BR_History
+		[HttpGet]
+        public HttpResponseMessage GetTunnel(int id, string user, string password)
+        {
+            var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
+
+            WebClient wc = new WebClient();
+            wc.Headers = authHeaders;
+            var RetValue = wc.DownloadString(baseApi + ApiControllerUrl + "/Get?id=" + id);
+
+            JavaScriptSerializer js = new JavaScriptSerializer();
+            var obj = js.Deserialize<Spartan_BR_History>(RetValue);
+
+            return Request.CreateResponse(HttpStatusCode.OK, obj, Configuration.Formatters.JsonFormatter);
+
+        }
+		
+		// Get Spartan_BR_History by Start Row and Max Rows
+		[HttpGet]
+        public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
+        {
+            
+            System.Net.WebClient myWebClient = new System.Net.WebClient();
+            var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
+            myWebClient.Headers = authHeaders;
+            myWebClient.Encoding = System.Text.Encoding.UTF8;
+            string Retorno =
+            myWebClient.DownloadString(
+              baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +(string.IsNullOrEmpty(Where) ? "" :"&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" :"&Order=" + Order));
+
+            var response = new HttpResponseMessage(HttpStatusCode.OK)
+            {
+                Content = new StringContent(Retorno, Encoding.UTF8, "text/plain")
+            };
+
+            return response;
+        }
+
+		[HttpPost]
+        // insert a new Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage PostTunnel(Spartan_BR_History emp, string user, string password)
+        {
+            var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
+
+            WebClient client = new WebClient();
+            client.Headers = (WebHeaderCollection)authHeaders;
+            client.Headers[HttpRequestHeader.ContentType] = "application/json";
+
+            JavaScriptSerializer js = new JavaScriptSerializer();
+            var obj = js.Serialize(emp);
+
+            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Post"), "POST", obj);
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+		[HttpPut]
+        // update a new Spartan_BR_History /api/Spartan_BR_History
+        public HttpResponseMessage PutTunnel(Spartan_BR_History emp, string user, string password)
+        {
+            var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
+
+            WebClient client = new WebClient();
+            client.Headers = (WebHeaderCollection)authHeaders;
+            client.Headers[HttpRequestHeader.ContentType] = "application/json";
+
+            JavaScriptSerializer js = new JavaScriptSerializer();
+            var obj = js.Serialize(emp);
+
+            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Put?Id=" + emp.Key_History), "PUT", obj);
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+            
+        }
+
+        [HttpDelete]
+        public HttpResponseMessage DeleteTunnel(int id, string user, string password)
+        {
+            var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
+
+            WebClient client = new WebClient();
+            client.Headers = (WebHeaderCollection)authHeaders;
+            client.Headers[HttpRequestHeader.ContentType] = "application/json";
+
+            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+
+        }
+        
+        #endregion
+    }
+}

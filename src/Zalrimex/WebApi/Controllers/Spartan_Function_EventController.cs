@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Http;
+using System.Net.Http;
+using System.Net;
+using Zalrimex.Services.Spartan_Function_Event;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Core.Classes.Spartan_Function_Event;
+using System.Web.Http.Description;
+
+namespace Zalrimex.WebApi.Controllers
+{
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_Function_EventController : BaseApiController
+    {
+        private ISpartan_Function_EventService service;
+
+        public Spartan_Function_EventController(ISpartan_Function_EventService service)
+        {
+            this.service = service;
+        }
+
+        [Authorize]
+        public HttpResponseMessage Get(short id)
+        {
+            Spartan_Function_Event varSpartan_Function_Event = service.GetByKey(id, false);
+            return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Event, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize()]
+        public HttpResponseMessage GetAll()
+        {
+            IList<Spartan_Function_Event> varSpartan_Function_Event = service.SelAll(false);
+            return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Event, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpGet()]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {  
+            Spartan_Function_EventPagingModel model = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            model.RowCount = service.ListaSelAllCount(where);
+            return this.Request.CreateResponse(HttpStatusCode.OK, model, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize()]
+        public HttpResponseMessage GetAllComplete()
+        {
+            IList<Spartan_Function_Event> varSpartan_Function_Event = service.SelAllComplete(false);
+            return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Event, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize()]
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            IList<Spartan_Function_Event> varSpartan_Function_Event = service.SelAll(false, where, order);
+            return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Event, Configuration.Formatters.JsonFormatter);
+        }
+
+        public HttpResponseMessage Post(Spartan_Function_Event varSpartan_Function_Event)
+        {
+            if (ModelState.IsValid)
+            {
+                int result = -1;
+
+                try
+                {
+                    result = service.Insert(varSpartan_Function_Event);
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errorss = from v in ModelState.Values
+                              from error in v.Errors
+                              select error.ErrorMessage;
+
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errorss);
+            }
+        }
+
+        [System.Web.Http.HttpPut]
+        public HttpResponseMessage Put(short id, Spartan_Function_Event varSpartan_Function_Event)
+        {
+            if (ModelState.IsValid && id == varSpartan_Function_Event.Function_Event_Id)
+            {
+                int result = -1;
+
+                try
+                {
+                    result = service.Update(varSpartan_Function_Event);
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errorss = from v in ModelState.Values
+                              from error in v.Errors
+                              select error.ErrorMessage;
+
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errorss);
+            }
+        }
+    }
+}

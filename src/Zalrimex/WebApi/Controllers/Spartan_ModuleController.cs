@@ -1,0 +1,115 @@
+using Zalrimex.Core.Classes.Spartan_Module;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Services.Spartan_Module;
+using Zalrimex.WebApi;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+using System.Web.Http.Description;
+using Zalrimex.WebApi.Controllers;
+
+namespace Zalrimex.WebApi.Controllers
+{
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_ModuleController : BaseApiController
+    {
+        private ISpartan_ModuleService service;
+        public Spartan_ModuleController(ISpartan_ModuleService service) {
+            this.service = service;
+        }
+        [Authorize]
+        public System.Net.Http.HttpResponseMessage Get(short id)
+        {
+
+            var itemObj = service.GetByKey(id);
+            return Request.CreateResponse(HttpStatusCode.OK, itemObj, Configuration.Formatters.JsonFormatter);
+        }
+        [Authorize]
+
+        public HttpResponseMessage GetAll()
+        {
+            var itemObj = service.SelAll();
+            return Request.CreateResponse(HttpStatusCode.OK, itemObj, Configuration.Formatters.JsonFormatter);
+        }
+
+        [System.Web.Http.HttpGet]
+        public System.Net.Http.HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            Spartan_ModulePagingModel itemObj = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            itemObj.RowCount = service.ListaSelAllCount(where);
+            return Request.CreateResponse(HttpStatusCode.OK, itemObj, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+
+        public HttpResponseMessage GetAllComplete()
+        {
+            var itemObj = service.SelAllComplete();
+            return Request.CreateResponse(HttpStatusCode.OK, itemObj, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            var itemObj = service.SelAll(where: where, order: order);
+            return Request.CreateResponse(HttpStatusCode.OK, itemObj, Configuration.Formatters.JsonFormatter);
+        }
+
+        public HttpResponseMessage Post(Spartan_Module varSpartan_Module)
+        {
+            if (ModelState.IsValid)
+            {
+
+                int result = -1;
+                try
+                {
+                    result = service.Insert(varSpartan_Module);
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+
+            }
+            else
+            {
+
+                var message = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, message);
+
+            }
+
+        }
+
+        [System.Web.Http.HttpPut]
+        public HttpResponseMessage Put(short id, Spartan_Module varSpartan_Module )
+        {
+            if (ModelState.IsValid && id == varSpartan_Module.Module_Id)
+            {
+
+                int result = -1;
+                try
+                {
+                    result = service.Update(varSpartan_Module);
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+
+            }
+            else
+            {
+                var message = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, message);
+
+            }
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using Zalrimex.Services.Spartan_Object_Characteristic;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Core.Classes.Spartan_Object_Characteristic;
+using System.Web.Http.Description;
+
+namespace Zalrimex.WebApi.Controllers
+{
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_Object_CharacteristicController : BaseApiController
+    {
+        ISpartan_Object_CharacteristicService service;
+
+        public Spartan_Object_CharacteristicController(ISpartan_Object_CharacteristicService service)
+        {
+            this.service = service;
+        }
+
+        [Authorize]
+        public HttpResponseMessage Get(Int16 id)
+        {
+            Spartan_Object_Characteristic Spartan_Object_Characteristic = service.GetByKey(id, false);
+
+            return Request.CreateResponse(HttpStatusCode.OK, Spartan_Object_Characteristic, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAll()
+        {
+            IList<Spartan_Object_Characteristic> lstSpartan_Object_Characteristic = service.SelAll(false);
+
+            return Request.CreateResponse(HttpStatusCode.OK, lstSpartan_Object_Characteristic, Configuration.Formatters.JsonFormatter);
+
+        }
+
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            Spartan_Object_CharacteristicPagingModel clsSpartan_Object_CharacteristicPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            clsSpartan_Object_CharacteristicPagingModel.RowCount = service.ListaSelAllCount(where);
+
+            return Request.CreateResponse(HttpStatusCode.OK, clsSpartan_Object_CharacteristicPagingModel, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAllComplete()
+        {
+            IList<Spartan_Object_Characteristic> lstSpartan_Object_Characteristic = service.SelAllComplete(false);
+
+            return Request.CreateResponse(HttpStatusCode.OK, lstSpartan_Object_Characteristic, Configuration.Formatters.JsonFormatter);
+
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            IList<Spartan_Object_Characteristic> lstSpartan_Object_Characteristic = service.SelAll(false, where, order);
+
+            return Request.CreateResponse(HttpStatusCode.OK, lstSpartan_Object_Characteristic, Configuration.Formatters.JsonFormatter);
+
+        }
+
+        public HttpResponseMessage Post(Spartan_Object_Characteristic varSpartan_Object_Characteristic)
+        {
+            if (ModelState.IsValid)
+            {
+                int id = -1;
+
+                try
+                {
+                    id = service.Insert(varSpartan_Object_Characteristic);
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, id, Configuration.Formatters.JsonFormatter);
+            }
+            var errorList = (from item in ModelState.Values
+                             from error in item.Errors
+                             select error.ErrorMessage);
+            return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+        }
+
+        [HttpPut]
+        public HttpResponseMessage Put(Int16 id, Spartan_Object_Characteristic varSpartan_Object_Characteristic)
+        {
+            if (ModelState.IsValid && id == varSpartan_Object_Characteristic.Object_Characteristc_Id)
+            {
+                int numRowsAffected = -1;
+
+                try
+                {
+                    numRowsAffected = service.Update(varSpartan_Object_Characteristic);
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, numRowsAffected, Configuration.Formatters.JsonFormatter);
+            }
+            var errorList = (from item in ModelState.Values
+                             from error in item.Errors
+                             select error.ErrorMessage);
+            return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+
+        }
+
+    }
+}

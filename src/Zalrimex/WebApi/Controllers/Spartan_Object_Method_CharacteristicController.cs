@@ -1,0 +1,158 @@
+#region
+
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.Http.Description;
+using Zalrimex.Core.Classes.Spartan_Object_Method_Characteristic;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Services.Spartan_Object_Method_Characteristic;
+
+#endregion
+
+namespace Zalrimex.WebApi.Controllers
+{
+    /// <summary>
+    ///     Zalrimex.Core.Classes.Spartan_Object_Method_Characteristic Controller class
+    /// </summary>
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_Object_Method_CharacteristicController : BaseApiController
+    {
+        private readonly ISpartan_Object_Method_CharacteristicService service;
+
+        /// <summary>
+        ///     Constructor
+        /// </summary>
+        /// <param name="service">Spartan_Object_Method_CharacteristicService object</param>
+        public Spartan_Object_Method_CharacteristicController(
+            ISpartan_Object_Method_CharacteristicService service)
+        {
+            this.service = service;
+        }
+
+
+        /// <summary>
+        ///     Method to return a given Spartan_Object_Method_Characteristic
+        /// </summary>
+
+        [Authorize]
+        public HttpResponseMessage Get(int id)
+        {
+            Spartan_Object_Method_Characteristic varSpartan_Object_Method_Characteristic = service.GetByKey(id);
+
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Object_Method_Characteristic,
+                Configuration.Formatters.JsonFormatter);
+        }
+
+        /// <summary>
+        ///     Method to return all Spartan_Object_Method_Characteristic objects as an IEnumerable
+        /// </summary>
+        /// <returns>IEnumerable with Spartan_Object_Method_Characteristic objects</returns>
+
+        [Authorize]
+        public HttpResponseMessage GetAll()
+        {
+            var IEnumeradorZalrimex_Object_Method_Characteristic = service.SelAll();
+
+            return Request.CreateResponse(HttpStatusCode.OK, IEnumeradorZalrimex_Object_Method_Characteristic,
+                Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order ="")
+        {
+            Spartan_Object_Method_CharacteristicPagingModel varSpartan_Object_Method_CharacteristicPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            varSpartan_Object_Method_CharacteristicPagingModel.RowCount = service.ListaSelAllCount(where);
+            return Request.CreateResponse(HttpStatusCode.OK,varSpartan_Object_Method_CharacteristicPagingModel,
+                Configuration.Formatters.JsonFormatter);
+        }
+
+        /// <summary>
+        ///     Method to return all complete Spartan_Object_Method_Characteristic objects as an IEnumerable
+        /// </summary>
+        /// <returns>IEnumerable with Spartan_Object_Method_Characteristic objects</returns>
+
+        [Authorize]
+        public HttpResponseMessage GetAllComplete()
+        {
+            var IEnumeradorZalrimex_Object_Method_Characteristic = service.SelAllComplete();
+
+            return Request.CreateResponse(HttpStatusCode.OK, IEnumeradorZalrimex_Object_Method_Characteristic,
+                Configuration.Formatters.JsonFormatter);
+        }
+
+
+        /// <summary>
+        ///     Method to return filtered and ordered Spartan_Object_Method_Characteristic objects as an IEnumerable
+        /// </summary>
+        /// <returns>IEnumerable with Spartan_Object_Method_Characteristic objects</returns>
+
+        [Authorize]
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            var IEnumerator = service.SelAll(where: where, order: order);
+
+            return Request.CreateResponse(HttpStatusCode.OK, IEnumerator,
+                Configuration.Formatters.JsonFormatter);
+        }
+
+        /// <summary>
+        ///     Method to post a new Zalrimex.Core.Classes.Spartan_Object_Method_Characteristic object
+        /// </summary>
+        /// <param name="varSpartan_Object_Method_Characteristic">Service model Spartan_Object_Method_Characteristic</param>
+        /// <returns>Response with status and the new id</returns>
+        public HttpResponseMessage Post(Spartan_Object_Method_Characteristic varSpartan_Object_Method_Characteristic)
+        {
+            if (ModelState.IsValid)
+            {
+                var id = -1;
+                try
+                {
+                    id = service.Insert(varSpartan_Object_Method_Characteristic);
+                }
+                catch (ServiceException se)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, id,
+                    Configuration.Formatters.JsonFormatter);
+            }
+
+            var errors = from v in ModelState.Values from error in v.Errors select error.ErrorMessage;
+
+            return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+
+        /// <summary>
+        ///     Method to put a Zalrimex.Core.Classes.Spartan_Object_Method_Characteristic
+        /// </summary>
+        /// <param name="varSpartan_Object_Method_Characteristic">Service model Spartan_Object_Method_Characteristic</param>
+        /// <returns>Response with status and the update result</returns>
+        [HttpPut]
+        public HttpResponseMessage Put(int id, Spartan_Object_Method_Characteristic varSpartan_Object_Method_Characteristic)
+        {
+            if (ModelState.IsValid && id == varSpartan_Object_Method_Characteristic.Object_Method_Characteristic_Id)
+            {
+                var id2 = -1;
+                try
+                {
+                    id2 = service.Update(varSpartan_Object_Method_Characteristic);
+                }
+                catch (ServiceException se)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, id2,
+                    Configuration.Formatters.JsonFormatter);
+            }
+
+            var errors = from v in ModelState.Values from error in v.Errors select error.ErrorMessage;
+
+            return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Web;
+using System.Web.Http;
+using oAuth.WebAPI.Consumer;
+using System.Web.Script.Serialization;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Core.Classes.Spartan_Report_Fields_Detail;
+using Zalrimex.Services.Spartan_Report_Fields_Detail;
+
+namespace Zalrimex.WebApi.Controllers
+{
+    using System.Web.Http.Description;
+
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_Report_Fields_DetailController : BaseApiController
+    {
+        private ISpartan_Report_Fields_DetailService service;
+        public string baseApi;
+        public static string ApiControllerUrl { get; set; }
+
+        public Spartan_Report_Fields_DetailController(ISpartan_Report_Fields_DetailService service)
+        {
+            this.service = service;
+            baseApi = ConfigurationManager.AppSettings["DBBaseURL"].ToString();
+            ApiControllerUrl = "api/Spartan_Report_Fields_Detail";
+        }
+
+        [Authorize]
+        public HttpResponseMessage Get(int id)
+        {
+            Spartan_Report_Fields_Detail varSpartan_Report_Fields_Detail = service.GetByKey(id, false);
+            return Request.CreateResponse<Spartan_Report_Fields_Detail>(HttpStatusCode.OK, varSpartan_Report_Fields_Detail, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAll()
+        {
+            IList<Spartan_Report_Fields_Detail> reportSpartan_Report_Fields_Detaillist = service.SelAll(false);
+            return Request.CreateResponse<IList<Spartan_Report_Fields_Detail>>(HttpStatusCode.OK, reportSpartan_Report_Fields_Detaillist, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            Spartan_Report_Fields_DetailPagingModel obj = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+
+            obj.RowCount = service.ListaSelAllCount(where);
+
+            return Request.CreateResponse<Spartan_Report_Fields_DetailPagingModel>(HttpStatusCode.OK, obj, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAllComplete()
+        {
+            IList<Spartan_Report_Fields_Detail> reportSpartan_Report_Fields_Detaillist = service.SelAllComplete(false);
+            return Request.CreateResponse<IList<Spartan_Report_Fields_Detail>>(HttpStatusCode.OK, reportSpartan_Report_Fields_Detaillist, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            IList<Spartan_Report_Fields_Detail> reportSpartan_Report_Fields_Detaillist = service.SelAll(false, where, order);
+            return Request.CreateResponse<IList<Spartan_Report_Fields_Detail>>(HttpStatusCode.OK, reportSpartan_Report_Fields_Detaillist, Configuration.Formatters.JsonFormatter);
+        }
+        [Authorize]
+        public HttpResponseMessage Post(Spartan_Report_Fields_Detail varSpartan_Report_Fields_Detail)
+        {
+            if (ModelState.IsValid)
+            {
+                string resultado = "-1";
+                try
+                {
+                        resultado = System.Convert.ToString(service.Insert(varSpartan_Report_Fields_Detail));            
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errors = new List<string>();
+                foreach (var state in ModelState)
+                {
+                    foreach (var error in state.Value.Errors)
+                    {
+                        errors.Add(error.ErrorMessage);
+                    }
+                }
+                var errorResponse = Request.CreateResponse(HttpStatusCode.BadRequest, errors.AsEnumerable());
+                return errorResponse;
+            }
+        }
+
+        [Authorize]
+        [HttpPut]
+        public HttpResponseMessage Put(int id, Spartan_Report_Fields_Detail varSpartan_Report_Fields_Detail)
+        {
+            if (ModelState.IsValid && id == varSpartan_Report_Fields_Detail.DesignDetailId)
+            {
+                string resultado = "-1";
+                try
+                {
+                    resultado = System.Convert.ToString(service.Update(varSpartan_Report_Fields_Detail));
+                }
+                catch (ServiceException ex)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errors = new List<string>();
+                foreach (var state in ModelState)
+                {
+                    foreach (var error in state.Value.Errors)
+                    {
+                        errors.Add(error.ErrorMessage);
+                    }
+                }
+                var errorResponse = Request.CreateResponse(HttpStatusCode.BadRequest, errors.AsEnumerable());
+                return errorResponse;
+            }
+        }
+
+        [HttpGet]
+        public HttpResponseMessage GetAllTunnel(string user, string password)
+        {
+            var client = new WebClient()
+            {
+                Headers = TokenManager.GetAuthenticationHeader(user, password)
+            };
+
+            var response = client.DownloadString(baseApi + ApiControllerUrl + "/GetAll");
+
+            var returnObj = new JavaScriptSerializer().Deserialize<List<Spartan_Report_Fields_Detail>>(response);
+
+            return Request.CreateResponse(HttpStatusCode.OK, returnObj, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpGet]
+        public HttpResponseMessage GetTunnel(int id,string user, string password)
+        {
+
+            var client = new WebClient()
+            {
+                Headers = TokenManager.GetAuthenticationHeader(user, password)
+            };
+
+            var response = client.DownloadString(baseApi + ApiControllerUrl + "/Get?id=" + id.ToString());
+
+            var returnObj = new JavaScriptSerializer().Deserialize<Spartan_Report_Fields_Detail>(response);
+
+            return Request.CreateResponse(HttpStatusCode.OK, returnObj, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpGet]
+        public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
+        {
+            var client = new WebClient()
+            {
+                Headers = TokenManager.GetAuthenticationHeader(user, password)
+                , Encoding = Encoding.UTF8
+            };
+            var response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
+
+            var res = new HttpResponseMessage(HttpStatusCode.OK)
+            {
+                Content = new StringContent(response, System.Text.Encoding.UTF8, "text/plain"),
+            };
+
+            return res;
+        }
+
+        [HttpPost]
+        public HttpResponseMessage PostTunnel(Spartan_Report_Fields_Detail emp, string user, string password)
+        {
+            var client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Headers["Content-Type"] = "application/json";
+
+            var json = new JavaScriptSerializer().Serialize(emp);
+            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Post"), "POST", json);
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpPut]
+        public HttpResponseMessage PutTunnel(Spartan_Report_Fields_Detail emp, string user, string password)
+        {
+            var client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Headers["Content-Type"] = "application/json";
+
+            var json = new JavaScriptSerializer().Serialize(emp);
+            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Put?Id=" + emp.DesignDetailId.ToString()), "PUT", json);
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpDelete]
+        public HttpResponseMessage DeleteTunnel(int id, string user, string password)
+        {
+            var client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Headers["Content-Type"] = "application/json";
+
+            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+using Zalrimex.Core.Classes.Spartan_Report_Function;
+using Zalrimex.Core.Exceptions.Service;
+using Zalrimex.Services.Spartan_Report_Function;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.Http.Description;
+using System.Text;
+using System.ComponentModel.DataAnnotations;
+using oAuth.WebAPI.Consumer;
+
+namespace Zalrimex.WebApi.Controllers
+{
+    [ApiExplorerSettings(IgnoreApi = true)]
+    public class Spartan_Report_FunctionController : BaseApiController
+    {
+        private ISpartan_Report_FunctionService service;
+        public string baseApi;
+        public static string ApiControllerUrl { get; set; }
+
+        public Spartan_Report_FunctionController(ISpartan_Report_FunctionService service)
+        {
+            this.service = service;
+            this.baseApi = ConfigurationManager.AppSettings["DBBaseURL"].ToString();
+            ApiControllerUrl = "api/Spartan_Report_Function";
+        }
+
+        [Authorize]
+        public HttpResponseMessage Get(int id)
+        {
+            Spartan_Report_Function varSpartan_Report_Function = service.GetByKey(id, false);
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Report_Function, Configuration.Formatters.JsonFormatter);
+        }
+
+
+
+        [Authorize]
+        public HttpResponseMessage GetAll()
+        {
+            IList<Spartan_Report_Function> varSpartan_Report_Function = service.SelAll(false);
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Report_Function, Configuration.Formatters.JsonFormatter);
+        }
+        /// <summary>
+        /// ListaSelAll
+        /// </summary>
+        /// <returns></returns>
+        [Authorize]
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "",string order="")
+        {
+            Spartan_Report_FunctionPagingModel objPaging = service.ListaSelAll(startRowIndex, maximumRows, where,order);
+            objPaging.RowCount = service.ListaSelAllCount(where);
+            return Request.CreateResponse(HttpStatusCode.OK, objPaging, Configuration.Formatters.JsonFormatter);
+        }
+        [Authorize]
+        public HttpResponseMessage GetAllComplete()
+        {
+            IList<Spartan_Report_Function> varSpartan_Report_Function = service.SelAllComplete(false);
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Report_Function, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            IList<Spartan_Report_Function> varSpartan_Report_Function = service.SelAll(false, where, order);
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Report_Function, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        public HttpResponseMessage Post(Spartan_Report_Function varSpartan_Report_Function)
+        {
+            if (ModelState.IsValid)
+            {
+                string inserted = "-1";
+                try
+                {                    
+                    inserted = Convert.ToString(service.Insert(varSpartan_Report_Function));
+                    return Request.CreateResponse(HttpStatusCode.OK, inserted, Configuration.Formatters.JsonFormatter);
+                }
+                catch (ServiceException sx)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, sx.Message);
+                }
+            }
+            else
+            {
+                var message = ModelState.Values
+                    .SelectMany(v => v.Errors)
+                    .Select(error => error.ErrorMessage);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, message);
+            }
+        }
+
+        [Authorize]
+        [HttpPut]
+        public HttpResponseMessage Put(int id, Spartan_Report_Function varSpartan_Report_Function)
+        {
+            if (ModelState.IsValid && id == varSpartan_Report_Function.FunctionId)
+            {
+                string inserted = "-1";
+                try
+                {                    
+                    inserted = Convert.ToString(service.Update(varSpartan_Report_Function));
+                    return Request.CreateResponse(HttpStatusCode.OK, inserted, Configuration.Formatters.JsonFormatter);
+                }
+                catch (ServiceException sx)
+                {
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, sx.Message);
+                }
+            }
+            else
+            {
+                var message = ModelState.Values
+                    .SelectMany(v => v.Errors)
+                    .Select(error => error.ErrorMessage);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, message);
+                
+            }
+        }
+
+        #region Convert for OracleDBContext to SQLServerDataContext
+        [HttpGet]
+        public HttpResponseMessage GetAllTunnel(string user, string password)
+        {
+            string uri = this.baseApi + ApiControllerUrl + "/GetAll";
+            WebClient client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            string streamdata = client.DownloadString(uri);
+            System.Web.Script.Serialization.JavaScriptSerializer deserialize = new System.Web.Script.Serialization.JavaScriptSerializer();
+            var spartan_report_function = deserialize.Deserialize<List<Spartan_Report_Function>>(streamdata);
+
+           
+            return Request.CreateResponse(HttpStatusCode.OK, spartan_report_function, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpGet]
+        public HttpResponseMessage GetTunnel(int id, string user, string password)
+        {
+            string uri = this.baseApi + ApiControllerUrl + "/Get?id=" + id.ToString();
+            WebClient client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);        
+            string streamdata =  client.DownloadString(uri);            
+            System.Web.Script.Serialization.JavaScriptSerializer deserialize = new System.Web.Script.Serialization.JavaScriptSerializer();
+            var spartan_report_function = deserialize.Deserialize<Spartan_Report_Function>(streamdata);
+            return Request.CreateResponse(HttpStatusCode.OK, spartan_report_function, Configuration.Formatters.JsonFormatter);
+        }
+
+       [HttpGet]
+        public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
+        {
+            string url = 
+                this.baseApi +ApiControllerUrl + "/ListaSelAll?" +
+                   "startRowIndex=" + startRowIndex.ToString() +
+                  "&maximumRows=" + maximumRows.ToString() +
+                ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order));
+
+            WebClient client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Encoding = System.Text.Encoding.UTF8;
+            string streamdata = client.DownloadString(url);
+            var resp = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(streamdata, Encoding.UTF8, "text/plain") };
+
+            return resp;
+        }
+
+
+        [HttpPost]
+        public HttpResponseMessage PostTunnel(Spartan_Report_Function emp, string user, string password)
+        {
+            WebClient client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Headers["Content-Type"] = "application/json";
+
+            System.Web.Script.Serialization.JavaScriptSerializer jsonSerializer =
+       new System.Web.Script.Serialization.JavaScriptSerializer();
+
+            string upload_data = jsonSerializer.Serialize(emp);
+
+            string response = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Post"), "POST", upload_data);
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+        [HttpPut]
+        public HttpResponseMessage PutTunnel(Spartan_Report_Function emp, string user, string password)
+        {
+            WebClient client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Headers["Content-Type"] = "application/json";
+            System.Web.Script.Serialization.JavaScriptSerializer jsonSerializer =
+       new System.Web.Script.Serialization.JavaScriptSerializer();
+
+            string upload_data = jsonSerializer.Serialize(emp);
+
+            string response = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Put"
+                + "?Id=" + emp.FunctionId.ToString()),"PUT", upload_data);
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+
+        }
+
+        [HttpDelete]
+        public HttpResponseMessage DeleteTunnel(int id, string user, string password)
+        {
+
+            WebClient client = new WebClient();
+            client.Headers = TokenManager.GetAuthenticationHeader(user, password);
+            client.Headers["Content-Type"] = "application/json";
+            
+            string response = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete"
+                + "?id=" + id.ToString()), "DELETE");
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+        #endregion
+
+    }
+}

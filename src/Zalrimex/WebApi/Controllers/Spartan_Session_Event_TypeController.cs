@@ -1,0 +1,117 @@
+using Zalrimex.Services.Spartan_Session_Event_Type;
+using Zalrimex.Core.Classes.Spartan_Session_Event_Type;
+using Zalrimex.Core.Exceptions.Service;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.Http.ModelBinding;
+using System.Web.Http.Description;
+using System.Collections.Generic;
+
+namespace Zalrimex.WebApi.Controllers 
+{   
+	[ApiExplorerSettingsAttribute( IgnoreApi = true )]
+	public class Spartan_Session_Event_TypeController : BaseApiController
+    {
+        private ISpartan_Session_Event_TypeService service;
+		
+        public Spartan_Session_Event_TypeController(ISpartan_Session_Event_TypeService service)          
+        {
+            this.service = service;                       
+        }
+		
+        // GET /api/Spartan_Session_Event_Type/5
+		[Authorize]
+        public HttpResponseMessage Get(short id)
+        {
+            Spartan_Session_Event_Type varSpartan_Session_Event_Type = service.GetByKey(id, false);
+			
+			return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Session_Event_Type, Configuration.Formatters.JsonFormatter);
+        }
+		
+        // GET /api/Spartan_Session_Event_Type/
+		[Authorize]
+        public HttpResponseMessage GetAll()
+        {
+            IList<Spartan_Session_Event_Type> varSpartan_Session_Event_Type = service.SelAll(false);
+			
+			return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Session_Event_Type, Configuration.Formatters.JsonFormatter);
+        }
+		
+		[System.Web.Http.HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            Spartan_Session_Event_TypePagingModel varSpartan_Session_Event_Type = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+			varSpartan_Session_Event_Type.RowCount = service.ListaSelAllCount(where);
+			
+			return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Session_Event_Type, Configuration.Formatters.JsonFormatter);
+        }
+		
+		// GET /api/Spartan_Session_Event_Type/GetAllComplete/
+		[Authorize]
+        public HttpResponseMessage GetAllComplete()
+        {
+            IList<Spartan_Session_Event_Type> varSpartan_Session_Event_Type = service.SelAllComplete(false);
+			
+			return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Session_Event_Type, Configuration.Formatters.JsonFormatter);
+        }
+		
+		[Authorize]
+        public HttpResponseMessage GetAll(string where, string order)
+        {
+            IList<Spartan_Session_Event_Type> varSpartan_Session_Event_Type = service.SelAll(false, where, order);
+			
+			return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Session_Event_Type, Configuration.Formatters.JsonFormatter);
+        }
+		
+        // POST /api/Spartan_Session_Event_Type/
+        public HttpResponseMessage Post(Spartan_Session_Event_Type varSpartan_Session_Event_Type)
+        {
+			if(ModelState.IsValid)
+			{
+			    int resultOperation = -1;
+			
+			    try
+			    {
+			        resultOperation = service.Insert(varSpartan_Session_Event_Type);
+			    }
+			    catch (ServiceException se)
+			    {
+			        return this.Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, se.Message);
+			    }
+			    return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, resultOperation, Configuration.Formatters.JsonFormatter);
+			}
+			else
+            {
+                var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+                return this.Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
+            }
+        }
+        
+        // PUT /api/Spartan_Session_Event_Type/5
+		[System.Web.Http.HttpPut]
+        public HttpResponseMessage Put(short id, Spartan_Session_Event_Type varSpartan_Session_Event_Type)
+        {
+            if (ModelState.IsValid && id == varSpartan_Session_Event_Type.Session_Event_Type_Id)
+            {
+                int resultOperation = -1;
+                
+                try
+                {
+					resultOperation = service.Update(varSpartan_Session_Event_Type);
+                }
+			    catch (ServiceException se)
+			    {
+			        return this.Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, se.Message);
+			    }
+			    return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, resultOperation, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+				return this.Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);				
+            }
+        }
+	}
+}

@@ -1,0 +1,13 @@
+using System.Configuration;
+
+namespace oAuth.WebApi
+{
+    public static class GlobalParameterConfiguration
+    {
+        public static string FileFolderLocation { get; set; }
+        static GlobalParameterConfiguration()
+        {
+            FileFolderLocation = ConfigurationManager.AppSettings["PathFiles"];
+        }
+    }
+}

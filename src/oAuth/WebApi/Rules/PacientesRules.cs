@@ -1,0 +1,89 @@
+using oAuth.WebApi.Helpers;
+using Zalrimex.Core.Classes.Pacientes;
+using Zalrimex.Core.Utils;
+using System;
+using System.Data.Entity.Validation;
+using System.Reflection;
+using System.Web;
+using System.Text.RegularExpressions;
+
+namespace oAuth.WebApi.Rules
+{
+    public static class PacientesRules
+    {
+        public static bool EjecutarValidacionesBeforePost(Pacientes obj)
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterPost(Pacientes obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforePut(Pacientes obj)
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterPut(Pacientes obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforeDelete(Pacientes obj)
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterDelete(Pacientes obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforeGet()
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterGet(Pacientes obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforeListSelAll()
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterListSelAll(Pacientes obj)
+        {
+
+        }
+
+        /// <summary>
+        /// A query without FLD[...] placeholders comes back unchanged; with one, a null obj throws
+        /// at GetType.
+        /// </summary>
+        public static string ReplaceQuery(string query, Pacientes obj)
+        {
+            // Matches FLD[name] where name is non-empty and holds no ']', so "FLD[Id]" yields
+            // "Id".
+            Regex fldRegex = new Regex("FLD\\[([^\\]]+)\\]");
+            MatchCollection matches = fldRegex.Matches(query);
+            string toReplace = "";
+            foreach (Match m in matches)
+            {
+                // A Match holds exactly one capture, so this body runs once per placeholder.
+                foreach (Capture c in m.Captures)
+                {
+                    toReplace = c.Value.Replace("FLD[", "").Replace("]", "");
+                    // Case-sensitive; null when no public property has that name.
+                    PropertyInfo prop = obj.GetType().GetProperty(toReplace);
+                    query = GeneralHelper.ReplaceFLD(query, toReplace, obj, prop, c.Value);
+                }
+            }
+            return query;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using System.Net.Http;
+using System.Web;
+using System.Web.Http;
+
+using Zalrimex.Core.Classes.Tipo_Modificacion_Alimentos;
+using Zalrimex.Core.Classes.Spartan_User;
+using System.Text.RegularExpressions;
+using System.Reflection;
+using oAuth.WebApi.Helpers;
+
+namespace oAuth.WebApi.Rules
+{
+    public static class Tipo_Modificacion_AlimentosRules
+    {
+        #region Validations
+
+        public static bool EjecutarValidacionesBeforePost(Tipo_Modificacion_Alimentos obj)
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterPost(Tipo_Modificacion_Alimentos obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforePut(Tipo_Modificacion_Alimentos obj)
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterPut(Tipo_Modificacion_Alimentos obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforeDelete(Tipo_Modificacion_Alimentos obj)
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterDelete(Tipo_Modificacion_Alimentos obj)
+        {
+
+        }
+        public static bool EjecutarValidacionesBeforeGet()
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterGet(Tipo_Modificacion_Alimentos obj)
+        {
+
+        }
+
+        public static bool EjecutarValidacionesBeforeListSelAll()
+        {
+            return true;
+        }
+
+        public static void EjecutarValidacionesAfterListSelAll(Tipo_Modificacion_Alimentos obj)
+        {
+
+        }
+
+        public static string ReplaceQuery(string query, Tipo_Modificacion_Alimentos obj)
+        {
+            Regex rgx = new Regex("FLD\\[([^\\]]+)\\]");
+
+            MatchCollection matches = rgx.Matches(query);
+
+            string fieldName = "";
+
+            foreach (var matche in matches)
+            {
+                foreach (Capture capture in ((Match)matche).Captures)
+                {
+                    fieldName = capture.Value.Replace("FLD[", "").Replace("]", "");
+                    PropertyInfo prop = obj.GetType().GetProperty(fieldName);
+                    query = GeneralHelper.ReplaceFLD(query, fieldName, obj, prop, capture.Value);
+                }
+
+            }
+
+            return query;
+        }
+        #endregion Validations
+    }
+}
