@@ -266,6 +266,53 @@ namespace Zalrimex.WebApi.Controllers
         }
 		
 		/*
+			Metodo para habilitar la seguridad de la accion de eliminacion (DeleteTunnel la invoca con POST)
+		 */
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+			bool resultado = false;
+
+			try {
+
+				resultado = service.Delete (id);
+
+				Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(
+					this.Request,
+					Controllers.BancosController.object_id,
+					id,
+					oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, 
+					"sp_DelBancos", 
+					(new JavaScriptSerializer().Serialize(id)),
+					true,
+					null
+					);
+
+				serviceBitacora.Insert(bitacora);
+			} catch (ServiceException ex) {
+
+				Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(
+					this.Request,
+					Controllers.BancosController.object_id,
+					id,
+					oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, 
+					"sp_DelBancos", 
+					(new JavaScriptSerializer().Serialize(id)),
+					false,
+					ex.Message
+					);
+
+				serviceBitacora.Insert(bitacora);
+
+				return Request.CreateResponse (HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+            return Request.CreateResponse (HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+        }
+		
+		/*
 			Metodo para habilitar la seguridad de la accion de actualizacion de datos generales
 		 */
         [Authorize]

@@ -109,6 +109,23 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            bool retorno = false;
+            try
+            {
+                retorno = service.Delete(id);
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(System.Net.HttpStatusCode.OK, retorno, Configuration.Formatters.JsonFormatter);
+        }
+
 
         #region Tunnels
 

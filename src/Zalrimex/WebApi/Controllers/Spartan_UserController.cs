@@ -1,8 +1,6 @@
-using Zalrimex.Core.Classes.Spartan_Helpers;
 using Zalrimex.Core.Classes.Spartan_User;
 using Zalrimex.Core.Exceptions;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Extensions;
 using Zalrimex.Services;
 using Zalrimex.Services.Spartan_User;
 using System;
@@ -122,6 +120,23 @@ namespace Zalrimex.WebApi.Controllers
                 //Devolve a coleção transformada em um HTTP response...
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            bool result = false;
+            try
+            {
+                result = service.Delete(id);
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Aseguradoras
+{
+    public interface IAseguradorasService
+    {
+    }
+
+    public class AseguradorasService : IAseguradorasService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Bebidas
+{
+    public interface IBebidasService
+    {
+    }
+
+    public class BebidasService : IBebidasService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Calificacion
+{
+    public interface ICalificacionService
+    {
+    }
+
+    public class CalificacionService : ICalificacionService
+    {
+    }
+}

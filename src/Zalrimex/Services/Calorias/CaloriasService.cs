@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Calorias
+{
+    public interface ICaloriasService
+    {
+    }
+
+    public class CaloriasService : ICaloriasService
+    {
+    }
+}

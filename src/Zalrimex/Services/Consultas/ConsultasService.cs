@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Consultas
+{
+    public interface IConsultasService
+    {
+    }
+
+    public class ConsultasService : IConsultasService
+    {
+    }
+}

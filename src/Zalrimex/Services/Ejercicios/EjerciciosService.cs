@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Ejercicios
+{
+    public interface IEjerciciosService
+    {
+    }
+
+    public class EjerciciosService : IEjerciciosService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Empresas
+{
+    public interface IEmpresasService
+    {
+    }
+
+    public class EmpresasService : IEmpresasService
+    {
+    }
+}

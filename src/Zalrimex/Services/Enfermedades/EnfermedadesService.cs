@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Enfermedades
+{
+    public interface IEnfermedadesService
+    {
+    }
+
+    public class EnfermedadesService : IEnfermedadesService
+    {
+    }
+}

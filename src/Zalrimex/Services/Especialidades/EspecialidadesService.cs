@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Especialidades
+{
+    public interface IEspecialidadesService
+    {
+    }
+
+    public class EspecialidadesService : IEspecialidadesService
+    {
+    }
+}

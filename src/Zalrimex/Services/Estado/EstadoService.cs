@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Estado
+{
+    public interface IEstadoService
+    {
+    }
+
+    public class EstadoService : IEstadoService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Estatus
+{
+    public interface IEstatusService
+    {
+    }
+
+    public class EstatusService : IEstatusService
+    {
+    }
+}

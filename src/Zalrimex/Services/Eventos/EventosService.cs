@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Eventos
+{
+    public interface IEventosService
+    {
+    }
+
+    public class EventosService : IEventosService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.GeneratePDF
+{
+    public interface IGeneratePDFService
+    {
+    }
+
+    public class GeneratePDFService : IGeneratePDFService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Ingredientes
+{
+    public interface IIngredientesService
+    {
+    }
+
+    public class IngredientesService : IIngredientesService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.MS_Calorias
+{
+    public interface IMS_CaloriasService
+    {
+    }
+
+    public class MS_CaloriasService : IMS_CaloriasService
+    {
+    }
+}

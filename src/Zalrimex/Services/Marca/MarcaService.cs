@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Marca
+{
+    public interface IMarcaService
+    {
+    }
+
+    public class MarcaService : IMarcaService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Medicos
+{
+    public interface IMedicosService
+    {
+    }
+
+    public class MedicosService : IMedicosService
+    {
+    }
+}

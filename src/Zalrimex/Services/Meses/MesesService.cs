@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Meses
+{
+    public interface IMesesService
+    {
+    }
+
+    public class MesesService : IMesesService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Motivos
+{
+    public interface IMotivosService
+    {
+    }
+
+    public class MotivosService : IMotivosService
+    {
+    }
+}

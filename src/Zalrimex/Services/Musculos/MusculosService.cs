@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Musculos
+{
+    public interface IMusculosService
+    {
+    }
+
+    public class MusculosService : IMusculosService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Objetivos
+{
+    public interface IObjetivosService
+    {
+    }
+
+    public class ObjetivosService : IObjetivosService
+    {
+    }
+}

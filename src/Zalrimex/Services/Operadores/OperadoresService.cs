@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Operadores
+{
+    public interface IOperadoresService
+    {
+    }
+
+    public class OperadoresService : IOperadoresService
+    {
+    }
+}

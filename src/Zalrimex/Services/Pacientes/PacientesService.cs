@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Pacientes
+{
+    public interface IPacientesService
+    {
+    }
+
+    public class PacientesService : IPacientesService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Padecimientos
+{
+    public interface IPadecimientosService
+    {
+    }
+
+    public class PadecimientosService : IPadecimientosService
+    {
+    }
+}

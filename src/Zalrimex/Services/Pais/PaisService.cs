@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Pais
+{
+    public interface IPaisService
+    {
+    }
+
+    public class PaisService : IPaisService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Parentesco
+{
+    public interface IParentescoService
+    {
+    }
+
+    public class ParentescoService : IParentescoService
+    {
+    }
+}

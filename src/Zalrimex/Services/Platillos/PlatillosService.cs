@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Platillos
+{
+    public interface IPlatillosService
+    {
+    }
+
+    public class PlatillosService : IPlatillosService
+    {
+    }
+}

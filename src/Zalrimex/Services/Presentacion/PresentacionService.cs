@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Presentacion
+{
+    public interface IPresentacionService
+    {
+    }
+
+    public class PresentacionService : IPresentacionService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Profesiones
+{
+    public interface IProfesionesService
+    {
+    }
+
+    public class ProfesionesService : IProfesionesService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Proveedores
+{
+    public interface IProveedoresService
+    {
+    }
+
+    public class ProveedoresService : IProveedoresService
+    {
+    }
+}

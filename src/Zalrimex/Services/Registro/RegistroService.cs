@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Registro
+{
+    public interface IRegistroService
+    {
+    }
+
+    public class RegistroService : IRegistroService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Rutinas
+{
+    public interface IRutinasService
+    {
+    }
+
+    public class RutinasService : IRutinasService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Semanas
+{
+    public interface ISemanasService
+    {
+    }
+
+    public class SemanasService : ISemanasService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Sexo
+{
+    public interface ISexoService
+    {
+    }
+
+    public class SexoService : ISexoService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.SpartanChangePasswordAutorizationEstatus
+{
+    public interface ISpartanChangePasswordAutorizationEstatusService
+    {
+    }
+
+    public class SpartanChangePasswordAutorizationEstatusService : ISpartanChangePasswordAutorizationEstatusService
+    {
+    }
+}

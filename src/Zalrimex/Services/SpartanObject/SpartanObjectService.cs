@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.SpartanObject
+{
+    public interface ISpartanObjectService
+    {
+    }
+
+    public class SpartanObjectService : ISpartanObjectService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Spartan_BR_Operation_Restrictions_Detail
+{
+    public interface ISpartan_BR_Operation_Restrictions_DetailService
+    {
+    }
+
+    public class Spartan_BR_Operation_Restrictions_DetailService : ISpartan_BR_Operation_Restrictions_DetailService
+    {
+    }
+}

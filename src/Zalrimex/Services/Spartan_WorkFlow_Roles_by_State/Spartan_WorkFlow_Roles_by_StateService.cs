@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Spartan_WorkFlow_Roles_by_State
+{
+    public interface ISpartan_WorkFlow_Roles_by_StateService
+    {
+    }
+
+    public class Spartan_WorkFlow_Roles_by_StateService : ISpartan_WorkFlow_Roles_by_StateService
+    {
+    }
+}

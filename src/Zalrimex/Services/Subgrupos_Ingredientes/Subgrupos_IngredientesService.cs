@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Subgrupos_Ingredientes
+{
+    public interface ISubgrupos_IngredientesService
+    {
+    }
+
+    public class Subgrupos_IngredientesService : ISubgrupos_IngredientesService
+    {
+    }
+}

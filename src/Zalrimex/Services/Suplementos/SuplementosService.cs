@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Suplementos
+{
+    public interface ISuplementosService
+    {
+    }
+
+    public class SuplementosService : ISuplementosService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Sustancias
+{
+    public interface ISustanciasService
+    {
+    }
+
+    public class SustanciasService : ISustanciasService
+    {
+    }
+}

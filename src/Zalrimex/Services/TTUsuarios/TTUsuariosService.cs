@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.TTUsuarios
+{
+    public interface ITTUsuariosService
+    {
+    }
+
+    public class TTUsuariosService : ITTUsuariosService
+    {
+    }
+}

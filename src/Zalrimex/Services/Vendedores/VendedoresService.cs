@@ -1,0 +1,10 @@
+namespace Zalrimex.Services.Vendedores
+{
+    public interface IVendedoresService
+    {
+    }
+
+    public class VendedoresService : IVendedoresService
+    {
+    }
+}

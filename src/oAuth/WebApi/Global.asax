@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="oAuth.WebApi.WebApiApplication" Language="C#" %>
