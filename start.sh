@@ -23,7 +23,7 @@ pg_ctlcluster "$PGVER" main status >/dev/null 2>&1 || pg_ctlcluster "$PGVER" mai
 psql_pg() { su postgres -c "psql -qtAc \"$1\""; }
 [ "$(psql_pg "SELECT 1 FROM pg_roles WHERE rolname='zalrimex'")" = 1 ] || psql_pg "CREATE ROLE zalrimex LOGIN PASSWORD 'zalrimex'"
 [ "$(psql_pg "SELECT 1 FROM pg_database WHERE datname='zalrimex'")" = 1 ] || psql_pg "CREATE DATABASE zalrimex OWNER zalrimex"
-PGPASSWORD=zalrimex psql -h 127.0.0.1 -U zalrimex -d zalrimex -q -v ON_ERROR_STOP=1 -f "$ROOT/src/Zalrimex/Data/schema.sql"
+PGPASSWORD=zalrimex PGOPTIONS="-c client_min_messages=warning" psql -h 127.0.0.1 -U zalrimex -d zalrimex -q -v ON_ERROR_STOP=1 -f "$ROOT/src/Zalrimex/Data/schema.sql"
 
 stop
 mkdir -p /tmp/zalrimex/files

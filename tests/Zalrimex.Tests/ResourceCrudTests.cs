@@ -99,9 +99,9 @@ namespace Zalrimex.Tests
             }
 
             foreach (var id in ids)
-                Assert.True((bool)api.Call(HttpMethod.Delete, url + "Delete?id=" + id));
+                Assert.True(bool.Parse(api.Call(HttpMethod.Delete, url + "Delete?id=" + id).ToString()));
             Assert.Equal(JTokenType.Null, api.Get(url + "Get?id=" + id1).Type);
-            Assert.False((bool)api.Call(HttpMethod.Delete, url + "Delete?id=" + id1));
+            Assert.False(bool.Parse(api.Call(HttpMethod.Delete, url + "Delete?id=" + id1).ToString()));
         }
     }
 }

@@ -25,3 +25,669 @@ CREATE TABLE IF NOT EXISTS Bancos (
     Nombre_Completo text,
     Codigo text
 );
+
+CREATE TABLE IF NOT EXISTS Antiguedad_Ejercicios (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS areas_Empresas (
+    Clave serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Aseguradoras (
+    Folio serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Bebidas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Calificacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Calorias (
+    Clave serial PRIMARY KEY,
+    Cantidad text
+);
+
+CREATE TABLE IF NOT EXISTS Campos_para_Validar_Indicadores (
+    Clave serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Cantidad_Comidas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Cantidad_fraccion_platillos (
+    Folio serial PRIMARY KEY,
+    Cantidad text
+);
+
+CREATE TABLE IF NOT EXISTS Caracteristicas_platillo (
+    Folio serial PRIMARY KEY,
+    Caracteristicas text
+);
+
+CREATE TABLE IF NOT EXISTS Clasificacion_Ingredientes (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Configuracion_del_Paciente (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_Registrado integer,
+    Rol text,
+    Token text,
+    Android text,
+    iOS text,
+    Permite_notificaciones_por_email text,
+    Permite_notificaciones_push text
+);
+
+CREATE TABLE IF NOT EXISTS Configuracion_de_Indicadores (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Indicador integer,
+    Valida_sexo text,
+    Valida_edad text,
+    Operador_Limite_Inferior integer,
+    Campo_Limite_Inferior integer,
+    Operador_Limite_Superior integer,
+    Campo_Limite_Superior integer
+);
+
+CREATE TABLE IF NOT EXISTS Operadores (
+    Clave serial PRIMARY KEY,
+    Operador text
+);
+
+CREATE TABLE IF NOT EXISTS Indicadores_Consultas (
+    Clave serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Dashboard_Status (
+    Status_Id smallserial PRIMARY KEY,
+    Description text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Antecedentes_Familiares (
+    Folio serial PRIMARY KEY,
+    Enfermedad integer,
+    Parentesco integer
+);
+
+CREATE TABLE IF NOT EXISTS Parentesco (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Padecimientos (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Categoria_para_Platillos integer,
+    Visible_para_el_Paciente text,
+    Aplica_a_Pediatria text
+);
+
+CREATE TABLE IF NOT EXISTS Categorias_de_platillos (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Antecedentes_No_Patologicos (
+    Folio serial PRIMARY KEY,
+    Sustancia integer,
+    Frecuencia integer,
+    Cantidad text
+);
+
+CREATE TABLE IF NOT EXISTS Sustancias (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Frecuencia_Sustancias (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Caracteristicas_Ingrediente (
+    Folio serial PRIMARY KEY,
+    Caracteristica_combo text,
+    Descripcion_texto text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Codigos_de_Referencia_Vendedores (
+    Folio serial PRIMARY KEY,
+    Porcentaje_de_descuento text,
+    Fecha_inicio_vigencia timestamp,
+    Fecha_fin_vigencia timestamp,
+    Cantidad_maxima_de_referenciados text,
+    Codigo_para_referenciados text,
+    Autorizado text,
+    Usuario_que_autoriza integer,
+    Fecha_de_autorizacion timestamp,
+    Hora_de_autorizacion text,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Estatus (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Codigos_Referidos (
+    Folio serial PRIMARY KEY,
+    Suscripcion integer,
+    Porcentaje_de_descuento text,
+    Fecha_inicio_vigencia timestamp,
+    Fecha_fin_vigencia timestamp,
+    Cantidad_maxima_de_referenciados text,
+    Codigo_para_Referenciados text,
+    Autorizado text,
+    Usuario_que_autoriza integer,
+    Fecha_de_autorizacion timestamp,
+    Hora_de_autorizacion text,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Planes_de_Suscripcion (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Contactos_Empresa (
+    Folio serial PRIMARY KEY,
+    Nombre_completo text,
+    Correo text,
+    Telefono text,
+    Contacto_Principal text,
+    Area integer,
+    Acceso_al_Sistema text,
+    Nombre_de_usuario text,
+    Recibe_Alertas text,
+    Estatus integer,
+    Folio_Usuario integer,
+    Contrasena text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Contratos_Empresa (
+    Folio serial PRIMARY KEY,
+    Suscripcion integer,
+    Tipo_de_Contrato integer,
+    Documento integer,
+    Fecha_de_Firma_de_Contrato timestamp
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Contrato (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS ZalrimexFile (
+    File_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_de_Maximos_por_Semana_de_Suscripcion (
+    Folio serial PRIMARY KEY,
+    Semana_de_inicio_maximo_del_Plan integer,
+    Semana_fin_maxima_del_Plan integer,
+    Fecha_maxima_para_iniciar_el_Plan timestamp,
+    Fecha_maxima_fin_del_Plan timestamp,
+    Periodo text
+);
+
+CREATE TABLE IF NOT EXISTS Semanas (
+    Clave serial PRIMARY KEY,
+    Ano text,
+    Semana text,
+    Fecha_inicio timestamp,
+    Fecha_fin timestamp,
+    Mes_inicio text,
+    Mes_fin text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Ejercicios_Rutinas (
+    Folio serial PRIMARY KEY,
+    Orden_de_realizacion text,
+    Secuencia text,
+    Enfoque_del_Ejercicio integer,
+    Ejercicio integer,
+    Cantidad_de_series text,
+    Cantidad_de_repeticiones text,
+    Descanso_en_segundos text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Enfoque_del_Ejercicio (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Ejercicios (
+    Clave serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Nombre_del_Ejercicio text,
+    Descripcion_del_Ejercicio text,
+    Imagen integer,
+    Video integer,
+    Enfoque_del_Ejercicio integer,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Especialistas_Pacientes (
+    Folio serial PRIMARY KEY,
+    Especialista integer,
+    Especialidad integer,
+    Fecha_inicio timestamp,
+    Fecha_fin timestamp,
+    Cantidad_consultas text,
+    Principal text,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Paciente (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Especialidades (
+    Clave serial PRIMARY KEY,
+    Especialidad text,
+    Profesion integer,
+    Estatus integer,
+    Imagen integer
+);
+
+CREATE TABLE IF NOT EXISTS Profesiones (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Examenes_Laboratorio (
+    Folio serial PRIMARY KEY,
+    Indicador integer,
+    Resultado text,
+    Unidad text,
+    Intervalo_de_Referencia text,
+    Fecha_de_Resultado timestamp,
+    Estatus_Indicador text
+);
+
+CREATE TABLE IF NOT EXISTS Indicadores_Laboratorio (
+    Folio serial PRIMARY KEY,
+    Indicador text,
+    Unidad_de_Medida text,
+    Limite_inferior text,
+    Limite_superior text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Facturacion_Especialistas (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Folio_Factura text,
+    Periodo_Facturado text,
+    Cantidad text,
+    Archivo_XML integer,
+    Archivo_PDF integer,
+    Estatus text,
+    Fecha_programada_de_Pago timestamp,
+    Pagada text,
+    Fecha_de_pago timestamp
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Facturacion_Vendedores (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Folio_Factura text,
+    Periodo_Facturado text,
+    Cantidad text,
+    Archivo_XML integer,
+    Archivo_PDF integer,
+    Estatus integer,
+    Fecha_programada_de_Pago timestamp,
+    Pagada text,
+    Fecha_de_Pago timestamp
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Facturas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Frecuencia_Notificaciones (
+    Folio serial PRIMARY KEY,
+    Frecuencia integer,
+    Dia integer,
+    Hora text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_Dia_Notificacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_Frecuencia_Notificacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Laboratorios_Clinicos (
+    Folio serial PRIMARY KEY,
+    Numero_de_Empleado_Titular text,
+    Nombre_Completo text,
+    Familiar_del_Empleado text,
+    Numero_de_Empleado_Beneficiario text,
+    Indicador integer,
+    Resultado text,
+    Unidad text,
+    Intervalo_de_referencia text,
+    Fecha_de_Resultado timestamp,
+    Estatus_Indicador text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Notificaciones_Paciente (
+    Folio serial PRIMARY KEY,
+    Funcionalidad integer
+);
+
+CREATE TABLE IF NOT EXISTS Funcionalidades_para_Notificacion (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Pagos_Empresa (
+    Folio serial PRIMARY KEY,
+    Suscripcion integer,
+    Concepto_de_Pago text,
+    Fecha_de_Suscripcion timestamp,
+    Numero_de_Pago text,
+    De_Total_de_Pagos text,
+    Fecha_Limite_de_Pago timestamp,
+    Recordatorio_dias text,
+    Forma_de_Pago integer,
+    Fecha_de_Pago timestamp,
+    Estatus integer,
+    Cantidad text
+);
+
+CREATE TABLE IF NOT EXISTS Formas_de_Pago (
+    Clave serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_de_Pago (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Pagos_Especialistas (
+    Folio serial PRIMARY KEY,
+    Plan_de_Suscripcion integer,
+    Concepto_de_Pago text,
+    Fecha_Limite_de_Pago timestamp,
+    Recordatorio_dias text,
+    Forma_de_Pago integer,
+    Fecha_de_Pago timestamp,
+    Estatus integer,
+    Fecha_de_Suscripcion timestamp,
+    Numero_de_Pago text,
+    De_Total_de_Pagos text
+);
+
+CREATE TABLE IF NOT EXISTS Planes_de_Suscripcion_Especialistas (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Pagos_Paciente (
+    Folio serial PRIMARY KEY,
+    Suscripcion integer,
+    Concepto_de_Pago text,
+    Fecha_de_Suscripcion timestamp,
+    Numero_de_Pago text,
+    De_Total_de_Pagos text,
+    Fecha_Limite_de_Pago timestamp,
+    Recordatorio_dias text,
+    Forma_de_Pago integer,
+    Fecha_de_Pago timestamp,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_pantalla_Gallanix (
+    Folio serial PRIMARY KEY,
+    Archivo integer,
+    Campo text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Planes_Alimenticios (
+    Folio serial PRIMARY KEY,
+    Tiempo_de_Comida integer,
+    Numero_de_Dia integer,
+    Fecha timestamp,
+    Platillo integer,
+    Modificado text
+);
+
+CREATE TABLE IF NOT EXISTS Platillos (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Nombre_de_Platillo text,
+    Imagen integer,
+    Tipo_de_comida integer,
+    Calificacion text,
+    Modo_de_Preparacion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_comida_platillos (
+    Folio serial PRIMARY KEY,
+    Tipo_de_comida text
+);
+
+CREATE TABLE IF NOT EXISTS Tiempos_de_Comida (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Dias_de_la_semana (
+    Clave serial PRIMARY KEY,
+    Texto text,
+    Dia text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Planes_de_Rutinas (
+    Folio serial PRIMARY KEY,
+    Numero_de_Dia integer,
+    Fecha timestamp,
+    Orden_de_Realizacion text,
+    Secuencia_del_Ejercicio text,
+    Enfoque_del_Ejercicio integer,
+    Ejercicio integer,
+    Realizado text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Platillos (
+    Folio serial PRIMARY KEY,
+    Cantidad text,
+    Unidad text,
+    Ingrediente integer,
+    Unidad_SMAE text,
+    Porciones text,
+    Texto_para_mostrar text
+);
+
+CREATE TABLE IF NOT EXISTS Ingredientes (
+    Clave serial PRIMARY KEY,
+    Es_un_ingrediente_de_SMAE text,
+    Clasificacion integer,
+    Subgrupo integer,
+    Nombre_Ingrediente text,
+    Ingrediente text,
+    Imagen integer,
+    Cantidad_sugerida text,
+    Cantidad_Sugerida_Decimal text,
+    Unidad integer,
+    Peso_bruto_redondeado_g text,
+    Peso_neto_g text,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Subgrupos_Ingredientes (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Clasificacion integer
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Ingredientes (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Unidades_de_Medida (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Preferencia_Bebidas (
+    Folio serial PRIMARY KEY,
+    Bebida integer,
+    Cantidad integer
+);
+
+CREATE TABLE IF NOT EXISTS Rango_Consumo_Bebidas (
+    Clave serial PRIMARY KEY,
+    Es_agua text,
+    Cantidad text,
+    Unidad_de_Medida text,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Registro_Beneficiarios_Empresa (
+    Folio serial PRIMARY KEY,
+    Numero_de_Empleado_Titular text,
+    Numero_de_Empleado text,
+    Usuario integer,
+    Activo text,
+    Suscripcion integer,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Resultados_Consultas (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Consulta timestamp,
+    Indicador integer,
+    Resultado text,
+    Interpretacion text,
+    IMC text,
+    IMC_Pediatria text
+);
+
+CREATE TABLE IF NOT EXISTS Pacientes (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Secuencia_de_Ejercicios (
+    Folio serial PRIMARY KEY,
+    Orden_del_Ejercicio integer,
+    Tipo_de_Ejercicio integer,
+    Enfoque integer,
+    Secuencia_del_Ejercicio text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Ejercicio_Rutina (
+    Folio serial PRIMARY KEY,
+    Descripcion text,
+    Tipo_de_Rutina text,
+    Nombre_para_Secuencia text
+);
+
+CREATE TABLE IF NOT EXISTS Secuencia_de_Ejercicios_en_Rutinas (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Sucursales_Proveedores (
+    Folio serial PRIMARY KEY,
+    Tipo_de_Sucursal integer,
+    Email text,
+    Telefono text,
+    Calle text,
+    Numero_exterior text,
+    Numero_interior text,
+    Colonia text,
+    C_P_ text,
+    Ciudad text,
+    Estado text,
+    Pais text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Sucursal (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Suscripciones_Paciente (
+    Folio serial PRIMARY KEY,
+    Suscripcion integer,
+    Fecha_de_inicio timestamp,
+    Fecha_fin timestamp,
+    Nombre_de_la_Suscripcion text,
+    Costo text,
+    Estatus integer,
+    Semana_de_inicio integer
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_de_Suscripcion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Terapia_Hormonal (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Dosis text
+);
+
+CREATE TABLE IF NOT EXISTS Dificultad_de_platillos (
+    Clave serial PRIMARY KEY,
+    Categoria text
+);
+
+CREATE TABLE IF NOT EXISTS Duracion_Ejercicio (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Rutinas (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Tipo_de_Rutina integer,
+    Nivel_de_dificultad integer,
+    Sexo integer,
+    Nombre_de_la_Rutina text,
+    Descripcion text,
+    Instrucciones text,
+    Equipamiento text,
+    Equipamiento_alterno text,
+    Estatus integer
+);
+
+CREATE TABLE IF NOT EXISTS Sexo (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Nivel_de_dificultad (
+    Folio serial PRIMARY KEY,
+    Dificultad text,
+    Imagen integer
+);

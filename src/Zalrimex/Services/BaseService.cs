@@ -26,6 +26,16 @@ namespace Zalrimex.Services
             return repository.Select(Where, Order, ConRelaciones);
         }
 
+        public IList<T> SelAll(string Where, string Order)
+        {
+            return SelAll(false, Where, Order);
+        }
+
+        public IList<T> SelAllComplete(bool ConRelaciones, string Where)
+        {
+            return repository.Select(Where, "", ConRelaciones);
+        }
+
         public IList<T> SelAllComplete(bool ConRelaciones)
         {
             return repository.Select("", "", ConRelaciones);

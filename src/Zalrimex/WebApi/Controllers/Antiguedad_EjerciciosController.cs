@@ -7,12 +7,10 @@ using oAuth.WebAPI.Consumer;
 using Zalrimex.Services.Antiguedad_Ejercicios;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Core.Classes.Antiguedad_Ejercicios;
-using Zalrimex.Core.Classes.Catalogo_Status;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
 using System.Web.Script.Serialization;
-using oAuth.WebApi.Models;
 using Newtonsoft.Json;
 using System.Linq;
 using System.Net.Http.Headers;
@@ -249,6 +247,35 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
 		}
+
+        [AuthorizeAttribute]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            // Elimina el registro
+             string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                // Variables para el evento exitoso
+                Spartan_Bitacora_SQL var = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelAntiguedad_Ejercicios", new JavaScriptSerializer().Serialize(id), true, null);
+                // Inserta el movimiento de bitacora
+                serviceBitacora.Insert(var);
+            }
+            catch (ServiceException ex)
+            {
+                // Variables para el evento erróneo
+                Spartan_Bitacora_SQL var2 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelAntiguedad_Ejercicios", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                // Inserta el movimiento de bitacora
+                serviceBitacora.Insert(var2);
+
+                // Retorna el mensaje de error en el servicio
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            // Retorna el registro insertado
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
         
 		// actualización parcial
         /// <summary>

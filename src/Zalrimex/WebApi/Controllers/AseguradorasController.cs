@@ -146,6 +146,32 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, message);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string value = "-1";
+            try
+            {
+                value = Convert.ToString(service.Delete(id));
+
+                //Almacena en bitacora
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelAseguradoras", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                //Almacena en bitacora
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelAseguradoras", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, value, Configuration.Formatters.JsonFormatter);
+        }
 		
 		[Authorize]
         [HttpPut]

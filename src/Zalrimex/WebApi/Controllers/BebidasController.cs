@@ -145,6 +145,27 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelBebidas", new JavaScriptSerializer().Serialize(id), true);
+                this.serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException varSE)
+            {
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelBebidas", new JavaScriptSerializer().Serialize(id), false, varSE.Message);
+                this.serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, varSE.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Bebidas varBebidas_Datos_Generales)
         {

@@ -139,6 +139,29 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string insReport = "-1";
+            try
+            {
+                insReport = Convert.ToString(this.service.Delete(id));
+
+                Spartan_Bitacora_SQL bitacoraSQL = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, CalificacionController.object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelCalificacion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                this.serviceBitacora.Insert(bitacoraSQL);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                Spartan_Bitacora_SQL bitacoraSQL = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, CalificacionController.object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelCalificacion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                this.serviceBitacora.Insert(bitacoraSQL);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, insReport, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Calificacion varCalificacion_Datos_Generales)
         {

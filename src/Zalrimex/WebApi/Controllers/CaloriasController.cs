@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Text;
 using System.Web.Http;
 using System.Web.Http.ModelBinding;
@@ -162,6 +163,31 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
 
             }
+		}
+
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public System.Net.Http.HttpResponseMessage Delete(int id)
+		{
+			var result = "-1";
+
+			try
+			{
+				result = Convert.ToString(service.Delete(id));
+
+				var varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCalorias", new JavaScriptSerializer().Serialize(id), true, null);
+				serviceBitacora.Insert(varBitacora);
+			}
+			catch (ServiceException ex)
+			{
+				var varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCalorias", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(varBitacora);
+
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 		}
 
         [Authorize]

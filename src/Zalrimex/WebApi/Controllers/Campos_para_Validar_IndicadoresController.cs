@@ -172,6 +172,27 @@ namespace Zalrimex.WebApi.Controllers
             } // Si el modelo paso todas las validaciones    
         }
 
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var returnObj = "-1";
+            try
+            {
+                returnObj = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, Campos_para_Validar_IndicadoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCampos_para_Validar_Indicadores", new JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, Campos_para_Validar_IndicadoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCampos_para_Validar_Indicadores", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, returnObj, Configuration.Formatters.JsonFormatter);
+        }
+
         /// <summary>            
         /// Put Método para Modificar objeto Campos_para_Validar_Indicadores.Debe pasar el objeto que desea modificar.
         /// </summary>        

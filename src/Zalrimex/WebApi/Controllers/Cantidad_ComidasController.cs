@@ -172,6 +172,27 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, @"sp_DelCantidad_Comidas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            catch (ServiceException zEx)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, @"sp_DelCantidad_Comidas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, zEx.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, zEx.Message);
+            }
+        }
+
         /// <summary>
         /// Método para actualizar ciertos campos de la tabla Cantidad_Comidas utilizando el SP UpdCantidad_ComidasDatos_Generales.
         /// </summary>

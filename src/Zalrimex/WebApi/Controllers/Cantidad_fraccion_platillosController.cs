@@ -227,6 +227,36 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [HttpDelete, HttpPost, Authorize]
+        public HttpResponseMessage Delete(int id)
+        {
+            // Se valida que el modelo sea valido
+            string regreso = "-1";
+
+            try
+            {
+                // Se elimina
+                regreso = Convert.ToString(service.Delete(id));
+
+                // Se registra en bitacora
+                Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCantidad_fraccion_platillos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+            }
+            // Excepciones              
+            catch (ServiceException ex)
+            {
+
+                // Se registra en bitacora
+                Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCantidad_fraccion_platillos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+
+                // Si hay una excepcion se regresa la excepcion
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, regreso, Configuration.Formatters.JsonFormatter);
+        }
+
         [HttpPut, Authorize]
         public HttpResponseMessage Put_Datos_Generales(Cantidad_fraccion_platillos varCantidad_fraccion_platillos_Datos_Generales)
         {

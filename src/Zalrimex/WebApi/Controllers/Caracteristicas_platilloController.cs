@@ -141,6 +141,27 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string resultado = "-1";
+            try
+            {
+                resultado = Convert.ToString(this.service.Delete(id));
+                var item = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCaracteristicas_platillo", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(item);
+            }
+            catch (ServiceException ex)
+            {
+                var item = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelCaracteristicas_platillo", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(item);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Caracteristicas_platillo varCaracteristicas_platillo_Datos_Generales)
         {

@@ -8,7 +8,6 @@ using System.Web.Http;
 using System.Web.Script.Serialization;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Services.Clasificacion_Ingredientes;
-using Zalrimex.WebAPI.Helpers;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using System.Configuration;
@@ -128,6 +127,26 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(e);
             return this.Request.CreateResponse(HttpStatusCode.BadRequest, r1);
           }
+        }
+
+        [System.Web.Http.Authorize()]
+        [System.Web.Http.HttpDelete, HttpPost()]
+        public HttpResponseMessage Delete(int id)
+        {
+          String ret = "-1";
+          try
+          {
+            ret = Convert.ToString(service.Delete(id));
+            Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelClasificacion_Ingredientes", new JavaScriptSerializer().Serialize(id), true);
+            serviceBitacora.Insert(bitacora);
+          }
+          catch (Zalrimex.Core.Exceptions.Service.ServiceException serviceEx)
+          {
+            Spartan_Bitacora_SQL error = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelClasificacion_Ingredientes", new JavaScriptSerializer().Serialize(id), false, serviceEx.Message);
+            serviceBitacora.Insert(error);
+            return Request.CreateResponse(HttpStatusCode.InternalServerError, serviceEx.Message);
+          }
+          return Request.CreateResponse(HttpStatusCode.OK, ret, this.Configuration.Formatters.JsonFormatter);
         }
 
         [System.Web.Http.Authorize()]

@@ -6,8 +6,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Web.Script.Serialization;
 
-using Zalrimex.Core.Classes.Sys_Logs_Kontrol;
-using Zalrimex.Services.Sys_Logs_Kontrol;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 
@@ -188,6 +186,35 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, query);
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var updateRecord = new JavaScriptSerializer().Serialize(id);
+
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, Configuracion_de_IndicadoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelConfiguracion_de_Indicadores", updateRecord);
+                this.serviceBitacora.Insert(bitacora);
+
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var updateRecord = new JavaScriptSerializer().Serialize(id);
+
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, Configuracion_de_IndicadoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelConfiguracion_de_Indicadores", updateRecord, false, ex.Message);
+                this.serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         // ---------------------------------------------------
         // ACTUALIZAR UN REGISTRO DESDE DATOS GENERALES.

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using Zalrimex.Web.Web;
 using Zalrimex.Services.Configuracion_del_Paciente;
 using Zalrimex.Core.Classes.Configuracion_del_Paciente;
 using Zalrimex.Core.Exceptions.Service;
@@ -131,6 +130,30 @@ namespace Zalrimex.WebApi.Controllers
             Spartan_Bitacora_SQL bitacora2 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdConfiguracion_del_Paciente", new JavaScriptSerializer().Serialize(varConfiguracion_del_Paciente), false, string.Join(",", errorList.ToArray()));
             serviceBitacora.Insert(bitacora2);
             return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errorList);
+		}
+
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string postResult = "-1";
+			try
+			{
+				postResult = Convert.ToString(service.Delete(id));
+				Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelConfiguracion_del_Paciente", new JavaScriptSerializer().Serialize(id), true, null);
+				serviceBitacora.Insert(bitacora);
+
+			}
+			catch (ServiceException se)
+			{
+
+				Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelConfiguracion_del_Paciente", new JavaScriptSerializer().Serialize(id), false, se.Message);
+				serviceBitacora.Insert(bitacora);
+				return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, se.Message);
+			}
+
+			return Request.CreateResponse(System.Net.HttpStatusCode.OK, postResult, Configuration.Formatters.JsonFormatter);
 		}
 
         [Authorize]

@@ -12,7 +12,6 @@ using Zalrimex.Core.Exceptions.Service;
 using System.Web.Script.Serialization;
 using System.Linq;
 using System.Collections.Generic;
-using Thinktecture.IdentityModel.Client;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
 using System.IdentityModel.Tokens;
@@ -142,6 +141,29 @@ namespace Zalrimex.WebApi.Controllers
 
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
 			}
+		}
+
+	    [System.Web.Http.AuthorizeAttribute()]
+		[System.Web.Http.HttpDelete, HttpPost]
+		public HttpResponseMessage Delete(short id)
+		{
+			Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varSpartan_Bitacora_SQL;
+			var strResult = "-1";
+			try
+			{
+				strResult = Convert.ToString(service.Delete(id));
+				 varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDashboard_Status", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+			}
+			catch (ServiceException sex)
+			{
+				 varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDashboard_Status", new JavaScriptSerializer().Serialize(id), false, sex.Message);
+				serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, sex.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, strResult, Configuration.Formatters.JsonFormatter);
 		}
 
 		[System.Web.Http.AuthorizeAttribute()]

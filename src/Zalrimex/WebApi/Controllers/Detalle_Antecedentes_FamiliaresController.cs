@@ -144,6 +144,28 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
 		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string strResult = "-1";
+			try
+			{
+				strResult = Convert.ToString(service.Delete(id));
+				var bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Antecedentes_Familiares", new JavaScriptSerializer().Serialize(id), true);
+				this.serviceBitacora.Insert(bitacora);
+			}
+			catch (ServiceException ex)
+			{
+				var bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Antecedentes_Familiares", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				this.serviceBitacora.Insert(bitacora);
+
+				return Request.CreateResponse (HttpStatusCode.InternalServerError, ex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, strResult, Configuration.Formatters.JsonFormatter);
+		}
+
+		[Authorize]
 		[HttpPut]
 		public HttpResponseMessage Put_Datos_Generales (Detalle_Antecedentes_Familiares varDetalle_Antecedentes_Familiares_Datos_Generales)
 		{

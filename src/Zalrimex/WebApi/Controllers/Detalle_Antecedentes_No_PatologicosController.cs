@@ -161,6 +161,32 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string ret = "-1";
+            try
+            {
+                ret = Convert.ToString(this.service.Delete(id));
+
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Antecedentes_No_Patologicos",
+                   new JavaScriptSerializer().Serialize(id), true, null);
+
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Antecedentes_No_Patologicos",
+                   new JavaScriptSerializer().Serialize(id), false, ex.Message);
+
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, ret, Configuration.Formatters.JsonFormatter);
+        }
+
         [Authorize, HttpPut]
         public HttpResponseMessage Put_Datos_Generales([FromBody]Detalle_Antecedentes_No_Patologicos varDetalle_Antecedentes_No_Patologicos_Datos_Generales)
         {

@@ -8,9 +8,7 @@ using System.Net.Http;
 using System.Text;
 using System.Web.Http;
 using oAuth.WebAPI.Consumer;
-using oAuth.Models;
 using oAuth.WebApi.Helpers;
-using Zalrimex.Core.Domain;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Web.Script.Serialization;
@@ -166,6 +164,38 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
 
+        }
+
+        [Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string _return = "-1";
+            try
+            {
+                _return = Convert.ToString(service.Delete(id));
+                var b = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(
+                this.Request,
+                Detalle_Caracteristicas_IngredienteController.object_id,
+                id,
+                oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                "sp_DelDetalle_Caracteristicas_Ingrediente",
+               new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(b);
+            }
+            catch (ServiceException ex)
+            {
+                var b = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(
+                    this.Request,
+                    Detalle_Caracteristicas_IngredienteController.object_id,
+                    id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_Caracteristicas_Ingrediente",
+                   new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(b);
+                return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, _return, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

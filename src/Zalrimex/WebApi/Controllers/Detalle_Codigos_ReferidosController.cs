@@ -9,7 +9,6 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Web.Script.Serialization;
-using Zalrimex.Core.Exceptions.Repository;
 using Zalrimex.Core.Exceptions.Service;
 
 namespace Zalrimex.WebApi.Controllers
@@ -179,6 +178,44 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacorae);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
 
+        }
+
+        [System.Web.Http.Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var retorno = "-1";
+            try
+    {                    
+                retorno = Convert.ToString(this.service.Delete(id));
+                var bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(
+                    Request,
+                    object_id,
+                    id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_Codigos_Referidos",
+                    new JavaScriptSerializer().Serialize(id),
+                    true,
+                null);
+                serviceBitacora.Insert(bitacora);
+    }
+    catch (ServiceException ex)
+    {
+        var bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(
+                    Request,
+                    object_id,
+                    id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_Codigos_Referidos",
+                    new JavaScriptSerializer().Serialize(id),
+                    false,
+                    ex.Message);
+                serviceBitacora.Insert(bitacora);
+
+        return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+    }
+    return Request.CreateResponse(HttpStatusCode.OK, retorno, Configuration.Formatters.JsonFormatter);
         }        
         
         [System.Web.Http.Authorize]

@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Http;
 using System.Web;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
 using System.Linq.Expressions;
@@ -178,6 +177,37 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = new Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL();
+            string folio = "-1";
+
+            try
+            {
+                folio = Convert.ToString(service.Delete(id));
+
+                bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_Codigos_de_Referencia_Vendedores",
+                    new JavaScriptSerializer().Serialize(id), true, null);
+
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException ex)
+            {
+                bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_Codigos_de_Referencia_Vendedores",
+                    new JavaScriptSerializer().Serialize(id), false, ex.Message);
+
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, folio, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize, HttpPut]

@@ -9,12 +9,9 @@ using System.Web.Http;
 using Zalrimex.Core.Classes;
 using Zalrimex.Core.Classes.Detalle_Contactos_Empresa;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Exceptions.Repository;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Detalle_Contactos_Empresa;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
-using Zalrimex.Services.User;
-using System.Web.Http.Cors;
 using System.Web.Http.ModelBinding;
 using System.Web.Script.Serialization;
 using System.Net.NetworkInformation;
@@ -188,6 +185,38 @@ namespace Zalrimex.WebApi.Controllers
             }
 
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string varRetorno = "-1";
+
+            try
+            {
+                varRetorno = Convert.ToString(service.Delete(id));
+                // bitacora ok OR error if exception messagge ==> fail
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Contactos_Empresa", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException ex)
+            {
+                // bitacora null OR error if exception messagge ==> fail
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Contactos_Empresa", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+
+            }
+
+
+
+
+            return Request.CreateResponse(HttpStatusCode.OK, varRetorno, Configuration.Formatters.JsonFormatter);
         }
 
       

@@ -1,11 +1,9 @@
 using Autofac.Integration.WebApi;
 using Zalrimex.Core.Classes.Detalle_Contratos_Empresa;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Classes.Spartan_Log_Error_SQL;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Detalle_Contratos_Empresa;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
-using Zalrimex.Services.Spartan_Log_Error_SQL;
 using oAuth.WebApi.Helpers;
 using oAuth.WebAPI.Consumer;
 using System;
@@ -148,6 +146,31 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(oSpartan_Bitacora_SQL);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            string Id = "-1";
+            try
+            {
+                //Se hace el update del registro
+                Id = Convert.ToString(service.Delete(id));
+
+                //Ingresamos el registro de la bitacora
+                Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Contratos_Empresa", (new JavaScriptSerializer()).Serialize(id), true);
+                serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException se)
+            {
+                Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Contratos_Empresa", (new JavaScriptSerializer()).Serialize(id), false, se.Message);
+                serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, Id, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -135,6 +135,27 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var modifica = "-1";
+            try
+            {
+                modifica = Convert.ToString(service.Delete(id));
+                var lgbitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, Detalle_Ejercicios_RutinasController.object_id,id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Ejercicios_Rutinas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(lgbitacora);
+            }
+            catch (Core.Exceptions.Service.ServiceException e)
+            {
+                var lgbitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, Detalle_Ejercicios_RutinasController.object_id,id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Ejercicios_Rutinas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),false,e.Message);
+                serviceBitacora.Insert(lgbitacora);
+                return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(System.Net.HttpStatusCode.OK, modifica, Configuration.Formatters.JsonFormatter);
+        }
+
         //PUT DATOS GENERALES
         [Authorize]
         [HttpPut]

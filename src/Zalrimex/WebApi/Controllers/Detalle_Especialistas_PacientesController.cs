@@ -145,6 +145,28 @@ namespace Zalrimex.WebApi.Controllers
 			var jObj = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdDetalle_Especialistas_Pacientes", new JavaScriptSerializer().Serialize(varDetalle_Especialistas_Pacientes), false, string.Join(",",errors.ToArray()));
 			serviceBitacora.Insert(jObj);
 			return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+		}
+
+		[Authorize]
+        [HttpDelete]
+        [HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string Resultado = "-1";
+			try
+			{
+				Resultado = Convert.ToString(service.Delete(id));
+				var jsonObj = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Especialistas_Pacientes", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(jsonObj);
+			}
+			catch (ServiceException se)
+			{
+				var jsonObj = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Especialistas_Pacientes", new JavaScriptSerializer().Serialize(id), false, se.Message);
+				serviceBitacora.Insert(jsonObj);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+			}				
+			var response = Request.CreateResponse(HttpStatusCode.OK, Resultado, Configuration.Formatters.JsonFormatter);
+			return response;
 		}             
 		
 		[Authorize]

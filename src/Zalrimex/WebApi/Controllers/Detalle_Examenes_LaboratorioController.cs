@@ -143,6 +143,39 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if ((ModelState.IsValid) && (id == id))
+            {
+                String rtn = "-1";
+                try
+                {
+                    rtn = Convert.ToString(service.Delete(id));
+                    Spartan_Bitacora_SQL bitacora_sql = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Examenes_Laboratorio", new JavaScriptSerializer().Serialize(id), true);
+                    serviceBitacora.Insert(bitacora_sql);
+                }
+                catch (ServiceException ex)
+                {
+                    Spartan_Bitacora_SQL bitacora_sql = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Examenes_Laboratorio", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                    serviceBitacora.Insert(bitacora_sql);
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, rtn, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                List<string> errors = (from m in ModelState
+                                       from err in m.Value.Errors
+                                       select (err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList();
+                Spartan_Bitacora_SQL bitacora_sql = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Examenes_Laboratorio", new JavaScriptSerializer().Serialize(id), false, string.Join(",", errors.ToArray()));
+                serviceBitacora.Insert(bitacora_sql);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+        }
+
+        [Authorize]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_Examenes_Laboratorio varDetalle_Examenes_Laboratorio_Datos_Generales)
         {

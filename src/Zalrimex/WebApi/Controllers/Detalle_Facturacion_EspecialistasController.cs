@@ -17,7 +17,6 @@ using oAuth.WebAPI.Consumer;
 using Zalrimex.Core.Classes.Detalle_Facturacion_Especialistas;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using Zalrimex.Services.Detalle_Facturacion_Especialistas;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.WebApi.Controllers;
@@ -129,6 +128,27 @@ namespace Zalrimex.WebApi.Controllers {
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            String result = "-1";
+            try {
+                result = Convert.ToString(service.Delete(id));
+                //Insertamos registro en bitácora de SQL
+                Spartan_Bitacora_SQL bitacora_sql = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Facturacion_Especialistas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora_sql);
+            } catch (ServiceException ex) {
+                //Insertamos registro en bitácora de SQL (ha ocurrido un error)
+                Spartan_Bitacora_SQL bitacora_sql = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Facturacion_Especialistas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora_sql);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
         }
 
 

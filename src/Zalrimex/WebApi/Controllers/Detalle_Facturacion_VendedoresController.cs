@@ -140,6 +140,27 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Facturacion_Vendedores", new JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Core.Exceptions.Service.ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Facturacion_Vendedores", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
 
         [Authorize]
         [HttpPut]

@@ -195,6 +195,31 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorReasons);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            var IDResponse = "-1";
+
+            try
+            {
+                IDResponse = Convert.ToString(service.Delete(id));
+                // Log to DB
+                Spartan_Bitacora_SQL vLog = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Frecuencia_Notificaciones", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(vLog);
+                //end log 
+            }
+            catch (ServiceException ex)
+            {
+                //Log to DB
+                Spartan_Bitacora_SQL vLog = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Frecuencia_Notificaciones", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(vLog);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, IDResponse, Configuration.Formatters.JsonFormatter);
+        }
         #endregion
         //Intercambio de información sin mostrar datos sensibles para evitar problemas de seguridad
         #region Shared data

@@ -3,7 +3,6 @@
 namespace Zalrimex.WebApi.Controllers
 {
     using Zalrimex.Core.Classes.Detalle_Laboratorios_Clinicos;
-    using Zalrimex.Core.Domain;
     using Zalrimex.Core.Exceptions.Service;
     using System;
     using System.Collections.Generic;
@@ -15,7 +14,6 @@ namespace Zalrimex.WebApi.Controllers
     using System.Web.Http;
     using System.Web.Script.Serialization;
 
-    using Zalrimex.Core.Utils;
     using Zalrimex.Services.Detalle_Laboratorios_Clinicos;
     using Zalrimex.Services.Spartan_Bitacora_SQL;
     using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
@@ -216,6 +214,36 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(varBitacora);
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, allErrors);
             }
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string regAffect = "-1";
+            try
+            {
+                regAffect = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id,
+                   id,
+                   BitacoraHelper.TypeSql.DELETE,
+                   "sp_DelDetalle_Laboratorios_Clinicos",
+                   new JavaScriptSerializer().Serialize(id),
+                   true);
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException servEx)
+            {
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id,
+                   id,
+                   BitacoraHelper.TypeSql.DELETE,
+                   "sp_DelDetalle_Laboratorios_Clinicos",
+                   new JavaScriptSerializer().Serialize(id),
+                   false, servEx.Message);
+                serviceBitacora.Insert(varBitacora);
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, servEx.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, regAffect, Configuration.Formatters.JsonFormatter);
         }
 
         [System.Web.Http.Authorize]

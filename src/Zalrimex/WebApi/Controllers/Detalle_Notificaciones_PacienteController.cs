@@ -115,6 +115,29 @@ namespace Zalrimex.WebApi.Controllers
 			return Request.CreateResponse(HttpStatusCode.BadRequest, errors); // No-valid thus creates a response with errors
 		}
 
+		[AuthorizeAttribute]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+// Verify the model is valid
+			var rowsAffected = "-1";
+			try
+			{
+				rowsAffected = Convert.ToString(service.Delete(id));		// We call the method that stores the entity 
+				var bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Notificaciones_Paciente", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),true, null);	// Create the record for the "Bitacora"
+				serviceBitacora.Insert(bitacora);	// Add the record to the "Bitacora"
+			}
+			catch (ServiceException e)
+			{
+				var bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Notificaciones_Paciente", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),false ,e.Message);	// Create the record for the "Bitacora"
+				serviceBitacora.Insert(bitacora);	// Add the record to the "Bitacora"
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, rowsAffected, Configuration.Formatters.JsonFormatter); // Return the number of rows affected                
+		}
+
         [AuthorizeAttribute]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Zalrimex.Core.Classes.Detalle_Notificaciones_Paciente.Detalle_Notificaciones_Paciente varDetalle_Notificaciones_Paciente_Datos_Generales)

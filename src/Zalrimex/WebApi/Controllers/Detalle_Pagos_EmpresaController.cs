@@ -134,6 +134,27 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Pagos_Empresa", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException se)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Pagos_Empresa", new JavaScriptSerializer().Serialize(id), false, se.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_Pagos_Empresa varDetalle_Pagos_Empresa_Datos_Generales)
         {

@@ -1,5 +1,4 @@
 using Autofac.Integration.WebApi;
-using Microsoft.AspNet.Identity.Owin;
 using Newtonsoft.Json;
 using Zalrimex.Services.Detalle_Pagos_Especialistas;
 using oAuth.WebAPI.Consumer;
@@ -151,6 +150,28 @@ namespace Zalrimex.WebApi.Controllers
 
                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+            try
+            {
+
+                response = Convert.ToString(service.Delete(id));
+                var _bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Pagos_Especialistas", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(_bitacora);
+            }
+            catch (ServiceException e)
+            {
+                var _bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Pagos_Especialistas", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(_bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -8,7 +8,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.Script.Serialization;
-using Zalrimex.Core.Domain;
 using Zalrimex.Services.Detalle_Pagos_Paciente;
 using System.Text;
 using oAuth.WebAPI.Consumer;
@@ -132,6 +131,28 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Pagos_Paciente", new JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Pagos_Paciente", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -152,6 +152,31 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string _ReturnId = "-1";
+
+            try
+            {
+                _ReturnId = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Planes_Alimenticios", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException e)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Planes_Alimenticios", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, _ReturnId, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_Planes_Alimenticios varDetalle_Planes_Alimenticios_Datos_Generales)
         {

@@ -12,13 +12,11 @@ using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using System.Net.Http.Formatting;
 using System.Web.Http.Routing;
 using oAuth.WebApi.Helpers;
-using oAuth.WebApi.Repository;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 using System.Configuration;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using System.Linq;
 using oAuth.WebAPI.Consumer;
 
@@ -143,6 +141,28 @@ public class Detalle_Planes_de_RutinasController : BaseApiController
             serviceBitacora.Insert(bitacora);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
         }
+    }
+
+    [Authorize]
+    [HttpDelete]
+    [HttpPost]
+    public HttpResponseMessage Delete(int id)
+    {
+        string idAux = "-1";
+        try
+        {
+            idAux= Convert.ToString(service.Delete(id));
+            Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Planes_de_Rutinas", new JavaScriptSerializer().Serialize(id), true);
+            serviceBitacora.Insert(bitacora);
+        }
+        catch (ServiceException ex)
+        {
+            Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Planes_de_Rutinas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+            serviceBitacora.Insert(bitacora);
+            return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+        }
+
+        return Request.CreateResponse(HttpStatusCode.OK, idAux, Configuration.Formatters.JsonFormatter);
     }
 
 	[Authorize]

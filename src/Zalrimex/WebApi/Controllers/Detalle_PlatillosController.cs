@@ -9,16 +9,12 @@ using System.Configuration;
 using System.Web.Script.Serialization;
 
 using Zalrimex.Core.Classes.Detalle_Platillos;
-using Zalrimex.Core.Domain.Detalle_Platillos;
 using Zalrimex.Services.Detalle_Platillos;
 
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 
 
-using Zalrimex.Core.Utils;
-using Zalrimex.Core.Utils.Email;
 using oAuth.WebAPI.Consumer;
 
 using Zalrimex.Core.Exceptions.Service;
@@ -226,6 +222,35 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var Mnsj = "-1";
+
+            try
+            {
+                Mnsj = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+               "sp_DelDetalle_Platillos", new JavaScriptSerializer().Serialize(id), true, null);
+
+                serviceBitacora.Insert(bitacora);
+
+
+            }
+            catch (ServiceException e)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                "sp_DelDetalle_Platillos", new JavaScriptSerializer().Serialize(id), false, e.Message);
+
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, Mnsj, Configuration.Formatters.JsonFormatter);
         }
         
         // PUT api/Detalle_Platillos

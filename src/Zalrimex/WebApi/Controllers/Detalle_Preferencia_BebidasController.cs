@@ -6,12 +6,8 @@ using System.Web.Http;
 using System.Net;
 using System.Net.Http;
 using System.Web.Script.Serialization;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Utils;
 using Zalrimex.Services.Detalle_Preferencia_Bebidas;
 using Zalrimex.Core.Classes.Detalle_Preferencia_Bebidas;
-using Zalrimex.Web.Filters;
-using Zalrimex.Core.Validator;
 using System.Linq;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -161,6 +157,32 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(BitacoraSQL);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, ListErrores);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            string varreturn = "-1";
+            try
+            {
+
+                varreturn = Convert.ToString(service.Delete(id));
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL BitacoraSQL = BitacoraHelper.GetBitacora(Request, object_id, id,
+                BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Preferencia_Bebidas"
+                , new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(BitacoraSQL);
+            }
+            catch (ServiceException ex)
+            {
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL BitacoraSQL = BitacoraHelper.GetBitacora(Request, object_id, id,
+                BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Preferencia_Bebidas"
+                , new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(BitacoraSQL);
+                return Request.CreateResponse<String>(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse<String>(HttpStatusCode.OK, varreturn, Configuration.Formatters.JsonFormatter);
         }
         // </SnippetPutMethod>
 

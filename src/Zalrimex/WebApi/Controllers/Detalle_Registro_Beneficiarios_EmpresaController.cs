@@ -153,6 +153,28 @@ public string baseApi;
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string varMensaje = "";
+            varMensaje = "-1";
+            try
+            {
+                varMensaje = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL oBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Registro_Beneficiarios_Empresa", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(oBitacora);
+            }
+            catch (ServiceException ex)
+            {
+              Spartan_Bitacora_SQL oBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Registro_Beneficiarios_Empresa", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+              serviceBitacora.Insert(oBitacora);
+              return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, varMensaje, this.Configuration.Formatters.JsonFormatter);
+        }
+
         /// <summary>
         /// Actualiza los datos de 'Datos Generales' de un registro dado de Detalle_Registro_Beneficiarios_Empresas
         /// </summary>

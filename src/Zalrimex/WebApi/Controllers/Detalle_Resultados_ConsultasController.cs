@@ -140,6 +140,28 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string idNuevo = "-1";
+            try
+            {
+                idNuevo = Convert.ToString(service.Delete(id));
+                var entity = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Resultados_Consultas", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(entity);
+            }
+            catch (ServiceException ex)
+            {
+                var entity = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Resultados_Consultas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(entity);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse<string>(HttpStatusCode.OK, idNuevo, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_Resultados_Consultas varDetalle_Resultados_Consultas_Datos_Generales)
         {

@@ -1,6 +1,4 @@
-using oAuth.WebApi.Models;
 using oAuth.WebAPI.Consumer;
-using RestSharp;
 using Zalrimex.Core.Classes.Detalle_Secuencia_de_Ejercicios;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Detalle_Secuencia_de_Ejercicios;
@@ -136,6 +134,37 @@ namespace Zalrimex.WebApi.Controllers
 
             List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => (err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList()).ToList();
             Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL _spartan_Bitacora_SQL1 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdDetalle_Secuencia_de_Ejercicios", new JavaScriptSerializer().Serialize(varDetalle_Secuencia_de_Ejercicios), false, string.Join(",", errors.ToArray()));
+            serviceBitacora.Insert(_spartan_Bitacora_SQL1);
+            return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string IdDetalle_Secuencia_de_Ejercicios = "-1";
+            if ((ModelState.IsValid) && (id == id))
+            {
+                IdDetalle_Secuencia_de_Ejercicios = "-1";
+                try
+                {
+                    IdDetalle_Secuencia_de_Ejercicios = Convert.ToString(service.Delete(id));
+                    Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL _spartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Secuencia_de_Ejercicios", new JavaScriptSerializer().Serialize(id), true, null);
+                    serviceBitacora.Insert(_spartan_Bitacora_SQL);
+                }
+                catch (ServiceException ex)
+                {
+                    Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL _spartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Secuencia_de_Ejercicios", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                    serviceBitacora.Insert(_spartan_Bitacora_SQL);
+
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, IdDetalle_Secuencia_de_Ejercicios, Configuration.Formatters.JsonFormatter);
+            }
+
+            List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => (err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList()).ToList();
+            Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL _spartan_Bitacora_SQL1 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Secuencia_de_Ejercicios", new JavaScriptSerializer().Serialize(id), false, string.Join(",", errors.ToArray()));
             serviceBitacora.Insert(_spartan_Bitacora_SQL1);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }

@@ -166,6 +166,50 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if ((ModelState.IsValid) && (id == id))
+            {
+                string ID = "-1";
+
+                try
+                {
+                    ID = Convert.ToString(service.Delete(id));
+                    //Ins Bitacora
+                    Spartan_Bitacora_SQL oBitacora = BitacoraHelper.GetBitacora(Request, Detalle_Sucursales_ProveedoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Sucursales_Proveedores", new JavaScriptSerializer().Serialize(id), true, null);
+                    serviceBitacora.Insert(oBitacora);
+                    //END Ins Bitacora 
+                }
+                catch (ServiceException ex)
+                {
+                    //Ins Bitacora                    
+                    Spartan_Bitacora_SQL oBitacora = BitacoraHelper.GetBitacora(Request, Detalle_Sucursales_ProveedoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Sucursales_Proveedores", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                    serviceBitacora.Insert(oBitacora);
+                    //END Ins Bitacora
+
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, ID, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                //Tengo que extrar los mensajes de validación del servidor
+                var query = (from m in ModelState
+                             from err in m.Value.Errors
+                             select err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message).ToList();
+                //Ins Bitacora
+                Spartan_Bitacora_SQL oBitacora = BitacoraHelper.GetBitacora(Request, Detalle_Sucursales_ProveedoresController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Sucursales_Proveedores", new JavaScriptSerializer().Serialize(id), false, String.Join(",", query.ToArray()));
+                serviceBitacora.Insert(oBitacora);
+                //END Ins Bitacora
+                
+                return Request.CreateResponse(HttpStatusCode.BadRequest, query);
+            }
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_Sucursales_Proveedores varDetalle_Sucursales_Proveedores_Datos_Generales) //actualiza las columnas indicadas
         {

@@ -141,6 +141,27 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            string resultado="-1";
+            try{
+            resultado = Convert.ToString(service.Delete(id));
+
+            Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id,id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Suscripciones_Paciente",new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+            serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Suscripciones_Paciente", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacoraError);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_Suscripciones_Paciente varDetalle_Suscripciones_Paciente_Datos_Generales)
         {

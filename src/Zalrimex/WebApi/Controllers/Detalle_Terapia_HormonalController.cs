@@ -1,18 +1,12 @@
-using Microsoft.AspNet.Identity;
 using Newtonsoft.Json;
 using Zalrimex.Core.Classes.Detalle_Terapia_Hormonal;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.DTOModel;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services;
 using Zalrimex.Services.Detalle_Terapia_Hormonal;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
-using oAuth.WebAPI.Models;
-using oAuth.WebApi.Filters;
 using oAuth.WebApi.Helpers;
 using oAuth.WebApi.Providers;
-using oAuth.WebApi.Results;
 using System;
 using System.Configuration;
 using System.Collections.Generic;
@@ -153,6 +147,30 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            String Result = "-1";
+            try
+            {
+                Result = Convert.ToString(service.Delete(id));
+
+                var putWitacore = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Terapia_Hormonal", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(putWitacore);
+
+            }
+            catch (ServiceException ex)
+            {
+                var putWitacore = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_Terapia_Hormonal", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(putWitacore);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, Result, Configuration.Formatters.JsonFormatter);
         }
 
         // PUT api/Detalle_Terapia_Hormonal/5

@@ -180,6 +180,41 @@ namespace Zalrimex.WebApi.Controllers
             this.serviceBitacora.Insert(obj_bitacora);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorList );
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL obj_bitacora_exito = BitacoraHelper.GetBitacora(
+                    this.Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_de_Maximos_por_Semana_de_Suscripcion",
+                    new JavaScriptSerializer().Serialize(id));
+                this.serviceBitacora.Insert(obj_bitacora_exito);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL obj_bitacora_error = BitacoraHelper.GetBitacora(
+                    this.Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDetalle_de_Maximos_por_Semana_de_Suscripcion",
+                    new JavaScriptSerializer().Serialize(id),
+                    false,
+                    ex.Message);
+                this.serviceBitacora.Insert(obj_bitacora_error);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
         #endregion
         #region Update_Datos_Generales
         [Authorize]

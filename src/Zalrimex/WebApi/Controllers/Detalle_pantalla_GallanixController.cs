@@ -160,6 +160,33 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string outputParameter = "-1";
+            try
+            {
+                //***INICIA LLENADO DE OBJETO BITACORA***
+                outputParameter = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_pantalla_Gallanix", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+                //***TERMINA LLENADO DE OBJETO BITACORA***
+            }
+            catch (ServiceException seriviceException)
+            {
+                //***INICIA LLENADO DE OBJETO BITACORA***
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDetalle_pantalla_Gallanix", new JavaScriptSerializer().Serialize(id), false, seriviceException.Message);
+                serviceBitacora.Insert(bitacora);
+                //***TERMINA LLENADO DE OBJETO BITACORA***
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, seriviceException.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, outputParameter, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Detalle_pantalla_Gallanix varDetalle_pantalla_Gallanix_Datos_Generales)
         {

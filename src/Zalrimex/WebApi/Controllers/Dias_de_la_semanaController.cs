@@ -6,30 +6,12 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using System.Configuration;
-using Zalrimex.Core.Classes.User;
-using Zalrimex.Core.Domain.User;
 using oAuth.WebApi.Helpers;
-using Zalrimex.Core.Domain.Country;
-using Zalrimex.Services.Country;
-using Zalrimex.Services.States;
-using Zalrimex.Core.Domain.States;
-using Zalrimex.Services.Users;
-using Zalrimex.Core.Classes.Country;
-using Zalrimex.Core.Services.Geo;
-using Zalrimex.Core.Domain.Security;
-using Zalrimex.Core.Classes.Security;
 using System.Xml.Serialization;
-using RestSharp;
-using RestSharp.Authenticators;
 using System.Net.Cache;
 using System.Web.Script.Serialization;
 using System.Data.Sql;
 using System.Web.Configuration;
-using Zalrimex.Core.Domain.Organizations;
-using Zalrimex.Services.Organizations;
-using Zalrimex.Core.Classes.Organizations;
-using Zalrimex.Core.Domain.Tasks;
-using Zalrimex.Core.Domain.Gadgets;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Dias_de_la_semana;
 using oAuth.WebAPI.Consumer;
@@ -166,6 +148,25 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [System.Web.Http.Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var tmp = "-1";
+            try
+            {
+                tmp = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDias_de_la_semana", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException err)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelDias_de_la_semana", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, err.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, err.Message); ;
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, tmp, Configuration.Formatters.JsonFormatter);
         }
 
         [System.Web.Http.Authorize, HttpPut]

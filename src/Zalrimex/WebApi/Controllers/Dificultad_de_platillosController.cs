@@ -224,6 +224,28 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string returnData = "-1";
+            try
+            {
+                returnData = Convert.ToString(service.Delete(id));
+                // Registro en bitácora
+                Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelDificultad_de_platillos", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException servEx)
+            {
+                // Registro en bitácora
+                Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelDificultad_de_platillos", new JavaScriptSerializer().Serialize(id), false, servEx.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, servEx.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, returnData, Configuration.Formatters.JsonFormatter);
+        }
+
+        [System.Web.Http.Authorize]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Dificultad_de_platillos varDificultad_de_platillos_Datos_Generales)
         {

@@ -239,6 +239,50 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var ret = "-1";
+
+            try
+            {
+                ret = Convert.ToString(this.service.Delete(id));
+
+                var bitacora = BitacoraHelper.GetBitacora(
+                    this.Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDuracion_Ejercicio",
+                    new JavaScriptSerializer().Serialize(id));
+
+                this.serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(
+                    this.Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelDuracion_Ejercicio",
+                    new JavaScriptSerializer().Serialize(id),
+                    false,
+                    ex.Message);
+
+                this.serviceBitacora.Insert(bitacora);
+
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return this.Request.CreateResponse(
+                HttpStatusCode.OK,
+                ret,
+                this.Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Duracion_Ejercicio varDuracion_Ejercicio_Datos_Generales)
         {

@@ -160,8 +160,8 @@ namespace Zalrimex.WebApi.Controllers
                  catch (ServiceException sex)
                  {
                    //LOG
-                    Spartan_Bitacora_SQL bitacoraLogError = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_Updareas_Empresas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varareas_Empresas), false, sex.Message);
-                    serviceBitacora.Insert(bitacoraLogError);
+                    Spartan_Bitacora_SQL bitacoraLogError2 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_Updareas_Empresas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varareas_Empresas), false, sex.Message);
+                    serviceBitacora.Insert(bitacoraLogError2);
 
                     return Request.CreateResponse(HttpStatusCode.InternalServerError, sex.Message);
                  }
@@ -181,6 +181,33 @@ namespace Zalrimex.WebApi.Controllers
             return this.Request.CreateResponse(HttpStatusCode.BadRequest, ModelState.Values
                                        .SelectMany(v => v.Errors)
                                        .Select(e => e.ErrorMessage != string.Empty ? e.ErrorMessage : e.Exception.Message).ToList());
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            { 
+               result = Convert.ToString(this.service.Delete(id));
+
+
+               //LOG
+               Spartan_Bitacora_SQL bitacoraLog = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_Delareas_Empresas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true);
+               serviceBitacora.Insert(bitacoraLog);
+            }
+            catch (ServiceException sex)
+            {
+              //LOG
+               Spartan_Bitacora_SQL bitacoraLogError = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_Delareas_Empresas", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, sex.Message);
+               serviceBitacora.Insert(bitacoraLogError);
+
+               return Request.CreateResponse(HttpStatusCode.InternalServerError, sex.Message);
+            }
+
+           return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         #endregion
 
