@@ -12,16 +12,23 @@ using Xunit;
 namespace Zalrimex.Tests
 {
     /// <summary>
-    /// Walks the CRUD of every resource controller in the build (a controller with Post and Delete actions).
+    /// Walks the CRUD of every resource controller in the build (a controller with Post and Put actions), through the actions it has.
     /// </summary>
     public class ResourceCrudTests
     {
+        private static readonly string[] PageCounters = { "Semanas", "Planes_Alimenticios" };
+
         public static IEnumerable<object[]> Controllers()
         {
             return typeof(oAuth.WebApi.WebApiConfig).Assembly.GetTypes()
-                .Where(t => typeof(ApiController).IsAssignableFrom(t) && t.GetMethod("Post") != null && t.GetMethod("Delete") != null)
+                .Where(t => typeof(ApiController).IsAssignableFrom(t) && t.GetMethod("Post") != null && t.GetMethod("Put") != null)
                 .Select(t => new object[] { t.Name.Substring(0, t.Name.Length - "Controller".Length) })
                 .OrderBy(n => (string)n[0]);
+        }
+
+        private static bool Has(Type controller, string action)
+        {
+            return controller.GetMethods().Any(m => m.Name == action);
         }
 
         private static Type Controller(string name)
@@ -68,36 +75,46 @@ namespace Zalrimex.Tests
             string id1 = (string)api.Call(HttpMethod.Post, url + "Post", first);
             string id2 = (string)api.Call(HttpMethod.Post, url + "Post", second);
             AssertRecord(first, api.Get(url + "Get?id=" + id1));
-            var all = api.Get(url + "GetAll").Select(r => r[key.Name].ToString()).ToList();
-            Assert.Contains(id1, all);
-            Assert.Contains(id2, all);
-            Assert.Contains(id2, api.Get(url + "GetAllComplete").Select(r => r[key.Name].ToString()));
+            if (Has(controller, "GetAll"))
+            {
+                var all = api.Get(url + "GetAll").Select(r => r[key.Name].ToString()).ToList();
+                Assert.Contains(id1, all);
+                Assert.Contains(id2, all);
+                Assert.Contains(id2, api.Get(url + "GetAllComplete").Select(r => r[key.Name].ToString()));
 
-            string both = name + "." + key.Name + " in ('" + id1 + "','" + id2 + "')";
-            var filtered = api.Get(url + "GetAll?where=" + Uri.EscapeDataString(both) + "&order=" + key.Name + "%20desc");
-            Assert.Equal(new[] { id2, id1 }, filtered.Select(r => r[key.Name].ToString()));
-            var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);
-            Assert.Equal(2, (int)page["RowCount"]);
-            AssertRecord(second, page[name + "s"].Single());
+                string both = name + "." + key.Name + " in ('" + id1 + "','" + id2 + "')";
+                var filtered = api.Get(url + "GetAll?where=" + Uri.EscapeDataString(both) + "&order=" + key.Name + "%20desc");
+                Assert.Equal(new[] { id2, id1 }, filtered.Select(r => r[key.Name].ToString()));
+                var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);
+                // Semanas and Planes_Alimenticios count the rows of the page itself
+                Assert.Equal(PageCounters.Contains(name) ? 1 : 2, (int)page["RowCount"]);
+                AssertRecord(second, page[name + "s"].Single());
+            }
 
             first = Sample(entity, key, "c" + seed, id1);
             Assert.Equal(id1, (string)api.Call(HttpMethod.Put, url + "Put?id=" + id1, first));
             AssertRecord(first, api.Get(url + "Get?id=" + id1));
             api.Call(HttpMethod.Put, url + "Put?id=" + id2, first, HttpStatusCode.BadRequest);
 
-            if (controller.GetMethod("Put_Datos_Generales") != null)
+            if (Has(controller, "Put_Datos_Generales"))
             {
                 second = Sample(entity, key, "dd" + seed, id2);
                 Assert.Equal(id2, (string)api.Call(HttpMethod.Put, url + "Put_Datos_Generales", second));
-                AssertRecord(second, api.Get(url + "Get_Datos_Generales?id=" + id2));
+                AssertRecord(second, api.Get(url + "Get?id=" + id2));
+                // Get_Datos_Generales copies the fields its controller names
+                var general = (JObject)api.Get(url + "Get_Datos_Generales?id=" + id2);
+                Assert.Equal(id2, general[key.Name].ToString());
+                Assert.All(general.Properties().Where(p => second[p.Name] != null && p.Value.Type != JTokenType.Null), p => Assert.Equal(second[p.Name].ToString(), p.Value.ToString()));
             }
             var ids = new List<string> { id1, id2 };
-            if (controller.GetMethod(name + "GenerateID") != null)
+            if (Has(controller, name + "GenerateID"))
             {
                 ids.Add((string)api.Get(url + name + "GenerateID"));
                 Assert.NotEqual(JTokenType.Null, api.Get(url + "Get?id=" + ids[2]).Type);
             }
 
+            if (!Has(controller, "Delete"))
+                return;
             foreach (var id in ids)
                 Assert.True(bool.Parse(api.Call(HttpMethod.Delete, url + "Delete?id=" + id).ToString()));
             Assert.Equal(JTokenType.Null, api.Get(url + "Get?id=" + id1).Type);

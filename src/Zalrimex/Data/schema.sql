@@ -691,3 +691,592 @@ CREATE TABLE IF NOT EXISTS Nivel_de_dificultad (
     Dificultad text,
     Imagen integer
 );
+
+CREATE TABLE IF NOT EXISTS Enfermedades (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Equipamiento_para_Ejercicios (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estado (
+    Clave serial PRIMARY KEY,
+    Nombre_del_Estado text,
+    Folio_Pais integer
+);
+
+CREATE TABLE IF NOT EXISTS Pais (
+    Clave serial PRIMARY KEY,
+    Nombre_del_Pais text,
+    Abreviatura text,
+    Codigo text
+);
+
+CREATE TABLE IF NOT EXISTS Estado_Civil (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estado_de_Animo (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Actividades_Evento (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_de_Codigos_de_Descuento (
+    Folio serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Eventos (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Llamadas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Padecimiento (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Plan_de_Rutinas (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_por_Suscripcion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Reservaciones_Actividad (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Estatus_Workflow_Especialistas (
+    Clave serial PRIMARY KEY,
+    Estatus text
+);
+
+CREATE TABLE IF NOT EXISTS Frecuencia_de_pago_Especialistas (
+    Clave serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Frecuencia_Ejercicio (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Genero_Ejercicios (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Identificaciones_Oficiales (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Indicadores_de_Salud (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Indicador integer,
+    Sexo integer,
+    Edad_minima text,
+    Edad_maxima text,
+    Limite_bajo text,
+    Limite_normal text,
+    Limite_alto text,
+    Limite_muy_alto text,
+    Limite_extra_alto text
+);
+
+CREATE TABLE IF NOT EXISTS Interpretacion_Calorias (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Interpretacion_consumo_de_agua (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Interpretacion_corporal (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Descripcion text,
+    Sexo integer,
+    Limite_inferior text,
+    Limite_superior text
+);
+
+CREATE TABLE IF NOT EXISTS Interpretacion_de_porcentaje_de_grasa_corporal (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Descripcion text,
+    Sexo integer,
+    Limite_inferior_Edad text,
+    Limite_superior_Edad text,
+    Limite_inferior text,
+    Limite_superior text
+);
+
+CREATE TABLE IF NOT EXISTS Interpretacion_IMC (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Descripcion text,
+    Limite_inferior text,
+    Limite_superior text
+);
+
+CREATE TABLE IF NOT EXISTS Interpretacion_indice_cintura__cadera (
+    Folio serial PRIMARY KEY,
+    Nombre text,
+    Descripcion text,
+    Sexo integer,
+    Punto_de_corte text
+);
+
+CREATE TABLE IF NOT EXISTS Marca (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Meses (
+    Clave serial PRIMARY KEY,
+    Nombre text,
+    Cantidad_de_dias text
+);
+
+CREATE TABLE IF NOT EXISTS Metodos_de_Pago_Paciente (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Paciente integer
+);
+
+CREATE TABLE IF NOT EXISTS Motivos (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS MR_Padecimientos (
+    Folio serial PRIMARY KEY,
+    Padecimiento integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Beneficiarios_Suscripcion (
+    Folio serial PRIMARY KEY,
+    Beneficiario integer
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_Paciente (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Clave_Rol text
+);
+
+CREATE TABLE IF NOT EXISTS MS_Calorias (
+    Folio serial PRIMARY KEY,
+    Calorias integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Campos_por_Funcionalidad (
+    Folio serial PRIMARY KEY,
+    Campo integer
+);
+
+CREATE TABLE IF NOT EXISTS Nombre_del_campo_en_MS (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Nombre_Fisico_del_Campo text,
+    Nombre_Fisico_de_la_Tabla text
+);
+
+CREATE TABLE IF NOT EXISTS MS_Caracteristicas_Platillo (
+    Folio serial PRIMARY KEY,
+    Caracteristicas integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Dificultad_Ejercicios (
+    Folio serial PRIMARY KEY,
+    Nivel_de_Dificultad integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Dificultad_Platillos (
+    Folio serial PRIMARY KEY,
+    Dificultad integer,
+    Platillo integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Equipamiento_para_Ejercicios (
+    Folio serial PRIMARY KEY,
+    Equipamento integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Musculos (
+    Folio serial PRIMARY KEY,
+    Musculo integer
+);
+
+CREATE TABLE IF NOT EXISTS Musculos (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS MS_Padecimientos (
+    Folio serial PRIMARY KEY,
+    Categoria integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Roles_de_Usuario_Notificacion (
+    Folio serial PRIMARY KEY,
+    Nombre_del_Campo integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Semanas_Planes (
+    Folio serial PRIMARY KEY,
+    Semanas integer
+);
+
+CREATE TABLE IF NOT EXISTS Semanas_Planes (
+    Folio serial PRIMARY KEY,
+    Semana text,
+    Semanas_del_mes text
+);
+
+CREATE TABLE IF NOT EXISTS MS_Suscripciones_Codigos_Referidos_Especialista (
+    Folio serial PRIMARY KEY,
+    Plan_de_Suscripcion integer
+);
+
+CREATE TABLE IF NOT EXISTS MS_Uso_del_Ejercicio (
+    Folio serial PRIMARY KEY,
+    Uso_del_Ejercicio integer
+);
+
+CREATE TABLE IF NOT EXISTS Nivel_de_Intensidad (
+    Folio serial PRIMARY KEY,
+    Intensidad text
+);
+
+CREATE TABLE IF NOT EXISTS Nivel_de_Satisfaccion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Objetivos (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Pantalla_Gallanix (
+    Folio serial PRIMARY KEY,
+    Campo text
+);
+
+CREATE TABLE IF NOT EXISTS Parentescos_Empleados (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Periodo_del_dia (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Preferencias_Entrecomidas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Preferencias_Grasas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Preferencias_Preparacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Preferencias_Sal (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Presentacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Rangos_de_Pediatria_para_Platillos (
+    Folio serial PRIMARY KEY,
+    Nombre_del_Rango text,
+    Edad_minima text,
+    Edad_maxima text,
+    Categoria_del_Platillo integer,
+    Padecimiento integer
+);
+
+CREATE TABLE IF NOT EXISTS Rango_de_Horas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Redes_sociales (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Direccion_URL text
+);
+
+CREATE TABLE IF NOT EXISTS Regimenes_Fiscales (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Registro (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Registro_en_Evento (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Empresa integer,
+    Evento integer,
+    Actividades integer,
+    Lugares_disponibles integer,
+    Descripcion text,
+    Fecha_inicio_del_Evento timestamp,
+    Fecha_fin_del_Evento timestamp,
+    Lugar text,
+    Numero_de_Empleado text,
+    Familiar_del_Empleado text,
+    Nombre_Completo text,
+    Parentesco_con_el_Empleado integer,
+    Sexo integer,
+    Edad text,
+    Estatus_de_la_Reservacion integer
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_Horarios_Actividad (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Eventos (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Actividades_del_Evento (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Empresas (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Respuesta_Logica (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Resultados_de_Revision (
+    Folio serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Resultados_IMC (
+    Folio serial PRIMARY KEY,
+    Fecha timestamp,
+    IMC text,
+    Estatus text
+);
+
+CREATE TABLE IF NOT EXISTS Roles_para_Notificar (
+    Folio serial PRIMARY KEY,
+    Rol integer
+);
+
+CREATE TABLE IF NOT EXISTS Seleccion_de_Rangos (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Solicitud_de_Soporte (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Tipo_de_Incidencia integer,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Incidencias (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Suplementos (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Telefonos_de_Asistencia (
+    Folio serial PRIMARY KEY,
+    Telefono text,
+    Departamento text,
+    Icono integer,
+    Empresa integer
+);
+
+CREATE TABLE IF NOT EXISTS Template_Dashboard_Detail (
+    Detail_Id serial PRIMARY KEY,
+    Row_Number text,
+    Columns text
+);
+
+CREATE TABLE IF NOT EXISTS Template_Dashboard_Editor (
+    Template_Id serial PRIMARY KEY,
+    Description text,
+    Template_Image_Thumbnail integer
+);
+
+CREATE TABLE IF NOT EXISTS Tiempo_Padecimiento (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Actividades (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Descuento (
+    Clave serial PRIMARY KEY,
+    Nombre text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Empresa (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Clave_Rol text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Especialistas (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Clave_Rol text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Usuarios_para_Promociones (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Clave_Rol text
+);
+
+CREATE TABLE IF NOT EXISTS Tipos_de_Vendedor (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Clave_Rol text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Accion_Notificacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Dieta (
+    Clave serial PRIMARY KEY,
+    Descripcion text,
+    Categoria_para_Platillos integer
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Notificacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_proveedor (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Recordatorio_Notificacion (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Registro (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Rutina (
+    Folio serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Tarjeta (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_de_Vigencia (
+    Clave serial PRIMARY KEY,
+    Vigencia text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_Ejercicio (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_Modificacion_Alimentos (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Tipo_Workflow_Especialistas (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS Titulos_Personales (
+    Clave serial PRIMARY KEY,
+    Descripcion text
+);
+
+CREATE TABLE IF NOT EXISTS TTUsuarios (
+    IdUsuario serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Ubicaciones_Eventos_Empresa (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Nombre text,
+    Descripcion text,
+    Cupo text,
+    Ubicacion_externa integer,
+    Nombre_del_Lugar text,
+    Empresa integer,
+    Estatus integer
+);

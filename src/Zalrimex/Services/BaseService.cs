@@ -21,6 +21,11 @@ namespace Zalrimex.Services
             return repository.GetByKey(Key, ConRelaciones);
         }
 
+        public T GetByKey(object Key, bool ConRelaciones)
+        {
+            return repository.GetByKey(Key, ConRelaciones);
+        }
+
         public IList<T> SelAll(bool ConRelaciones, string Where, string Order)
         {
             return repository.Select(Where, Order, ConRelaciones);

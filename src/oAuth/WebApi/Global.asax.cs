@@ -401,6 +401,7 @@ using Zalrimex.Services.Operadores;
 using Zalrimex.Services.Campos_para_Validar_Indicadores;
 using Zalrimex.Services.Semanas;
 using Zalrimex.Services.Detalle_de_Maximos_por_Semana_de_Suscripcion;
+using Zalrimex.Services.ZalrimexFile;
 using Autofac;
 using Autofac.Integration.WebApi;
 
@@ -875,6 +876,7 @@ namespace oAuth.WebApi
             _Container.RegisterType<Campos_para_Validar_IndicadoresService>().As<ICampos_para_Validar_IndicadoresService>().InstancePerLifetimeScope();
             _Container.RegisterType<SemanasService>().As<ISemanasService>().InstancePerLifetimeScope();
             _Container.RegisterType<Detalle_de_Maximos_por_Semana_de_SuscripcionService>().As<IDetalle_de_Maximos_por_Semana_de_SuscripcionService>().InstancePerLifetimeScope();
+            _Container.RegisterType<ZalrimexFileService>().As<IZalrimexFileService>().InstancePerLifetimeScope();
 
             // VI) Finally, register ALL API Controllers directly in this assembly
             GlobalConfiguration.Configuration.EnsureInitialized();

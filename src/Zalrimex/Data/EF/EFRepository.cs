@@ -66,8 +66,9 @@ namespace Zalrimex.Data.EF
             {
                 var columnas = tabla.Columnas.Where(c => c != tabla.Llave).ToList();
                 var valores = columnas.Select(c => c.GetValue(entity)).Concat(new[] { tabla.Llave.GetValue(entity) }).ToArray();
-                tabla.Comando(context, "UPDATE " + tabla.Nombre + " SET " + string.Join(", ", columnas.Select((c, i) => c.Name + " = @p" + i))
-                    + " WHERE " + tabla.Llave.Name + " = @p" + columnas.Count, valores).ExecuteNonQuery();
+                if (columnas.Count > 0)
+                    tabla.Comando(context, "UPDATE " + tabla.Nombre + " SET " + string.Join(", ", columnas.Select((c, i) => c.Name + " = @p" + i))
+                        + " WHERE " + tabla.Llave.Name + " = @p" + columnas.Count, valores).ExecuteNonQuery();
                 return tabla.Llave.GetValue(entity);
             });
         }

@@ -169,6 +169,30 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strReturn = "-1";
+            try
+            {
+                strReturn = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL serviceBitacora1;
+                serviceBitacora1 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEjercicios", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(serviceBitacora1);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                Spartan_Bitacora_SQL serviceBitacora2;
+                serviceBitacora2 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEjercicios", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(serviceBitacora2);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, strReturn,Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Zalrimex.Core.Classes.Ejercicios.Ejercicios varEjercicios_Datos_Generales)
         {

@@ -1,10 +1,7 @@
 using System.Web.UI;
-using Zalrimex.Core.Utils;
 using oAuth.WebAPI.Consumer;
 using oAuth.WebApi.Helpers;
-using oAuth.WebApi.Models;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using System;
@@ -18,21 +15,13 @@ using System.Security.Claims;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.ModelBinding;
-using Microsoft.Owin.Security;
-using Microsoft.Owin.Security.Jwt;
-using Microsoft.Owin.Security.OAuth;
 using Newtonsoft.Json;
 using Zalrimex.Core.Classes.Enfermedades;
-using Zalrimex.Core.Classes.Estudios;
 using Zalrimex.Services.Enfermedades;
 using System.Collections;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json.Linq;
-using oAuth.WebAPI.Consumer.Entities;
 using System.Text;
-using Microsoft.Owin;
-using Microsoft.AspNet.Identity;
-using Zalrimex.Core.Classes.AspNetUsers;
 
 
 namespace Zalrimex.WebApi.Controllers
@@ -173,6 +162,31 @@ namespace Zalrimex.WebApi.Controllers
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string Result = "-1";
+            try
+            {
+                Result = Convert.ToString(this.service.Delete(id));
+
+                Spartan_Bitacora_SQL vSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEnfermedades", (new System.Web.Script.Serialization.JavaScriptSerializer()).Serialize(id), true, null);
+                serviceBitacora.Insert(vSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL vSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEnfermedades", (new System.Web.Script.Serialization.JavaScriptSerializer()).Serialize(id), false, e.Message);
+                serviceBitacora.Insert(vSpartan_Bitacora_SQL);
+
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, Result, this.Configuration.Formatters.JsonFormatter);
         }
 
 

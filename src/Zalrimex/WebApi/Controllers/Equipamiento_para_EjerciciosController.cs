@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Script.Serialization;
 using Zalrimex.Services.Equipamiento_para_Ejercicios;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -121,7 +120,7 @@ namespace Zalrimex.WebApi.Controllers
                 }
                 catch (Zalrimex.Core.Exceptions.Service.ServiceException se)
                 {
-                    Spartan_Bitacora_SQL varSpartan = BitacoraHelper.GetBitacora(base.Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsEquipamiento_para_Ejercicios", new JavaScriptSerializer().Serialize(varEquipamiento_para_Ejercicios), IsOkComunication : false);
+                    Spartan_Bitacora_SQL varSpartan = BitacoraHelper.GetBitacora(base.Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsEquipamiento_para_Ejercicios", new JavaScriptSerializer().Serialize(varEquipamiento_para_Ejercicios), false);
                     serviceBitacora.Insert(varSpartan);
 
                     return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
@@ -134,7 +133,7 @@ namespace Zalrimex.WebApi.Controllers
                                           from err in m.Value.Errors
                                           select (err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message))
                                             .ToList();
-                Spartan_Bitacora_SQL varSpartan = BitacoraHelper.GetBitacora(base.Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsEquipamiento_para_Ejercicios", new JavaScriptSerializer().Serialize(varEquipamiento_para_Ejercicios), IsOkComunication : false, mensajes : string.Join(",", ErrorList.ToArray()));
+                Spartan_Bitacora_SQL varSpartan = BitacoraHelper.GetBitacora(base.Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsEquipamiento_para_Ejercicios", new JavaScriptSerializer().Serialize(varEquipamiento_para_Ejercicios), false, string.Join(",", ErrorList.ToArray()));
                 serviceBitacora.Insert(varSpartan);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, ErrorList);
             }
@@ -181,6 +180,27 @@ namespace Zalrimex.WebApi.Controllers
 
 
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string requestResponse = "-1";
+            try
+            {
+                requestResponse = Convert.ToString( service.Delete(id));
+                Spartan_Bitacora_SQL varSpartan = BitacoraHelper.GetBitacora(base.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEquipamiento_para_Ejercicios", new JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(varSpartan);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException se)
+            {
+                Spartan_Bitacora_SQL varSpartan = BitacoraHelper.GetBitacora(base.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEquipamiento_para_Ejercicios", new JavaScriptSerializer().Serialize(id), false, se.Message);
+                serviceBitacora.Insert(varSpartan);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, requestResponse, Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

@@ -137,6 +137,29 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                var objBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEspecialidades", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(objBitacora);
+
+                return this.Request.CreateResponse<string>(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var objBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEspecialidades", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(objBitacora);
+                return this.Request.CreateResponse<string>(HttpStatusCode.InternalServerError, ex.Message);
+            }
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Especialidades varEspecialidades_Datos_Generales)
         {

@@ -10,7 +10,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Configuration;
 using System.Web.Script.Serialization;
 
@@ -116,6 +115,24 @@ public class EstadoController : BaseApiController
 		Spartan_Bitacora_SQL hBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdEstado", new JavaScriptSerializer().Serialize(varEstado), false, String.Join(",", errorList.ToArray()));
 		serviceBitacora.Insert(hBitacora);
 		return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+	}
+
+	[Authorize]
+	[HttpDelete]
+	[HttpPost]
+	public HttpResponseMessage Delete(int id)
+	{
+		string v="-1";
+		try{
+			v=Convert.ToString(service.Delete(id));
+			Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request,object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstado", new JavaScriptSerializer().Serialize(id),true);
+			serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+		}catch(ServiceException ex){
+			Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request,object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstado", new JavaScriptSerializer().Serialize(id),false,ex.Message);
+			serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+			return Request.CreateResponse(HttpStatusCode.InternalServerError,ex.Message);
+		}
+		return Request.CreateResponse(HttpStatusCode.OK,v, Configuration.Formatters.JsonFormatter);
 	}
 	[Authorize]
 	[ HttpPut]

@@ -4,12 +4,9 @@ using oAuth.WebAPI.Consumer;
 using Zalrimex.Core.Classes.Estado_Civil;
 using Zalrimex.Services.Estado_Civil;
 using System; using System.IO; using System.Collections; using System.Collections.Generic; using System.Linq; using System.Net; using System.Net.Http; using System.Configuration; using System.Text; using System.Web; using System.Web.Http; using System.Web.Http.Description; using HttpResponse = System.Net.Http.HttpResponseMessage;
-using Spartan_Bitacora_SQLController = Zalrimex.WebApi.Controllers.Spartan_Bitacora_SQLController;
-using Spartan_Bitacora_SQLPagingModel = Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQLPagingModel;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
-using oAuth.WebApi.ViewModels;
 using Zalrimex.Core.Exceptions.Service;
 
 namespace Zalrimex.WebApi.Controllers{ 
@@ -121,6 +118,35 @@ namespace Zalrimex.WebApi.Controllers{
             catch (ServiceException e)
             {                
                 var bitacoraModel = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdEstado_Civil", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varEstado_Civil), false, e.Message);
+                serviceBitacora.Insert(bitacoraModel);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }         
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponse Delete(int id)
+        {
+            if (!ModelState.IsValid || id != id)
+            {
+                var errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => (err.ErrorMessage != string.Empty) ? err.ErrorMessage : err.Exception.Message).ToList()).ToList();
+                var bitacoraModel = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstado_Civil", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, String.Join(",", errors.ToArray()));
+                serviceBitacora.Insert(bitacoraModel);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+
+            var result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var bitacoraModel = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstado_Civil", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacoraModel);
+            }
+            catch (ServiceException e)
+            {                
+                var bitacoraModel = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstado_Civil", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, e.Message);
                 serviceBitacora.Insert(bitacoraModel);
                 return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
             }         

@@ -153,6 +153,39 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var model = BitacoraHelper.GetBitacora(Request, object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstado_de_Animo",
+                    new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),
+                    true);
+                serviceBitacora.Insert(model);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var model = BitacoraHelper.GetBitacora(Request, object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstado_de_Animo",
+                    new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),
+                    false, ex.Message);
+                serviceBitacora.Insert(model);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Zalrimex.Core.Classes.Estado_de_Animo.Estado_de_Animo varEstado_de_Animo_Datos_Generales)
         {

@@ -10,7 +10,6 @@ using System.Web;
 using System.Web.Http;
 using System.Configuration;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Classes.Usuario;
 using oAuth.WebApi;
 using oAuth.WebAPI.Consumer;
 using System.Net.Http.Headers;
@@ -156,6 +155,48 @@ namespace Zalrimex.WebApi.Controllers
 
                 Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, EstatusController.object_id, id, BitacoraHelper.TypeSql.UPDATE,
                     "sp_UpdEstatus", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varEstatus), false, ex.Message);
+
+                serviceBitacora.Insert(Bitacora);                
+                
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if (!ModelState.IsValid || id != id)
+            {
+                List<string> validationErrors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message).ToList<string>()).ToList<string>();
+                
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, EstatusController.object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, string.Join(",", validationErrors.ToArray()));
+
+                serviceBitacora.Insert(Bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.BadRequest, validationErrors);
+            }
+
+            string result = "-1";
+
+            try {
+
+                result = Convert.ToString(service.Delete(id));
+                
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, EstatusController.object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+
+                serviceBitacora.Insert(Bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            catch (ServiceException ex) {
+
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, EstatusController.object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
 
                 serviceBitacora.Insert(Bitacora);                
                 

@@ -6,10 +6,8 @@ using System.Net.Http;
 using System.Web.Http;
 using Zalrimex.Core.Classes.Estatus_Actividades_Evento;
 using Zalrimex.Services.Estatus_Actividades_Evento;
-using Zalrimex.Web.WebAPI.Controllers;
 using oAuth.WebAPI.Consumer;
 using System.Net.Http.Headers;
-using System.Web.Http.Cors;
 using System.Net;
 using System.Web.Script.Serialization;
 using Zalrimex.Core.Exceptions.Service;
@@ -124,6 +122,27 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
 				return Request.CreateResponse(HttpStatusCode.BadRequest, ListErrors);
 			}
+		}
+
+        [System.Web.Http.Authorize]
+        [HttpDelete]
+        [HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string ret = "-1";
+			try
+			{            
+				ret = Convert.ToString(service.Delete(id));  
+				var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Actividades_Evento", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(bitacora);
+			}
+			catch (ServiceException ex)
+			{
+				var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Actividades_Evento", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(bitacora);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, ret, Configuration.Formatters.JsonFormatter);
 		}		
         [System.Web.Http.Authorize]
         [HttpPut]

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Http;
 using Zalrimex.Services;
 using Zalrimex.Core.Classes;
-using Zalrimex.Core.Domain;
 using System.Net;
 using System.Net.Http;
 using Zalrimex.Services.Estatus_Eventos;
@@ -139,6 +138,26 @@ namespace Zalrimex.WebApi.Controllers
 
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);                                   
 			}
+      }
+
+      [System.Web.Http.Authorize]
+      [System.Web.Http.HttpDelete, HttpPost]
+      public HttpResponseMessage Delete(int id)
+      {
+            string msgErr = "-1";
+            try
+            {
+               msgErr = Convert.ToString(service.Delete(id));
+               Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Eventos", new JavaScriptSerializer().Serialize(id), true);
+               serviceBitacora.Insert(bitacora);                  
+            }
+            catch (ServiceException ex)
+            {
+               Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Eventos", new JavaScriptSerializer().Serialize(id), false,ex.Message);
+               serviceBitacora.Insert(bitacora);                  
+               return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }				                
+            return Request.CreateResponse(HttpStatusCode.OK, msgErr, Configuration.Formatters.JsonFormatter);
       }
 
       [System.Web.Http.Authorize]

@@ -3,7 +3,6 @@ using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Estatus_Facturas;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
-using oAuth.WebApi.Attributes.Filters;
 using oAuth.WebApi.Helpers;
 using System;
 using System.Collections.Generic;
@@ -149,6 +148,25 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string iClave = "-1";
+            try
+            {
+                iClave = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Facturas", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Facturas", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, iClave, this.Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize, HttpPut]

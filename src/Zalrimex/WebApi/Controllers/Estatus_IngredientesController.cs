@@ -3,16 +3,13 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using Zalrimex.Core.Utils;
 using oAuth.WebApi.Controllers;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Exceptions.DataAccess;
 using Zalrimex.Core.Classes.Estatus_Ingredientes;
 using Zalrimex.Services.Estatus_Ingredientes;
 using System.Text;
 using System.Net.Http.Formatting;
 using System.Web.Script.Serialization;
-using extension = Zalrimex.Core.Extensions.String;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -164,6 +161,30 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, validaciones);
             }
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string rows_affected = "-1";
+
+            try
+            {
+                rows_affected = Convert.ToString(service.Delete(id));
+                //Bitacora
+                var bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Ingredientes", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                //Bitacora
+                var bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Ingredientes", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, rows_affected, Configuration.Formatters.JsonFormatter);
         }
         [AuthorizeAttribute]
         [HttpPut]

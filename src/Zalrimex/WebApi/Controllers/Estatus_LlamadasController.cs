@@ -1,4 +1,3 @@
-using Microsoft.AspNet.Identity;
 using Zalrimex.Core.Classes.Estatus_Llamadas;
 using Zalrimex.Services.Estatus_Llamadas;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -129,6 +128,28 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(apiKey);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        [Authorize]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            var response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+                var apiKey = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Llamadas", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(apiKey);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var apiKey = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Llamadas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(apiKey);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpPut]

@@ -6,26 +6,16 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
 using oAuth.WebApi.Providers;
-using oAuth.WebApi.Results;
 using System.Security.Claims;
-using Microsoft.Owin.Security;
-using Microsoft.Owin.Security.OAuth;
-using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.Owin;
 using Zalrimex.Core.Classes;
-using oAuth.WebApi.Models;
 using System.Web.Http.Description;
 using oAuth.WebApi.Controllers;
 using Zalrimex.Core.Classes.Estatus_Paciente;
 using Zalrimex.Services.Estatus_Paciente;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Utils;
 using System.Configuration;
 
-using Zalrimex.Services.Secuencia;
-using Zalrimex.Core.Classes.Secuencia;
 using System.Web.Script.Serialization;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
@@ -164,6 +154,32 @@ namespace Zalrimex.WebApi.Controllers
 
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string resultado = "-1";
+            try
+            {
+                resultado = Convert.ToString(this.service.Delete(id));
+                //Bitacora de Eliminación
+                Spartan_Bitacora_SQL varbitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus_Paciente", new JavaScriptSerializer().Serialize(id), true, null);
+                this.serviceBitacora.Insert(varbitacora);
+            }
+            catch (ServiceException ex)
+            {
+                //Bitacora de Eliminación
+                Spartan_Bitacora_SQL varbitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus_Paciente", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                this.serviceBitacora.Insert(varbitacora);
+
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, resultado, this.Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

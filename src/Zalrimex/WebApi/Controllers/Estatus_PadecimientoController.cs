@@ -200,6 +200,48 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorMessages);
             }
         }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {                   
+                result = Convert.ToString(service.Delete(id));
+
+                var bitacora = BitacoraHelper.GetBitacora(
+                      request: Request,
+                      objectId: object_id,
+                      objectKeyValue: id,
+                      sqlStatement: BitacoraHelper.TypeSql.DELETE,
+                      storedProcedureName: "sp_DelEstatus_Padecimiento",
+                      jsonCadena: new JavaScriptSerializer().Serialize(id),
+                      transactionSucceeded: true,
+                      cadenaError: null
+                     );
+
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException e)
+            {
+
+                var bitacora = BitacoraHelper.GetBitacora(
+                       request: Request,
+                       objectId: object_id,
+                       objectKeyValue: id,
+                       sqlStatement: BitacoraHelper.TypeSql.DELETE,
+                       storedProcedureName: "sp_DelEstatus_Padecimiento",
+                       jsonCadena: new JavaScriptSerializer().Serialize(id),
+                       transactionSucceeded: false,
+                       cadenaError: e.Message
+                      );
+
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
         [Authorize]
         // PUT
         [HttpPut]

@@ -8,16 +8,13 @@ using Autofac;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Estatus_Plan_de_Rutinas;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain.Utils;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using System.Web.Http;
 using System.Net;
 using System.Net.Http;
 using System.Configuration;
 using System.Text;
-using Zalrimex.Core.Domain;
 using Zalrimex.Services.Estatus_Plan_de_Rutinas;
 using oAuth.WebAPI.Consumer;
 #endregion
@@ -191,6 +188,45 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string _valor_respuesta = "-1";
+            try {
+                _valor_respuesta = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request,
+                                                                              Estatus_Plan_de_RutinasController.object_id,
+                                                                              id,
+                                                                              BitacoraHelper.TypeSql.DELETE,
+                                                                              "sp_DelEstatus_Plan_de_Rutinas",
+                                                                              new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),
+                                                                              true,
+                                                                              null);
+
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request,
+                                                                              Estatus_Plan_de_RutinasController.object_id,
+                                                                              id,
+                                                                              BitacoraHelper.TypeSql.DELETE,
+                                                                              "sp_DelEstatus_Plan_de_Rutinas",
+                                                                              new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),
+                                                                              false,
+                                                                              e.Message);
+
+                serviceBitacora.Insert(varBitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, _valor_respuesta, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

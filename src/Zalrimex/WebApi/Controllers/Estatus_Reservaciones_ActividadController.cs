@@ -128,6 +128,27 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Reservaciones_Actividad", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException se)
+            {
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Reservaciones_Actividad", new JavaScriptSerializer().Serialize(id), false, se.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+                return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, se.Message);
+            }
+            return Request.CreateResponse(System.Net.HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
         // PUT api/Estatus_Reservaciones_Actividad/Put_Datos_Generales
         [Authorize]
         [HttpPut]

@@ -9,7 +9,6 @@ using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using Zalrimex.Core.Classes.Estatus_Workflow_Especialistas;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Estatus_Workflow_Especialistas;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -131,6 +130,27 @@ namespace Zalrimex.WebApi.Controllers
             Spartan_Bitacora_SQL entity = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdEstatus_Workflow_Especialistas", new JavaScriptSerializer().Serialize(varEstatus_Workflow_Especialistas), false, String.Join(",", errorList.ToArray()));
             serviceBitacora.Insert(entity);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+        }
+
+        [AuthorizeAttribute]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var serverIdInserted = "-1";
+            try
+            {
+                serverIdInserted = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL entityB = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Workflow_Especialistas", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(entityB);
+                return Request.CreateResponse(HttpStatusCode.OK, serverIdInserted, Configuration.Formatters.JsonFormatter);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL entityB = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_Workflow_Especialistas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(entityB);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
         }
 
         [AuthorizeAttribute]

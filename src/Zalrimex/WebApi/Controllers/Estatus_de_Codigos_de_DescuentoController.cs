@@ -142,6 +142,30 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_de_Codigos_de_Descuento", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_de_Codigos_de_Descuento", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Core.Classes.Estatus_de_Codigos_de_Descuento.Estatus_de_Codigos_de_Descuento varEstatus_de_Codigos_de_Descuento_Datos_Generales)
         {

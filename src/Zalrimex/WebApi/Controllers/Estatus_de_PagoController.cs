@@ -10,7 +10,6 @@ using System.Web.Http;
 using System.Web.Http.ModelBinding;
 using Zalrimex.Core.Classes.Estatus_de_Pago;
 using Zalrimex.Services.Estatus_de_Pago;
-using System.Web.Http.Cors;
 using System.Web.Script.Serialization;
 using oAuth.WebAPI.Consumer;
 using System.Configuration;
@@ -216,6 +215,48 @@ namespace Zalrimex.WebApi.Controllers
             }
 
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            //Panel Udpate Section
+
+            String resultado = "-1";
+
+            // Logica para Peticion
+
+
+
+            try
+            {
+                //---------- Inicio codigo generado a mano
+
+                //Resultado
+
+                resultado = Convert.ToString(service.Delete(id));
+
+                //Realizar el llamado a la bitácora de Guardar con exito
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, 
+                    "sp_DelEstatus_de_Pago", (new JavaScriptSerializer().Serialize(id)), true, null);
+                this.serviceBitacora.Insert(bitacora);
+
+                //---------- Fin codigo generado a mano
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException sqlEx)
+            {
+                //Realizar el llamado a la bitácora de Guardar con error
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, 
+                    "sp_DelEstatus_de_Pago", (new JavaScriptSerializer().Serialize(id)), false, sqlEx.Message);
+                this.serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, sqlEx.Message);
+            }
+
+
+            return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

@@ -2,10 +2,7 @@ using oAuth.WebApi.Controllers;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Estatus_de_Suscripcion;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Exceptions.Data;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using Zalrimex.Services.Estatus_de_Suscripcion;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using System;
@@ -188,6 +185,46 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(varSpartan_Bitacora_SQLUpdate);
 
             return Request.CreateResponse<List<string>>(HttpStatusCode.BadRequest, errorList);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string _retur = "-1";
+            try
+            {
+
+                _retur = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus_de_Suscripcion",
+                    new JavaScriptSerializer().Serialize(id),
+                    true,
+                    null);
+
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelEstatus_de_Suscripcion",
+                    new JavaScriptSerializer().Serialize(id),
+                    false,
+                    ex.Message);
+
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, _retur, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -138,6 +138,27 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL spbit = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_por_Suscripcion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(spbit);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL spbit = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstatus_por_Suscripcion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(spbit);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Zalrimex.Core.Classes.Estatus_por_Suscripcion.Estatus_por_Suscripcion varEstatus_por_Suscripcion_Datos_Generales)
         {

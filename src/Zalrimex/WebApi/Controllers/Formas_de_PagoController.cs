@@ -1,4 +1,3 @@
-using Zalrimex.Core.Classes.Catalogos;
 using Zalrimex.Core.Classes.Formas_de_Pago;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
@@ -16,7 +15,6 @@ using System.Web;
 using System.Net;
 using System.Web.Http;
 using System.Web.Script.Serialization;
-using oAuth.WebApi.Models;
 using System.Data;
 
 namespace Zalrimex.WebApi.Controllers
@@ -153,6 +151,33 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, varResult);
             }
+        }
+
+        [AuthorizeAttribute]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var varResult = "-1";
+            try
+            {
+                varResult = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id,
+                      BitacoraHelper.TypeSql.DELETE,
+                      "sp_DelFormas_de_Pago",
+                      new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException exc)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id,
+                               BitacoraHelper.TypeSql.DELETE,
+                               "sp_DelFormas_de_Pago",
+                               new JavaScriptSerializer().Serialize(id), false, exc.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, exc.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, varResult, Configuration.Formatters.JsonFormatter);
         }
         [AuthorizeAttribute]
         [HttpPut]

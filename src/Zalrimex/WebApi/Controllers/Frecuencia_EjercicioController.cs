@@ -168,6 +168,31 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string Id = "-1";
+			try {
+			Id = System.Convert.ToString(service.Delete(id)); 
+				Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, object_id, id,
+					BitacoraHelper.TypeSql.DELETE, "sp_DelFrecuencia_Ejercicio",
+					new JavaScriptSerializer().Serialize(id),
+					true, null);
+				serviceBitacora.Insert(Bitacora);
+			}
+			catch (ServiceException sex) {
+				Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, object_id, id,
+					BitacoraHelper.TypeSql.DELETE, "sp_DelFrecuencia_Ejercicio",
+					new JavaScriptSerializer().Serialize(id),
+					false, sex.Message);
+				serviceBitacora.Insert(Bitacora);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, sex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, Id, Configuration.Formatters.JsonFormatter);
+		}
+
 		#region Frecuencia_Ejercicio.Datos_Generales
 		[Authorize]
 		[HttpPut]

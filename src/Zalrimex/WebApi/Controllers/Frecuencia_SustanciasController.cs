@@ -142,6 +142,29 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(bitacoraError); 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string apiResult = "-1";
+            try
+            {
+                apiResult = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request,object_id,id,BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelFrecuencia_Sustancias",(new JavaScriptSerializer()).Serialize(id));
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request,object_id,id,BitacoraHelper.TypeSql.DELETE,"sp_DelFrecuencia_Sustancias",
+                    (new JavaScriptSerializer()).Serialize(id),false,ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, apiResult, this.Configuration.Formatters.JsonFormatter);
+        }
         
         // PUT: api/Frecuencia_Sustancias/5
         [Authorize]

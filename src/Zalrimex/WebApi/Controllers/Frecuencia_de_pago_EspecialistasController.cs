@@ -174,6 +174,41 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(bitacora);
             return Request.CreateResponse(HttpStatusCode.BadRequest, ListErrores);
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varbitacora = BitacoraHelper.GetBitacora(Request
+                , object_id
+                , id
+                , BitacoraHelper.TypeSql.DELETE
+                , "sp_DelFrecuencia_de_pago_Especialistas"
+                , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id)
+                , true);
+                serviceBitacora.Insert(varbitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL varbitacora = BitacoraHelper.GetBitacora(Request
+                , object_id
+                , id
+                , BitacoraHelper.TypeSql.DELETE
+                , "sp_DelFrecuencia_de_pago_Especialistas"
+                , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id)
+                , false
+                , ex.Message);
+                serviceBitacora.Insert(varbitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            };
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
      
         [Authorize]
         [HttpPut]

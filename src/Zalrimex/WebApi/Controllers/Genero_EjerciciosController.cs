@@ -140,6 +140,26 @@ public static string ApiControllerUrl { get; set; }
 			serviceBitacora.Insert(bitacora1);
 			 return Request.CreateResponse<List<string>>(HttpStatusCode.BadRequest, list);
 		}
+
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string result = "-1";
+			try
+			{
+				result = System.Convert.ToString(this.service.Delete(id));
+				var bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelGenero_Ejercicios", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(bitacora);
+			}
+			catch (ServiceException e)
+			{
+				var bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelGenero_Ejercicios", new JavaScriptSerializer().Serialize(id), false, e.Message);
+				serviceBitacora.Insert(bitacora);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message); 
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+		}
 		
 		// PUT /api/Genero_Ejercicios/
  [Authorize]

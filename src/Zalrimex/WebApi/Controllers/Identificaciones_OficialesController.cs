@@ -147,6 +147,28 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                  "sp_DelIdentificaciones_Oficiales", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(Bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException e)
+            {
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                  "sp_DelIdentificaciones_Oficiales", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(Bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales([FromBody] Identificaciones_Oficiales varIdentificaciones_Oficiales_Datos_Generales)
         {

@@ -1,12 +1,7 @@
-using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.EntityFramework;
-using Microsoft.Owin.Security;
 using oAuth.WebApi;
 using oAuth.WebApi.Controllers;
 using oAuth.WebApi.Helpers;
-using oAuth.WebApi.Models;
 using oAuth.WebApi.Providers;
-using oAuth.WebApi.Results;
 using oAuth.WebAPI.Consumer;
 using System;
 using System.Collections.Generic;
@@ -264,6 +259,46 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, listaResult);
             }
            
+       }
+
+       [Authorize()]
+       [HttpDelete, HttpPost()]
+       public HttpResponseMessage Delete(int id)
+       {
+           string oResult = "-1";
+           Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = null;
+           try
+           {
+               oResult = Convert.ToString(service.Delete(id));
+               //agregando a la bitacora
+               oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(
+                    Request,
+                   object_id,
+                   id,
+                   BitacoraHelper.TypeSql.DELETE,
+                   "sp_DelIndicadores_Consultas",
+                   new JavaScriptSerializer().Serialize(id),
+                   true,
+                   null);
+               serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+           }
+           catch (ServiceException exSer)
+           {
+               //agregando a la bitacora
+               oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(
+                   Request,
+                   object_id,
+                   id,
+                   BitacoraHelper.TypeSql.DELETE,
+                   "sp_DelIndicadores_Consultas",
+                   new JavaScriptSerializer().Serialize(id),
+                   false,
+                   exSer.Message);
+               serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+               //enviando error
+               return Request.CreateResponse(HttpStatusCode.InternalServerError, exSer.Message);
+           }
+           return Request.CreateResponse(HttpStatusCode.OK, oResult, Configuration.Formatters.JsonFormatter);
        }
 
        /// UPDATE_Datos_Generales api///

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Zalrimex.Core.Classes;
-using Zalrimex.Core.Classes.Permission;
 using Zalrimex.Services.Indicadores_Laboratorio;
-using Zalrimex.Core.Classes.New;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Utils.Lang.Extension;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using System.Net;
@@ -13,7 +9,6 @@ using System.Net.Http;
 using System.Linq;
 using System.DirectoryServices.AccountManagement;
 using System.Web.Http;
-using Zalrimex.Core.HelpersWebApi;
 using Zalrimex.Core.Exceptions.Service;
 using System.Text;
 using oAuth.WebAPI.Consumer;
@@ -138,6 +133,28 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                 Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(this.Request, Indicadores_LaboratorioController.object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelIndicadores_Laboratorio", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException sex)
+            {
+                 Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(this.Request, Indicadores_LaboratorioController.object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelIndicadores_Laboratorio", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, sex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError,sex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

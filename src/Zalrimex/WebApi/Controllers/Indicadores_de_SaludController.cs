@@ -153,6 +153,29 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            string varRsp = "-1";
+
+            try
+            {
+                varRsp = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL variableBitacora = BitacoraHelper.GetBitacora(Request, Indicadores_de_SaludController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelIndicadores_de_Salud", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(variableBitacora);
+            }
+            catch (ServiceException e)
+            {
+                //Guardar el Bitacora de la operacion
+                Spartan_Bitacora_SQL variableBitacora = BitacoraHelper.GetBitacora(Request, Indicadores_de_SaludController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelIndicadores_de_Salud", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(variableBitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, varRsp, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Indicadores_de_Salud varIndicadores_de_Salud_Datos_Generales)
         {

@@ -17,7 +17,6 @@ using oAuth.WebAPI.Consumer;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 
 namespace Zalrimex.WebApi.Controllers
@@ -184,6 +183,38 @@ namespace Zalrimex.WebApi.Controllers
                 #region Return Errors
                 return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
                 #endregion
+            }
+            #endregion
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            #region Call Service and Bitacora
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                #region Bitácora Success
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelIngredientes", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+                #endregion
+
+                #region Return Success
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+                #endregion
+            }
+            catch (ServiceException ex)
+            {
+                #region Bitácora Errors
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelIngredientes", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                #endregion
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
             }
             #endregion
         }

@@ -1,9 +1,6 @@
-using Microsoft.AspNet.Identity;
 using oAuth.WebApi.Helpers;
-using oAuth.WebApi.Models;
 using oAuth.WebApi.Providers;
 using Zalrimex.Core.Classes.Interpretacion_Calorias;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Interpretacion_Calorias;
 using System;
@@ -86,12 +83,12 @@ namespace Zalrimex.WebApi.Controllers
                     //Auditoria
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                         Request
-                        , object_id: object_id
-                        , pkey: Convert.ToInt32(id)
-                        , typTransaccion: BitacoraHelper.TypeSql.INSERT
-                        , nameProcedure: "sp_InsInterpretacion_Calorias"
-                        , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                        , transaccionExitosa: true
+                        , object_id
+                        , Convert.ToInt32(id)
+                        , BitacoraHelper.TypeSql.INSERT
+                        , "sp_InsInterpretacion_Calorias"
+                        , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                        , true
                           );
                     serviceBitacora.Insert(varBitacora_SQL);
                     //Fin de auditoria
@@ -101,13 +98,13 @@ namespace Zalrimex.WebApi.Controllers
                     //Bitacora
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                             Request
-                            , object_id: object_id
-                            , pkey: 0
-                            , typTransaccion: BitacoraHelper.TypeSql.INSERT
-                            , nameProcedure: "sp_InsInterpretacion_Calorias"
-                            , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                            , transaccionExitosa: false
-                            , excepcionMessage: ex.Message
+                            , object_id
+                            , 0
+                            , BitacoraHelper.TypeSql.INSERT
+                            , "sp_InsInterpretacion_Calorias"
+                            , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                            , false
+                            , ex.Message
                             );
                     serviceBitacora.Insert(varBitacora_SQL);
                     //fin de bitacora
@@ -120,13 +117,13 @@ namespace Zalrimex.WebApi.Controllers
             //bitacora
             Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL1 = BitacoraHelper.GetBitacora(
              Request
-             , object_id: object_id
-             , pkey: 0
-             , typTransaccion: BitacoraHelper.TypeSql.INSERT
-             , nameProcedure: "sp_InsInterpretacion_Calorias"
-             , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-             , transaccionExitosa: false
-             , excepcionMessage: string.Join(",", errors.ToArray())
+             , object_id
+             , 0
+             , BitacoraHelper.TypeSql.INSERT
+             , "sp_InsInterpretacion_Calorias"
+             , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+             , false
+             , string.Join(",", errors.ToArray())
              );
             serviceBitacora.Insert(varBitacora_SQL1);
             //fin Bitacora
@@ -145,12 +142,12 @@ namespace Zalrimex.WebApi.Controllers
                     status = Convert.ToString(service.Update(varInterpretacion_Calorias));
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                         Request
-                        , object_id: object_id
-                        , pkey: id
-                        , typTransaccion: BitacoraHelper.TypeSql.UPDATE
-                        , nameProcedure: "sp_UpdInterpretacion_Calorias"
-                        , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                        , transaccionExitosa: true
+                        , object_id
+                        , id
+                        , BitacoraHelper.TypeSql.UPDATE
+                        , "sp_UpdInterpretacion_Calorias"
+                        , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                        , true
                         );
                     serviceBitacora.Insert(varBitacora_SQL);
                 }
@@ -158,13 +155,13 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                         Request
-                        , object_id: object_id
-                        , pkey: id
-                        , typTransaccion: BitacoraHelper.TypeSql.UPDATE
-                        , nameProcedure: "sp_UpdInterpretacion_Calorias"
-                        , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                        , transaccionExitosa: false
-                        , excepcionMessage: ex.Message
+                        , object_id
+                        , id
+                        , BitacoraHelper.TypeSql.UPDATE
+                        , "sp_UpdInterpretacion_Calorias"
+                        , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                        , false
+                        , ex.Message
                         );
                     serviceBitacora.Insert(varBitacora_SQL);
                     return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
@@ -175,17 +172,56 @@ namespace Zalrimex.WebApi.Controllers
             List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message).ToList()).ToList();
             Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL1 = BitacoraHelper.GetBitacora(
                        Request
-                       , object_id: object_id
-                       , pkey: id
-                       , typTransaccion: BitacoraHelper.TypeSql.UPDATE
-                       , nameProcedure: "sp_UpdInterpretacion_Calorias"
-                       , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                       , transaccionExitosa: false
-                       , excepcionMessage: string.Join(",", errors.ToArray())
+                       , object_id
+                       , id
+                       , BitacoraHelper.TypeSql.UPDATE
+                       , "sp_UpdInterpretacion_Calorias"
+                       , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                       , false
+                       , string.Join(",", errors.ToArray())
                        );
             serviceBitacora.Insert(varBitacora_SQL1);
 
             return Request.CreateResponse<List<string>>(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string status = "-1";
+            try
+            {
+                status = Convert.ToString(service.Delete(id));
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
+                    Request
+                    , object_id
+                    , id
+                    , BitacoraHelper.TypeSql.DELETE
+                    , "sp_DelInterpretacion_Calorias"
+                    , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id)
+                    , true
+                    );
+                serviceBitacora.Insert(varBitacora_SQL);
+            }
+            catch (ServiceException ex)
+            {
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
+                    Request
+                    , object_id
+                    , id
+                    , BitacoraHelper.TypeSql.DELETE
+                    , "sp_DelInterpretacion_Calorias"
+                    , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id)
+                    , false
+                    , ex.Message
+                    );
+                serviceBitacora.Insert(varBitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, status, this.Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]
@@ -198,12 +234,12 @@ namespace Zalrimex.WebApi.Controllers
                 status = Convert.ToString(service.Update_Datos_Generales(varInterpretacion_Calorias_Datos_Generales));
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                         Request
-                        , object_id: object_id
-                        , pkey: varInterpretacion_Calorias_Datos_Generales.Folio
-                        , typTransaccion: BitacoraHelper.TypeSql.UPDATE
-                        , nameProcedure: "sp_UpdInterpretacion_Calorias"
-                        , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias_Datos_Generales)
-                        , transaccionExitosa: true
+                        , object_id
+                        , varInterpretacion_Calorias_Datos_Generales.Folio
+                        , BitacoraHelper.TypeSql.UPDATE
+                        , "sp_UpdInterpretacion_Calorias"
+                        , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias_Datos_Generales)
+                        , true
                         );
                 serviceBitacora.Insert(varBitacora_SQL);
             }
@@ -211,13 +247,13 @@ namespace Zalrimex.WebApi.Controllers
             {
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                         Request
-                        , object_id: object_id
-                        , pkey: varInterpretacion_Calorias_Datos_Generales.Folio
-                        , typTransaccion: BitacoraHelper.TypeSql.UPDATE
-                        , nameProcedure: "sp_UpdInterpretacion_Calorias"
-                        , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias_Datos_Generales)
-                        , transaccionExitosa: false
-                        , excepcionMessage: ex.Message
+                        , object_id
+                        , varInterpretacion_Calorias_Datos_Generales.Folio
+                        , BitacoraHelper.TypeSql.UPDATE
+                        , "sp_UpdInterpretacion_Calorias"
+                        , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias_Datos_Generales)
+                        , false
+                        , ex.Message
                         );
                 serviceBitacora.Insert(varBitacora_SQL);
                 return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
@@ -248,12 +284,12 @@ namespace Zalrimex.WebApi.Controllers
                 //Auditoria
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                     Request
-                    , object_id: object_id
-                    , pkey: Convert.ToInt32(id)
-                    , typTransaccion: BitacoraHelper.TypeSql.INSERT
-                    , nameProcedure: "sp_Interpretacion_CaloriasGenerateID"
-                    , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                    , transaccionExitosa: true
+                    , object_id
+                    , Convert.ToInt32(id)
+                    , BitacoraHelper.TypeSql.INSERT
+                    , "sp_Interpretacion_CaloriasGenerateID"
+                    , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                    , true
                       );
                 serviceBitacora.Insert(varBitacora_SQL);
                 //Fin de auditoria
@@ -263,13 +299,13 @@ namespace Zalrimex.WebApi.Controllers
                 //Bitacora
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacora_SQL = BitacoraHelper.GetBitacora(
                         Request
-                        , object_id: object_id
-                        , pkey: 0
-                        , typTransaccion: BitacoraHelper.TypeSql.INSERT
-                        , nameProcedure: "sp_Interpretacion_CaloriasGenerateID"
-                        , jsonObject: new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
-                        , transaccionExitosa: false
-                        , excepcionMessage: ex.Message
+                        , object_id
+                        , 0
+                        , BitacoraHelper.TypeSql.INSERT
+                        , "sp_Interpretacion_CaloriasGenerateID"
+                        , new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varInterpretacion_Calorias)
+                        , false
+                        , ex.Message
                         );
                 serviceBitacora.Insert(varBitacora_SQL);
                 //fin de bitacora

@@ -14,14 +14,10 @@ namespace Zalrimex.WebApi.Controllers
     using Zalrimex.Core.Classes.Interpretacion_IMC;
     using Zalrimex.Core.Exceptions.Service;
     using Zalrimex.Services.Interpretacion_IMC;
-    using Zalrimex.Core.Exceptions.Repository;
-    using Zalrimex.Core.Enumeration;
-    using Zalrimex.Core.Resources;
     using Zalrimex.Services;
     // Custom.
     using System.Configuration;
     using oAuth.WebAPI.Consumer;
-    using System.Web.Http.Cors;
     using Helpers = oAuth.WebApi.Helpers;
 
     #endregion
@@ -243,6 +239,45 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                //inserta objeto en la bitacora
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL o = Helpers.BitacoraHelper.GetBitacora(Request,
+                         object_id,
+                         id,
+                         Helpers.BitacoraHelper.TypeSql.DELETE,
+                         "sp_DelInterpretacion_IMC",
+                         new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),
+                         true,
+                         null);
+                this.serviceBitacora.Insert(o);
+            }
+            catch (ServiceException se_ex)
+            {
+                //inserta objeto en la bitacora
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL o = Helpers.BitacoraHelper.GetBitacora(Request,
+                  object_id,
+                         id,
+                         Helpers.BitacoraHelper.TypeSql.DELETE,
+                         "sp_DelInterpretacion_IMC",
+                         new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),
+                         false,
+                        se_ex.Message);
+                this.serviceBitacora.Insert(o);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, se_ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -173,6 +173,36 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+            try
+            {
+                response = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(this.Request,
+                                    Interpretacion_consumo_de_aguaController.object_id, id,
+                                    BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_consumo_de_agua",
+                                    new JavaScriptSerializer().Serialize(id)
+                                    , true);
+                this.serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(this.Request,
+                                    Interpretacion_consumo_de_aguaController.object_id, id,
+                                    BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_consumo_de_agua",
+                                    new JavaScriptSerializer().Serialize(id)
+                                    , false, ex.Message);
+                this.serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Interpretacion_consumo_de_agua varInterpretacion_consumo_de_agua_Datos_Generales)
         {

@@ -143,6 +143,29 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, modelErrors);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string rows = "-1";
+
+            try
+            {
+                rows = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(this.Request, 44387, id, BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_corporal", new JavaScriptSerializer().Serialize(id));
+                this.serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(this.Request, 44387, id, BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_corporal", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                this.serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, rows, Configuration.Formatters.JsonFormatter);
+        }
        
         #endregion Methods
 

@@ -138,6 +138,29 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string varInterpretacion_de_porcentaje_de_grasa_corporalId = "-1";
+            try
+            {
+                varInterpretacion_de_porcentaje_de_grasa_corporalId = Convert.ToString(service.Delete(id));
+                //Bitacora
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, Interpretacion_de_porcentaje_de_grasa_corporalController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_de_porcentaje_de_grasa_corporal", new JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //Bitacora
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, Interpretacion_de_porcentaje_de_grasa_corporalController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_de_porcentaje_de_grasa_corporal", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(varBitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, varInterpretacion_de_porcentaje_de_grasa_corporalId, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Interpretacion_de_porcentaje_de_grasa_corporal varInterpretacion_de_porcentaje_de_grasa_corporal_Datos_Generales)
         {

@@ -4,20 +4,12 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.Http.Cors;
-using Zalrimex.Web.Security.Principal;
 using oAuth.WebApi.Providers;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Competitivo;
-using Zalrimex.Core.Enumeradores;
-using Zalrimex.Core.Utils;
 
-using Zalrimex.Core.Classes.Spartan_Usuarios;
-using Zalrimex.Core.Classes.Usuarios;
 using Zalrimex.Core.Classes.Interpretacion_indice_cintura__cadera;
 
-using Zalrimex.Core.Classes.Mensajes;
 
 
 
@@ -180,6 +172,29 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var response = "-1";
+
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_indice_cintura__cadera", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelInterpretacion_indice_cintura__cadera", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
 

@@ -1,7 +1,6 @@
 using Zalrimex.Core.Classes.MR_Padecimientos;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using Zalrimex.Services.MR_Padecimientos;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
@@ -155,6 +154,31 @@ namespace Zalrimex.WebApi.Controllers
                 //Enviar una respuesta 400 con los errores de validacion
                 return Request.CreateResponse(HttpStatusCode.BadRequest, falta);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            //Validar los datos recibidos
+            string result = "-1";
+            try
+            {
+                //Update the record
+                result = Convert.ToString(service.Delete(id));
+                //* Registro de la accion en la bitacora Registrar BITACORA
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(this.Request, MR_PadecimientosController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMR_Padecimientos", (new JavaScriptSerializer()).Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(this.Request, MR_PadecimientosController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMR_Padecimientos", (new JavaScriptSerializer()).Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            //Enviar informacion 200 con la ruta del objeto insertado
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         //Modal Guardar

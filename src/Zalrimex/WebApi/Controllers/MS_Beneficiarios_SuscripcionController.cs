@@ -159,6 +159,30 @@ namespace Zalrimex.WebApi.Controllers
 			return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
 		}
 
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string result = "-1";
+
+			try
+			{
+				result = Convert.ToString(service.Delete(id));
+
+				Spartan_Bitacora_SQL varallow = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Beneficiarios_Suscripcion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),  true, null);
+				serviceBitacora.Insert(varallow);
+			}
+			catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+			{
+				Spartan_Bitacora_SQL varallow = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Beneficiarios_Suscripcion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),  false, ex.Message);
+				serviceBitacora.Insert(varallow);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+		}
+
 		// PUT api/Datos_Generales
 		[Authorize]
 		[HttpPut]

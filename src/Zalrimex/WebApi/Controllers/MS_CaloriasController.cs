@@ -15,7 +15,6 @@ using oAuth.WebApi.Helpers;
 using System.Net.Http.Formatting;
 using oAuth.WebAPI.Consumer;
 using System.Text;
-using Microsoft.AspNet.Identity;
 using System.Configuration;
 
 
@@ -149,6 +148,38 @@ namespace Zalrimex.WebApi.Controllers
                 false, string.Join(",", listErrors.ToArray()));
             this.serviceBitacora.Insert(spartan_Bitacora_SQL_Error);
             return Request.CreateResponse(HttpStatusCode.BadRequest, listErrors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var strResult = "-1";
+            try
+            {
+                strResult = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL spartan_Bitacora_SQL = BitacoraHelper.GetBitacora(
+                    this.Request, object_id, id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelMS_Calorias",
+                    new JavaScriptSerializer().Serialize(id),
+                    true);
+                this.serviceBitacora.Insert(spartan_Bitacora_SQL);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL spartan_Bitacora_SQL = BitacoraHelper.GetBitacora(
+                    this.Request, object_id, id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelMS_Calorias",
+                    new JavaScriptSerializer().Serialize(id),
+                    false, e.Message);
+                this.serviceBitacora.Insert(spartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse<String>(HttpStatusCode.OK, strResult, Configuration.Formatters.JsonFormatter);
         }
 		
 		[Authorize]

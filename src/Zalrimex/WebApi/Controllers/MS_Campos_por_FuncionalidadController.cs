@@ -146,6 +146,28 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, TypeSql.DELETE, "sp_DelMS_Campos_por_Funcionalidad", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException e)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, TypeSql.DELETE, "sp_DelMS_Campos_por_Funcionalidad", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(MS_Campos_por_Funcionalidad varMS_Campos_por_Funcionalidad_Datos_Generales)
         {

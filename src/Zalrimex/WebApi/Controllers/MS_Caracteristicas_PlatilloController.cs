@@ -1,8 +1,6 @@
 #region
 
 using System.Net.Http.Headers;
-using Zalrimex.Core.Utils;
-using oAuth.WebApi.Models;
 using System.Data;
 using System;
 using System.Linq;
@@ -13,17 +11,7 @@ using System.Web.Http;
 using System.Net;
 using System.Net.Http;
 using System.Collections.Generic;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Models;
-using oAuth.WebAPI.Controllers;
 using System.Net.Mail;
-using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.EntityFramework;
-using Microsoft.AspNet.Identity.Owin;
-using Microsoft.Owin.Security;
-using Microsoft.Owin.Security.Cookies;
-using Microsoft.Owin.Security.DataProtection;
-using Microsoft.Owin.Security.OAuth;
 using System.Web.UI;
 
 using Zalrimex.Services.MS_Caracteristicas_Platillo;
@@ -114,7 +102,7 @@ namespace Zalrimex.WebApi.Controllers
 
                     //-- Bitacora SQL
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                        Convert.ToInt32(response), Helpers.BitacoraHelper.TypeSql.INSERT, "sp_InsMS_Caracteristicas_Platillo", bitacoraDetalles:
+                        Convert.ToInt32(response), Helpers.BitacoraHelper.TypeSql.INSERT, "sp_InsMS_Caracteristicas_Platillo", 
                         new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo));
                     serviceBitacora.Insert(bitacora);
                     //-- Bitacora
@@ -124,7 +112,7 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     //-- Bitacora SQL
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                        0, Helpers.BitacoraHelper.TypeSql.INSERT, "sp_InsMS_Caracteristicas_Platillo", bitacoraDetalles:
+                        0, Helpers.BitacoraHelper.TypeSql.INSERT, "sp_InsMS_Caracteristicas_Platillo", 
                         new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo));
                     serviceBitacora.Insert(bitacoraError);
                     //-- Bitacora
@@ -139,8 +127,8 @@ namespace Zalrimex.WebApi.Controllers
                 List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err=> (err.ErrorMessage != string.Empty) ? err.ErrorMessage :err.Exception.Message).ToList()).ToList();
                 //-- Bitacora SQL
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                    0, Helpers.BitacoraHelper.TypeSql.INSERT, "sp_InsMS_Caracteristicas_Platillo", bitacoraDetalles:
-                    new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo), esCorrecto: false, comentarios: String.Join(",", errors.ToArray()));
+                    0, Helpers.BitacoraHelper.TypeSql.INSERT, "sp_InsMS_Caracteristicas_Platillo", 
+                    new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo), false, String.Join(",", errors.ToArray()));
                 serviceBitacora.Insert(bitacoraError);
                 //-- Bitacora
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
@@ -161,7 +149,7 @@ namespace Zalrimex.WebApi.Controllers
 
                     //-- Bitacora SQL
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                        id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", bitacoraDetalles:
+                        id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", 
                         new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo));
                     serviceBitacora.Insert(bitacora);
                     //-- Bitacora
@@ -171,8 +159,8 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     //-- Bitacora SQL
                     Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                        id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", bitacoraDetalles:
-                        new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo), esCorrecto: false, comentarios: ex.Message);
+                        id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", 
+                        new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo), false, ex.Message);
                     serviceBitacora.Insert(bitacoraError);
                     //-- Bitacora
                     
@@ -186,12 +174,44 @@ namespace Zalrimex.WebApi.Controllers
                 List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err=> (err.ErrorMessage != string.Empty) ? err.ErrorMessage : err.Exception.Message).ToList()).ToList();
                 //-- Bitacora SQL
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                    id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", bitacoraDetalles:
-                    new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo), esCorrecto: false, comentarios: String.Join(",", errors.ToArray()));
+                    id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", 
+                    new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo), false, String.Join(",", errors.ToArray()));
                 serviceBitacora.Insert(bitacoraError);
                 //-- Bitacora
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+
+                //-- Bitacora SQL
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
+                    id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Caracteristicas_Platillo", 
+                    new JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+                //-- Bitacora
+
+            }
+            catch(Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //-- Bitacora SQL
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
+                    id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Caracteristicas_Platillo", 
+                    new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacoraError);
+                //-- Bitacora
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
         [AuthorizeAttribute]
@@ -206,7 +226,7 @@ namespace Zalrimex.WebApi.Controllers
 
                 //-- Bitacora SQL
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                    varMS_Caracteristicas_Platillo_Datos_Generales.Folio, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", bitacoraDetalles:
+                    varMS_Caracteristicas_Platillo_Datos_Generales.Folio, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", 
                     new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo_Datos_Generales));
                 serviceBitacora.Insert(bitacora);
                 //-- Bitacora
@@ -216,8 +236,8 @@ namespace Zalrimex.WebApi.Controllers
             {
                 //-- Bitacora SQL
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                    varMS_Caracteristicas_Platillo_Datos_Generales.Folio, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", bitacoraDetalles:
-                    new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo_Datos_Generales), esCorrecto: false, comentarios: ex.Message);
+                    varMS_Caracteristicas_Platillo_Datos_Generales.Folio, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Caracteristicas_Platillo", 
+                    new JavaScriptSerializer().Serialize(varMS_Caracteristicas_Platillo_Datos_Generales), false, ex.Message);
                 serviceBitacora.Insert(bitacoraError);
                 //-- Bitacora
                 
@@ -256,7 +276,7 @@ namespace Zalrimex.WebApi.Controllers
                 
                 //-- Bitacora SQL
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                    Convert.ToInt32(response), Helpers.BitacoraHelper.TypeSql.INSERT, "sp_MS_Caracteristicas_PlatilloGenerateID", bitacoraDetalles:
+                    Convert.ToInt32(response), Helpers.BitacoraHelper.TypeSql.INSERT, "sp_MS_Caracteristicas_PlatilloGenerateID", 
                     new JavaScriptSerializer().Serialize(data));
                 serviceBitacora.Insert(bitacora);
                 //-- Bitacora
@@ -266,7 +286,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 //-- Bitacora SQL
                 Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacoraError = Helpers.BitacoraHelper.GetBitacora(Request, object_id,
-                    0, Helpers.BitacoraHelper.TypeSql.INSERT, "sp_MS_Caracteristicas_PlatilloGenerateID", bitacoraDetalles:
+                    0, Helpers.BitacoraHelper.TypeSql.INSERT, "sp_MS_Caracteristicas_PlatilloGenerateID", 
                     new JavaScriptSerializer().Serialize(data));
                 serviceBitacora.Insert(bitacoraError);
                 //-- Bitacora

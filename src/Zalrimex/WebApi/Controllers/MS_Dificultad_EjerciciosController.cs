@@ -178,6 +178,27 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [AuthorizeAttribute, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string Update = "-1";
+            try
+            {
+                Update = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id,id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Dificultad_Ejercicios", new JavaScriptSerializer().Serialize(id),true);
+                serviceBitacora.Insert(bitacora);
+
+
+            }
+            catch (ServiceException se)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id,id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Dificultad_Ejercicios", new JavaScriptSerializer().Serialize(id),false,se.Message);
+                serviceBitacora.Insert(bitacora);
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, Update, this.Configuration.Formatters.JsonFormatter);
+        }
+
         /// <summary>
         /// PUT Datos_Generales method for CRUD operation.
         /// </summary>

@@ -1,5 +1,4 @@
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.MS_Dificultad_Platillos;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -14,7 +13,6 @@ using System.Net.Http;
 using System.Text;
 using System.Web;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Http.ModelBinding;
 using System.Web.Script.Serialization;
 using Zalrimex.Core.Classes.MS_Dificultad_Platillos;
@@ -161,6 +159,27 @@ serviceBitacora = bitacoraService;
 				serviceBitacora.Insert(entityBitacora);
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
 			}
+		}
+
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string result = "-1";
+			try
+			{
+				result = Convert.ToString(this.service.Delete(id));
+				Spartan_Bitacora_SQL entityBitacora = BitacoraHelper.GetBitacora(Request, object_id, Convert.ToInt32(id), BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Dificultad_Platillos", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(entityBitacora);
+			}
+			catch(ServiceException ex)
+			{
+				Spartan_Bitacora_SQL entityBitacora = BitacoraHelper.GetBitacora(Request, object_id, Convert.ToInt32(id), BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Dificultad_Platillos", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(entityBitacora);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, result, base.Configuration.Formatters.JsonFormatter);
 		}
 
 		/// <summary>

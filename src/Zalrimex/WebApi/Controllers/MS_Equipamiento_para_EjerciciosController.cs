@@ -12,9 +12,7 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
 using Zalrimex.Core.Exceptions.Service;
-using oAuth.WebApi.Util;
 using oAuth.WebApi.Helpers;
-using System.Web.Http.Cors;
 using System.Text;
 using System.Runtime.Serialization.Json;
 using oAuth.WebAPI.Consumer;
@@ -171,6 +169,31 @@ public class MS_Equipamiento_para_EjerciciosController : BaseApiController
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, items);
         }
+    }
+
+    [Authorize]
+    [HttpDelete]
+    [HttpPost]
+    public HttpResponseMessage Delete(int id)
+    {
+        string last_insert_id = "-1";
+
+        try
+        {
+            last_insert_id = Convert.ToString(service.Delete(id));
+
+            Spartan_Bitacora_SQL entity_bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Equipamiento_para_Ejercicios", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+            serviceBitacora.Insert(entity_bitacora);
+        }
+        catch (ServiceException ex)
+        {
+            Spartan_Bitacora_SQL entity_bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Equipamiento_para_Ejercicios", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+            serviceBitacora.Insert(entity_bitacora);
+
+            return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+        }
+
+        return Request.CreateResponse(HttpStatusCode.OK, last_insert_id, Configuration.Formatters.JsonFormatter);
     }
         [Authorize]
         [HttpPut]

@@ -11,7 +11,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Description;
 using System.Net.Http.Headers;
-using System.Data.Entity.Infrastructure;
 using System.Web.Http.Routing;
 using System.Web.Script.Serialization;
 using oAuth.WebApi.Helpers;
@@ -146,6 +145,26 @@ namespace Zalrimex.WebApi.Controllers
             Spartan_Bitacora_SQL nSESBitacora1 = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Musculos", new JavaScriptSerializer().Serialize(varMS_Musculos), false, String.Join(",", errors.ToArray()));
             serviceBitacora.Insert(nSESBitacora1);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var UsuarioIdInsert = "-1";
+            try
+            {
+                UsuarioIdInsert = Convert.ToString(service.Delete(id)); ;
+                Spartan_Bitacora_SQL nSESBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Musculos", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(nSESBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL nSESBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Musculos", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(nSESBitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, UsuarioIdInsert, Configuration.Formatters.JsonFormatter);
         }
 
 

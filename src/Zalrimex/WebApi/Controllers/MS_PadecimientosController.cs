@@ -137,6 +137,29 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var TransaccionId = "-1";
+
+            try
+            {
+                TransaccionId = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL logBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Padecimientos", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(logBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL logBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Padecimientos", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(logBitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, TransaccionId, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(MS_Padecimientos varMS_Padecimientos_Datos_Generales)
         {

@@ -10,10 +10,9 @@ using Autofac.Integration.WebApi;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Core.Classes;
-using Microsoft.AspNet.Identity;
+using MS_Roles_de_Usuario_Notificacion = Zalrimex.Core.Classes.MS_Roles_de_Usuario_Notificacion;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using RestSharp;
 using System.Net.Http.Headers;
 using System.Web.Script.Serialization;
 using oAuth.WebApi.Helpers;
@@ -133,6 +132,25 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacoraUpd);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [HttpDelete, HttpPost, Authorize]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            var resultUpdate = "-1";
+            try
+            {
+                resultUpdate = Convert.ToString(service.Delete(id));
+                var bitacoraUpd = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Roles_de_Usuario_Notificacion", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacoraUpd);
+            }
+            catch (ServiceException e)
+            {
+                var bitacoraUpd = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Roles_de_Usuario_Notificacion", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacoraUpd);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(System.Net.HttpStatusCode.OK, resultUpdate, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpPut, Authorize]

@@ -11,7 +11,6 @@ using System.Web.Script.Serialization;
 using oAuth.WebAPI.Consumer;
 
 using Zalrimex.Core.Classes.MS_Semanas_Planes;
-using Zalrimex.Core.Classes.Spartan;
 using System.Net.Http.Headers;
 using oAuth.WebApi.Helpers;
 using System.Configuration;
@@ -137,6 +136,30 @@ namespace Zalrimex.WebApi.Controllers
             bitacoraModelStateError = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Semanas_Planes", new JavaScriptSerializer().Serialize(varMS_Semanas_Planes), false, string.Join(",",errors.ToArray()));
             serviceBitacora.Insert(bitacoraModelStateError);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var result = "-1";
+
+            try
+            {
+                Spartan_Bitacora_SQL bitacora;
+                result = Convert.ToString(this.service.Delete(id));
+                bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Semanas_Planes", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex) {
+                Spartan_Bitacora_SQL bitacoraError;
+                bitacoraError = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Semanas_Planes", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacoraError);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -6,7 +6,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Formatting;
 using System.Web.Http;
-using oAuth.WebApi.Filters;
 using Zalrimex.Services.MS_Suscripciones_Codigos_Referidos_Especialista;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
@@ -187,6 +186,30 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [AuthorizeAttribute]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacoraUpd = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Suscripciones_Codigos_Referidos_Especialista", (new JavaScriptSerializer()).Serialize(id), true, null);
+                serviceBitacora.Insert(bitacoraUpd);
+
+            }
+            catch (ServiceException se)
+            {
+                Spartan_Bitacora_SQL bitacoraUpdEx = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Suscripciones_Codigos_Referidos_Especialista", (new JavaScriptSerializer()).Serialize(id), false, se.Message);
+                serviceBitacora.Insert(bitacoraUpdEx);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result , Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

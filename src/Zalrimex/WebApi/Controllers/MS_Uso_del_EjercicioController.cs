@@ -3,8 +3,6 @@ using Zalrimex.Core.Classes.MS_Uso_del_Ejercicio;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.MS_Uso_del_Ejercicio;
 using oAuth.WebApi.Helpers;
-using oAuth.WebApi.Models.MS_Uso_del_Ejercicio;
-using Zalrimex.Core.Utils.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -16,7 +14,6 @@ using System.Web.Script.Serialization;
 using System.Linq;
 using System.Web;
 using System.Web.Http.ModelBinding;
-using oAuth.WebApi.Extensions;
 using oAuth.WebAPI.Consumer;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
@@ -128,6 +125,27 @@ namespace Zalrimex.WebApi.Controllers
             var result2 = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdMS_Uso_del_Ejercicio", new JavaScriptSerializer().Serialize(varMS_Uso_del_Ejercicio), false, string.Join(",", errors.ToArray()));
             this.serviceBitacora.Insert(result2);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var b = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Uso_del_Ejercicio", new JavaScriptSerializer().Serialize(id), true);
+                this.serviceBitacora.Insert(b);
+            }
+            catch (ServiceException ex)
+            {
+                var b = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelMS_Uso_del_Ejercicio", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                this.serviceBitacora.Insert(b);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         [Authorize]
         [HttpPut]

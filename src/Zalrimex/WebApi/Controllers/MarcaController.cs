@@ -1,7 +1,5 @@
 using Zalrimex.Core.Classes.Marca;
-using Zalrimex.Core.Classes.Session;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Marca;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -146,6 +144,30 @@ namespace Zalrimex.WebApi.Controllers
 
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMarca", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(BitacoraInsInsert);
+            }
+            catch (ServiceException ex)
+            {
+                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMarca", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(BitacoraInsInsert);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse<string>(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -5,17 +5,16 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Web.Script.Serialization;
-using System.Web.Http.Cors;
 using System.Net.Mail;
 
 using Zalrimex.Core.Classes;
 using Zalrimex.Core.Classes.Meses;
 using Zalrimex.Core.Exceptions.Service;
 using oAuth.WebApi.Helpers;
+using Helpers = oAuth.WebApi.Helpers;
 using Zalrimex.Services.Meses;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using System.Configuration;
-using RestSharp;
 using oAuth.WebAPI.Consumer;
 using System.Text;
 
@@ -167,6 +166,35 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest,
                                               erroresModelo);
             }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+                string result = "-1";
+                try
+                {
+                    result = System.Convert.ToString(service.Delete(id));
+
+                    var bitacoraData =
+                        BitacoraHelper.GetBitacora( Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelMeses", new JavaScriptSerializer().Serialize(id),
+                                            true);
+                    serviceBitacora.Insert(bitacoraData);
+
+                }
+                catch (ServiceException ex)
+                {
+                    var bitacoraData =
+                                        BitacoraHelper.GetBitacora( Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelMeses", new JavaScriptSerializer().Serialize(id),
+                                            false, ex.Message);
+                    serviceBitacora.Insert(bitacoraData);
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError,
+                                                  ex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, result,
+                                              Configuration.Formatters.JsonFormatter);
+        }
 
         [Authorize]
         [HttpPut]

@@ -183,6 +183,62 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if ((ModelState.IsValid) && (id == id))
+            {
+                string resultado = "-1";
+                try
+                {
+                    resultado = Convert.ToString(service.Delete(id));
+                    var oJavaScriptSerializer = new JavaScriptSerializer();
+                    Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id,
+                                                                                          BitacoraHelper.TypeSql.DELETE,
+                                                                                          "sp_DelMetodos_de_Pago_Paciente",
+                                                                                          oJavaScriptSerializer.Serialize(
+                                                                                              id),
+                                                                                          true, null);
+                    serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+
+                }
+                catch (ServiceException ex)
+                {
+                    var oJavaScriptSerializer = new JavaScriptSerializer();
+                    Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id,
+                                                                                          BitacoraHelper.TypeSql.DELETE,
+                                                                                          "sp_DelMetodos_de_Pago_Paciente",
+                                                                                          oJavaScriptSerializer.Serialize(
+                                                                                              id),
+                                                                                          false, ex.Message);
+                    serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                }
+
+          
+
+                return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+            }
+
+            var errors = ModelState.SelectMany(
+                        m => m.Value.Errors.
+                            Select(
+                             err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList();
+
+            var oJavaScriptSerializerBP = new JavaScriptSerializer();
+            Spartan_Bitacora_SQL oSpartan_Bitacora_SQLBP = BitacoraHelper.GetBitacora(Request, object_id, id,
+                                                                                  BitacoraHelper.TypeSql.DELETE,
+                                                                                  "sp_DelMetodos_de_Pago_Paciente",
+                                                                                  oJavaScriptSerializerBP.Serialize(
+                                                                                      id),
+                                                                                  false, string.Join(",", errors.ToArray()));
+            serviceBitacora.Insert(oSpartan_Bitacora_SQLBP);
+
+            return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Metodos_de_Pago_Paciente varMetodos_de_Pago_Paciente_Datos_Generales)
         {

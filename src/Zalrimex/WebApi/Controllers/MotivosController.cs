@@ -4,6 +4,7 @@ using Zalrimex.Core.Classes.Motivos;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Motivos;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
+using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -167,6 +168,28 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora); 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorMessageList);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMotivos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMotivos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

@@ -1,24 +1,4 @@
-using Zalrimex.Core.Classes.User;
-using Zalrimex.Core.Classes.Articulos;
-using Zalrimex.Core.Classes.Lineas;
-using Zalrimex.Core.Classes.Subfamilias;
-using Zalrimex.Core.Classes.Familias;
-using Zalrimex.Core.Classes.Pedidos;
-using Zalrimex.Core.Classes.Pedidos_Articulos;
-using Zalrimex.Core.Classes.Pedidos_Status;
-using Zalrimex.Services.Articulos;
-using Zalrimex.Services.Articulos_x_Imagenes;
-using Zalrimex.Services.Lineas;
-using Zalrimex.Services.Subfamilias;
-using Zalrimex.Services.Familias;
-using Zalrimex.Services.MD_CONCEPTOS;
 using Zalrimex.Services.Musculos;
-using Zalrimex.Services.Pedidos;
-using Zalrimex.Services.Pedidos_Articulos;
-using Zalrimex.Services.Pedidos_Status;
-using Zalrimex.Services.Sistema_Preferencias;
-using Zalrimex.Services.Sistema_Usuarios;
-using Zalrimex.Services.SPAR;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using System;
 using System.Collections.Generic;
@@ -166,6 +146,32 @@ namespace Zalrimex.WebApi.Controllers
                 //DATOS INVALIDOS
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            //VALIDAR CUERPO DE OBJECT 
+            //PROCESAR DATOS
+            string fol = "-1";
+            try
+            {
+                fol = Convert.ToString(service.Delete(id));
+                //LOG ACCION 
+                serviceBitacora.Insert(BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMusculos", new JavaScriptSerializer().Serialize(id), true));
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //LOG ERROR 
+                serviceBitacora.Insert(BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMusculos", new JavaScriptSerializer().Serialize(id), false, ex.Message));
+
+                //DATOS INVALIDOS
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, fol, Configuration.Formatters.JsonFormatter);
         }
 
         #region Datos_Generales

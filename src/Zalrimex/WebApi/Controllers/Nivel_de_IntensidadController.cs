@@ -140,6 +140,28 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string keyRecord = "-1";
+
+            try
+            {
+                keyRecord = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelNivel_de_Intensidad", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.OK, keyRecord, Configuration.Formatters.JsonFormatter);
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelNivel_de_Intensidad", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }				
+        }
+
 
         [Authorize]
         [HttpPut]

@@ -136,6 +136,25 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse<List<string>>(HttpStatusCode.BadRequest, errors);
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strUltimoIdEnlazado = "-1";
+            try
+            {
+                strUltimoIdEnlazado = Convert.ToString(service.Delete(id));
+                var _data = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelNivel_de_Satisfaccion", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(_data);
+            }
+            catch (ServiceException ex)
+            {
+                var _data = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelNivel_de_Satisfaccion", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(_data);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message); 
+            }
+            return Request.CreateResponse<string>(HttpStatusCode.OK, strUltimoIdEnlazado, Configuration.Formatters.JsonFormatter);
+        }
+
         [Authorize, HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Nivel_de_Satisfaccion varNivel_de_Satisfaccion_Datos_Generales)
         {

@@ -11,9 +11,7 @@ using System.Data;
 using System.Web.Script.Serialization;
 using Zalrimex.Services.Nivel_de_dificultad;
 using Zalrimex.Core.Classes.Nivel_de_dificultad;
-using Zalrimex.Core.Types;
 using System.Configuration;
-using Zalrimex.Core.Utils.Filters;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 
@@ -149,6 +147,30 @@ namespace Zalrimex.WebApi.Controllers
                 return this.Request.CreateResponse<List<string>>(System.Net.HttpStatusCode.BadRequest, errorMessage);
             }
         }
+
+		[System.Web.Http.Authorize]
+		[System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string result = "-1";
+			try
+			{
+				 result = Convert.ToString(this.service.Delete(id));
+
+				Spartan_Bitacora_SQL varOspartan_Bitacora_SQL = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(this.Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelNivel_de_dificultad", new JavaScriptSerializer().Serialize(id), true, null);
+				this.serviceBitacora.Insert(varOspartan_Bitacora_SQL);
+
+				return this.Request.CreateResponse<string>(System.Net.HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
+					}
+			catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+			{
+
+				Spartan_Bitacora_SQL varOspartan_Bitacora_SQL = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(this.Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelNivel_de_dificultad", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				this.serviceBitacora.Insert(varOspartan_Bitacora_SQL);
+
+				return this.Request.CreateResponse<string>(System.Net.HttpStatusCode.InternalServerError, ex.Message);
+			}
+		}
 
 		
 		[System.Web.Http.Authorize]

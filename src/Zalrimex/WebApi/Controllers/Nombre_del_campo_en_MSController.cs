@@ -176,6 +176,34 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            //Updated record validation
+            string idUpdate = "-1";
+            try
+            {
+
+                //Updated id from service
+                idUpdate = Convert.ToString(service.Delete(id));
+
+                //Bitacora logging
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelNombre_del_campo_en_MS", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varBitacora);
+
+            }
+            catch (ServiceException ex)
+            {
+                //bitacora logging
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelNombre_del_campo_en_MS", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(varBitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, idUpdate, Configuration.Formatters.JsonFormatter);
+        }
+
         //Update only the datos generales fields
         [Authorize]
         [HttpPut] public HttpResponseMessage Put_Datos_Generales(Nombre_del_campo_en_MS varNombre_del_campo_en_MS_Datos_Generales)

@@ -12,10 +12,8 @@ using System.Web.Script.Serialization;
 using System.Linq;
 using System.Collections.Generic;
 using System.Configuration;
-using Zalrimex.Web.Mobile;
 using oAuth.WebAPI.Consumer;
 using System.Text;
-using Zalrimex.Core.Classes.Usuarios;
 
 namespace Zalrimex.WebApi.Controllers
 {
@@ -139,6 +137,27 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errores);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var id_in = "-1";
+            try
+            {
+                id_in = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelObjetivos", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException e)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelObjetivos", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, id_in, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using Zalrimex.Core.Classes.Operadores;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
@@ -168,6 +167,36 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(objBitacoraError);
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string transReturn = "-1";
+
+            try
+            {
+                transReturn = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL objBitacora = BitacoraHelper.GetBitacora(
+                    Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelOperadores",
+                    new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(objBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL objBitacora = BitacoraHelper.GetBitacora(
+                    Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelOperadores",
+                    new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(objBitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, transReturn, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -6,10 +6,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using Zalrimex.Core.Utils.Paquetes;
 using Zalrimex.Services.Padecimientos;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils.Validations;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
 using oAuth.WebAPI.Consumer;
@@ -136,6 +134,25 @@ namespace Zalrimex.WebApi.Controllers
             var bitacora2 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdPadecimientos", new JavaScriptSerializer().Serialize(varPadecimientos), false, string.Join(",", messages.ToArray()));
             serviceBitacora.Insert(bitacora2);
             return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
+        }
+
+        [Authorize, HttpDelete, HttpPost()]
+        public HttpResponseMessage Delete(int id)
+        {
+            var rows = "-1";
+            try
+            {
+                rows = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPadecimientos", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException Err)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPadecimientos", new JavaScriptSerializer().Serialize(id), false, Err.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, Err.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, rows, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize, HttpPut()]

@@ -16,7 +16,6 @@ namespace Zalrimex.WebApi.Controllers
 
     using Zalrimex.WebApi;
 
-    using Zalrimex.WebApi.Classes;
 
 
     public class PaisController : BaseApiController
@@ -230,6 +229,57 @@ namespace Zalrimex.WebApi.Controllers
             //Termina Para bitácora
 
             return this.Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strId;
+            strId = "-1";
+            try
+            {
+                strId = Convert.ToString(this.service.Delete(id));
+
+                //Para bitácora
+                Spartan_Bitacora_SQL objBitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora
+                (
+                    this.Request,
+                    object_id,
+                    id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelPais",
+                    new JavaScriptSerializer().Serialize(id)
+                );
+
+
+                this.serviceBitacora.Insert(objBitacora);
+                //Termina Para bitácora
+
+                return this.Request.CreateResponse(HttpStatusCode.OK, strId, Configuration.Formatters.JsonFormatter);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //Para bitácora
+                Spartan_Bitacora_SQL objBitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora
+                (
+                    this.Request,
+                    object_id,
+                    id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelPais",
+                    new JavaScriptSerializer().Serialize(id),
+                    false,
+                    ex.Message
+                );
+
+
+                this.serviceBitacora.Insert(objBitacora);
+                //Termina Para bitácora
+
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
         }
 
         [Authorize]

@@ -4,15 +4,12 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using Zalrimex.Core.Domain.Pantalla_Gallanix;
 using Zalrimex.Core.Classes.Pantalla_Gallanix;
 using Zalrimex.Services.Pantalla_Gallanix;
 using Zalrimex.Core.Exceptions.Service;
 using System.Web.Script.Serialization;
-using Zalrimex.Core.Domain.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Utils;
 using Helpers = oAuth.WebApi.Helpers;
 
 namespace Zalrimex.WebApi.Controllers
@@ -141,6 +138,29 @@ namespace Zalrimex.WebApi.Controllers
             Spartan_Bitacora_SQL auditoria = Helpers.BitacoraHelper.GetBitacora(Request, Pantalla_GallanixController.object_id, id, Helpers.BitacoraHelper.TypeSql.UPDATE, "sp_UpdPantalla_Gallanix", new JavaScriptSerializer().Serialize(varPantalla_Gallanix), false, String.Join(",", field.ToArray()));
             this.serviceBitacora.Insert(auditoria);
             return Request.CreateResponse(HttpStatusCode.BadRequest, field);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string results = "-1";
+            try
+            {
+                results = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL auditoria2 = Helpers.BitacoraHelper.GetBitacora(Request, Pantalla_GallanixController.object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelPantalla_Gallanix", new JavaScriptSerializer().Serialize(id), true);
+                this.serviceBitacora.Insert(auditoria2);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL auditoria2 = Helpers.BitacoraHelper.GetBitacora(Request, Pantalla_GallanixController.object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelPantalla_Gallanix", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                this.serviceBitacora.Insert(auditoria2);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, results, Configuration.Formatters.JsonFormatter);
         }
 
 

@@ -140,6 +140,27 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var Log = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelParentesco", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(Log); // Insertamos en la Bitacora
+            }
+            catch (ServiceException se)
+            {
+                var Log = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelParentesco", new JavaScriptSerializer().Serialize(id), false, se.Message);
+                serviceBitacora.Insert(Log); // Insertamos en la Bitacora
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Parentesco varParentesco_Datos_Generales)
         {

@@ -8,7 +8,6 @@ using System.Web.Http;
 using Zalrimex.Core.Classes.Parentescos_Empleados;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Parentescos_Empleados;
-using Zalrimex.WebApi.Controllers.Custom;
 using oAuth.WebApi.Helpers;
 using System.Web.Script.Serialization;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -185,6 +184,31 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, erros);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            // Update existing pattern
+            // Update the object
+            string strUpdatedObject = "-1";
+            try
+            {
+                strUpdatedObject = Convert.ToString(service.Delete(id));
+                var bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelParentescos_Empleados", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelParentescos_Empleados", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            // Return result to client
+            return Request.CreateResponse(HttpStatusCode.OK, strUpdatedObject, Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

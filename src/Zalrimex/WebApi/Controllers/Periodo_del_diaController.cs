@@ -140,6 +140,26 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string operation_result="-1";
+            try
+            {
+                operation_result =Convert.ToString(this.service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id,id, BitacoraHelper.TypeSql.DELETE, "sp_DelPeriodo_del_dia", new JavaScriptSerializer().Serialize(id),true,null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException serviceException)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id,id, BitacoraHelper.TypeSql.DELETE, "sp_DelPeriodo_del_dia", new JavaScriptSerializer().Serialize(id),false,serviceException.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, serviceException.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, operation_result, Configuration.Formatters.JsonFormatter);
+        }
+
         [Authorize, HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Periodo_del_dia varPeriodo_del_dia_Datos_Generales)
         {        

@@ -7,11 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Web.Http;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Classes.Entidades;
-using Zalrimex.Services.Autorizacion;
 using Zalrimex.Core.Classes;
-using Zalrimex.Services.Usuarios;
 using Zalrimex.Core.Classes.Platillos;
 using Zalrimex.Services.Platillos;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
@@ -157,6 +153,35 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(Bitacora);
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string insert = "-1";
+            try
+            {
+                insert = Convert.ToString(this.service.Delete(id));
+
+                //Bitacora del sistema
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelPlatillos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(Bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.OK, insert, this.Configuration.Formatters.JsonFormatter);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //Permite controlar las excepciones para delvover el codigo de error
+                //dependiendo de la excepcion que se trate
+
+                //Bitacora del sistema
+                Spartan_Bitacora_SQL Bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelPlatillos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(Bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
             }
         }
 

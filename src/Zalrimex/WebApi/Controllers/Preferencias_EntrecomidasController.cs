@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using Microsoft.AspNet.Identity;
 using System.Web.Http;
 using System.Web.Script.Serialization;
 using Modelo = Zalrimex.Core.Classes.Preferencias_Entrecomidas;
-using Zalrimex.Core.Classes.Usuario;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
 
@@ -274,6 +272,37 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response = "-1";
+
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+
+                //Creación de bitacora de transacción
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Entrecomidas",
+                    new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+                //Fin
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException error)
+            {
+                //Creación de bitacora de transacción
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Entrecomidas",
+                    new JavaScriptSerializer().Serialize(id), false, error.Message);
+                serviceBitacora.Insert(bitacora);
+                //Fin
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, error.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter); // Significa que todo salió bien
         }
 
         /// <summary>

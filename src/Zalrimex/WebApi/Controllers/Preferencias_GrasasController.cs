@@ -140,6 +140,27 @@ namespace Zalrimex.WebApi.Controllers
             }			
         }
 
+		[System.Web.Http.HttpDelete, HttpPost]
+		[System.Web.Http.Authorize]
+        public HttpResponseMessage Delete(int id)
+        {
+             string Id = "-1";
+             try
+             {
+                 Id = Convert.ToString(service.Delete(id));
+                 var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Grasas", new JavaScriptSerializer().Serialize(id), true);
+                 serviceBitacora.Insert(bitacora);
+
+             }
+             catch (ServiceException se)
+             {
+                 var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Grasas", new JavaScriptSerializer().Serialize(id), false, se.Message);
+                 serviceBitacora.Insert(bitacora);
+                 return Request.CreateResponse(HttpStatusCode.InternalServerError, se.Message);
+             }
+             return Request.CreateResponse(HttpStatusCode.OK, Id, Configuration.Formatters.JsonFormatter);
+        }
+
 		[System.Web.Http.HttpPut]
 		[System.Web.Http.Authorize]
         public HttpResponseMessage Put_Datos_Generales(Preferencias_Grasas varPreferencias_Grasas_Datos_Generales)

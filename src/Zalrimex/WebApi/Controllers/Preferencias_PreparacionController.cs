@@ -1,6 +1,5 @@
 using Autofac;
 using oAuth.WebAPI.Consumer;
-using oAuth.WebAPI.Model;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Preferencias_Preparacion;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
@@ -140,6 +139,27 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(item_bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
             }
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var count = "-1";
+            try
+            {
+                count = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL item_bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Preparacion", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(item_bitacora);
+
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                Spartan_Bitacora_SQL item_bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Preparacion", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(item_bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, count, Configuration.Formatters.JsonFormatter);
         }
         [System.Web.Http.Authorize]
         [System.Web.Http.HttpPut]

@@ -135,6 +135,26 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.AuthorizeAttribute]
+        public HttpResponseMessage Delete(int id)
+        {
+            string resultado = "-1";
+            try
+            {
+                resultado = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Sal", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPreferencias_Sal", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+        }
+
         [System.Web.Http.AuthorizeAttribute]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Preferencias_Sal varPreferencias_Sal_Datos_Generales)

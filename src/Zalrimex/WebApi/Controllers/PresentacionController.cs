@@ -156,6 +156,38 @@ namespace Zalrimex.WebApi.Controllers {
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorMessages);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var returnMsg = "-1";
+            try
+            {
+                returnMsg = Convert.ToString(service.Delete(id));
+                var varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request,object_id, id,
+                  BitacoraHelper.TypeSql.DELETE,
+               "sp_DelPresentacion",
+                  (new JavaScriptSerializer()).Serialize(id),
+                  true
+                  );
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException ex)
+            {
+                var varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request,object_id, id,
+                 BitacoraHelper.TypeSql.DELETE,
+              "sp_DelPresentacion",
+                 (new JavaScriptSerializer()).Serialize(id),
+                 false,
+                 ex.Message
+                 );
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, returnMsg, Configuration.Formatters.JsonFormatter);
+        }
         [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Core.Classes.Presentacion.Presentacion varPresentacion_Datos_Generales)

@@ -2,7 +2,6 @@ using oAuth.WebApi.Helpers;
 using oAuth.WebAPI.Consumer;
 using Zalrimex.Core.Classes.Profesiones;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Domain.Query;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Profesiones;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -14,7 +13,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Script.Serialization;
 
 namespace Zalrimex.WebApi.Controllers
@@ -234,6 +232,58 @@ namespace Zalrimex.WebApi.Controllers
                             , BitacoraHelper.TypeSql.UPDATE
                             , "sp_UpdProfesiones"
                             , new JavaScriptSerializer().Serialize(varProfesiones)
+                            , false, svrx.Message);
+
+                serviceBitacora.Insert(varBitacoraSqlError);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, svrx.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, rowsAffected, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if (!ModelState.IsValid || id != id)
+            {
+                var errorList = (from m in ModelState
+                 from err in m.Value.Errors
+                 select err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message).ToList();
+                
+                Spartan_Bitacora_SQL varBitacoraError = BitacoraHelper.GetBitacora(Request, object_id, id
+                            , BitacoraHelper.TypeSql.DELETE
+                            , "sp_DelProfesiones"
+                            , new JavaScriptSerializer().Serialize(id)
+                            , false, string.Join(",", errorList.ToArray()));
+
+                serviceBitacora.Insert(varBitacoraError);
+
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+            }
+
+            string rowsAffected = "-1";
+
+            try
+            {
+                rowsAffected = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL varBitacoraSuccessful = BitacoraHelper.GetBitacora(Request, object_id, id
+                            , BitacoraHelper.TypeSql.DELETE
+                            , "sp_DelProfesiones"
+                            , new JavaScriptSerializer().Serialize(id)
+                            , true);
+
+                serviceBitacora.Insert(varBitacoraSuccessful);
+            }
+            catch (ServiceException svrx)
+            {
+                Spartan_Bitacora_SQL varBitacoraSqlError = BitacoraHelper.GetBitacora(Request, object_id, id
+                            , BitacoraHelper.TypeSql.DELETE
+                            , "sp_DelProfesiones"
+                            , new JavaScriptSerializer().Serialize(id)
                             , false, svrx.Message);
 
                 serviceBitacora.Insert(varBitacoraSqlError);

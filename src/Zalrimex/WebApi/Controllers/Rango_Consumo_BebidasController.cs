@@ -13,8 +13,6 @@
     using System.Collections.Generic;
     using Zalrimex.Services;
     using System.Text;
-    using PushSharp.Apple;
-    using PushSharp.Core;
     using System.DirectoryServices.AccountManagement;
     using System.Xml.Serialization;
     using oAuth.WebAPI.Consumer;
@@ -147,6 +145,28 @@ namespace Zalrimex.WebApi.Controllers
                 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorsValidation);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public System.Net.Http.HttpResponseMessage Delete(int id)
+        {
+            var returnResponse = "-1";
+            try
+            {
+                returnResponse = Convert.ToString(service.Delete(id));
+                //Bitácora
+                var varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRango_Consumo_Bebidas", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRango_Consumo_Bebidas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, returnResponse, Configuration.Formatters.JsonFormatter);
         }
         [Authorize]
         [HttpPut]

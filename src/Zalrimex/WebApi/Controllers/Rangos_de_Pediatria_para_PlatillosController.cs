@@ -132,6 +132,28 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string varResult = "-1";
+
+            try
+            {
+                varResult = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL _spartan_bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRangos_de_Pediatria_para_Platillos", new JavaScriptSerializer().Serialize(id), true, null);
+                this.serviceBitacora.Insert(_spartan_bitacora);
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL _spartan_bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRangos_de_Pediatria_para_Platillos", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                this.serviceBitacora.Insert(_spartan_bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, varResult, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Rangos_de_Pediatria_para_Platillos varRangos_de_Pediatria_para_Platillos_Datos_Generales)
         {

@@ -15,7 +15,6 @@ using System.Web.Http;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using System.Configuration;
-using System.Web.Helpers;
 using oAuth.WebAPI.Consumer;
 using System.Text;
 using System.Web.Script.Serialization;
@@ -194,6 +193,44 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(oSpartan_Bitacora_SQL);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL oSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(
+                    this.Request,
+                    object_id
+                    , id
+                    , BitacoraHelper.TypeSql.DELETE
+                    , "sp_DelRedes_sociales"
+                    , new JavaScriptSerializer().Serialize(id)
+                    , true
+                    , null);
+                serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException sex)
+            {
+                Spartan_Bitacora_SQL oSpartan_Bitacora_SQL =
+                    BitacoraHelper.GetBitacora(
+                    this.Request,
+                    object_id
+                    , id
+                    , BitacoraHelper.TypeSql.DELETE
+                    , "sp_DelRedes_sociales"
+                    , new JavaScriptSerializer().Serialize(id)
+                    , false
+                    , sex.Message);
+                serviceBitacora.Insert(oSpartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, sex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [System.Web.Http.Authorize]

@@ -232,6 +232,35 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string res = "-1";
+            try
+            {
+                res = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, 
+                    "sp_DelRegimenes_Fiscales",
+                    new JavaScriptSerializer().Serialize(id), true, null);
+
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, 
+                    "sp_DelRegimenes_Fiscales",
+                    new JavaScriptSerializer().Serialize(id), false, ex.Message);
+
+                serviceBitacora.Insert(varBitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
+        }
+
        // ------------------------ PUT ------------------------ ////
 
         /// <summary>

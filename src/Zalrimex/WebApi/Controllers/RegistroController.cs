@@ -152,6 +152,31 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string varReturn = "-1";
+            try
+            {
+                varReturn = Convert.ToString(service.Delete(id));
+                //Insert into table of Spartan_Bitacora_SQL
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL oLb = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRegistro", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(oLb);
+            }
+            catch (ServiceException ex)
+            {
+                //Insert into table of Spartan_Bitacora_SQL
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL oLb = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRegistro", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(oLb);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, varReturn,
+                    Configuration.Formatters.JsonFormatter);
+        }
+
         // put datos generales
         [Authorize]
         [HttpPut]

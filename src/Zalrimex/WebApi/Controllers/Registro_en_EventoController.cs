@@ -175,6 +175,33 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                // perform operations
+                result = Convert.ToString(service.Delete(id));
+
+                //Almacenamiento exitoso en la bitacora
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRegistro_en_Evento", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException serviceException)
+            {
+                //almacenamiento NO EXITOSO en la bitacora
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRegistro_en_Evento", new JavaScriptSerializer().Serialize(id), false, serviceException.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, serviceException.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
         // PUT api/Registro_en_Evento/Datos_Generales
         [System.Web.Http.Authorize]
         [System.Web.Http.HttpPut]

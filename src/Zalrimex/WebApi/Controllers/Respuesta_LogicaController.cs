@@ -6,12 +6,8 @@ using System.Net.Http;
 using System.Web.Http;
 using Zalrimex.Core.Classes.Respuesta_Logica;
 using Zalrimex.Services.Respuesta_Logica;
-using Zalrimex.Core.Utils;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils.Filter;
-using Zalrimex.Core.Domain.Enum;
 using System.Data;
-using Zalrimex.Core.Domain.Filter;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using oAuth.WebApi.Helpers;
 using System.Configuration;
@@ -171,6 +167,31 @@ namespace Zalrimex.WebApi.Controllers
             }
 
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			var IdRetorno = "-1";
+			try
+			{
+				IdRetorno = Convert.ToString(service.Delete(id));
+				var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+					"sp_DelRespuesta_Logica", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id));
+				serviceBitacora.Insert(bitacora);
+
+			}
+			catch (ServiceException ex)
+			{
+				var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+				  "sp_DelRespuesta_Logica", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(bitacora); 
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, IdRetorno, Configuration.Formatters.JsonFormatter);
+		}
 
 
         //PUT api/Respuesta_Logica

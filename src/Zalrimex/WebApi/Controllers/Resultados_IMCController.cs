@@ -1,6 +1,5 @@
 using oAuth.WebApi.Helpers;
 using oAuth.WebAPI.Consumer;
-using oAuth.WebApi.Models;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -15,16 +14,11 @@ using System.Web.Http.ModelBinding;
 using System.Web.Http.Validation;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
-using RestSharp;
 using Zalrimex.Core.Classes.Resultados_IMC;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Resultados_IMC;
 using Newtonsoft.Json.Linq;
-using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.Owin;
-using Microsoft.Owin.Security;
 using oAuth.WebApi.Providers;
-using oAuth.WebApi.Results;
 
 namespace Zalrimex.WebApi.Controllers
 {
@@ -149,6 +143,32 @@ namespace Zalrimex.WebApi.Controllers
             Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL objBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdResultados_IMC", new JavaScriptSerializer().Serialize(varResultados_IMC), false, string.Join(",",errors.ToArray()));
             serviceBitacora.Insert(objBitacora);
             return this.Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+     
+            HttpResponseMessage response ;
+            string nvalor = "-1";
+            try
+            {
+                nvalor = Convert.ToString( service.Delete(id) );
+                //UPDATE OK INTO BITACORA
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL objBitacoraCambio = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelResultados_IMC", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(objBitacoraCambio);
+            }
+            catch (ServiceException ex)
+            {
+                //UPDATE ERROR INTO BITACORA
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL objBitacoraError = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelResultados_IMC", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(objBitacoraError);
+                response = this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+                return response;
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, nvalor, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

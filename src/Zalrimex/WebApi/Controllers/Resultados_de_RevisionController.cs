@@ -12,12 +12,10 @@ namespace Zalrimex.WebApi.Controllers
     using System.Net.Http;
     using Zalrimex.Core.Classes.Resultados_de_Revision;
     using System.Net.Http.Headers;
-    using Microsoft.Owin.Security.OAuth;
     using System.Security.Principal;
     using System.Net.Http.Formatting;
     using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
     using Zalrimex.Services.Spartan_Bitacora_SQL;
-    using System.Web.Http.Cors;
     using oAuth.WebApi.Helpers;
     using System.Configuration;
 
@@ -170,6 +168,30 @@ namespace Zalrimex.WebApi.Controllers
             this.serviceBitacora.Insert(spartan_Bitacora_SQLModelState);
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, lstErrors);
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+
+            try
+            {
+                result = System.Convert.ToString(this.service.Delete(id));
+
+                Spartan_Bitacora_SQL spartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelResultados_de_Revision", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id),true);
+                this.serviceBitacora.Insert(spartan_Bitacora_SQL);
+
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException e)
+            {
+                Spartan_Bitacora_SQL spartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelResultados_de_Revision", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, e.Message);
+                this.serviceBitacora.Insert(spartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
         }
 
         

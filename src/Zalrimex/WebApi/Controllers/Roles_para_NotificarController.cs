@@ -142,6 +142,26 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errs);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                this.serviceBitacora.Insert(oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(this.Request, Roles_para_NotificarController.object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelRoles_para_Notificar", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null));
+            }
+            catch (ServiceException ex)
+            {
+                this.serviceBitacora.Insert(oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(this.Request, Roles_para_NotificarController.object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelRoles_para_Notificar", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message));
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result,
+             Configuration.Formatters.JsonFormatter);
+        }
         [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Roles_para_Notificar varRoles_para_Notificar_Datos_Generales)

@@ -9,7 +9,6 @@ using Zalrimex.Core.Classes.Rutinas;
 using Zalrimex.Services.Rutinas;
 using Zalrimex.Core.Exceptions.Service;
 using System.Configuration;
-using oAuth.WebApi.Filtering;
 using System.Web.Script.Serialization;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -164,6 +163,32 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string lId = "-1";
+            try
+            {
+                lId = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL BitacoraLog = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRutinas", new JavaScriptSerializer().Serialize(id), true);
+
+                serviceBitacora.Insert(BitacoraLog);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL BitacoraLog = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelRutinas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+
+                serviceBitacora.Insert(BitacoraLog);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, lId, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Http;
+using System.Net.Http;
 
 namespace Zalrimex.WebApi.Controllers
 {
@@ -109,6 +110,26 @@ namespace Zalrimex.WebApi.Controllers
         new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varSeleccion_de_Rangos), false, string.Join(",", modelError.ToArray()));
       serviceBitacora.Insert(varBitacoraError);
       return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, modelError);
+    }
+
+    [System.Web.Http.Authorize()]
+    [System.Web.Http.HttpDelete, HttpPost]
+    public System.Net.Http.HttpResponseMessage Delete(int id)
+    {
+      var result = "-1";
+      try {
+        result = Convert.ToString(service.Delete(id));
+        var varBitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelSeleccion_de_Rangos",
+          new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+        serviceBitacora.Insert(varBitacora);
+      }
+      catch (Zalrimex.Core.Exceptions.Service.ServiceException ex) {
+        var varBitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelSeleccion_de_Rangos",
+          new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+        serviceBitacora.Insert(varBitacora);
+        return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.Message);
+      }
+      return Request.CreateResponse(System.Net.HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
     }
 
     // PUT api/Seleccion_de_Rangos/5

@@ -253,6 +253,74 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if ((ModelState.IsValid) && (id == id))
+            {
+                string result = "-1";
+                try
+                {
+                    result = Convert.ToString(service.Delete(id));
+
+                    // Insert into Bitacora.
+                    Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(
+                                                            Request,
+                                                            object_id,
+                                                            id,
+                                                            BitacoraHelper.TypeSql.DELETE,
+                                                            "sp_DelSemanas",
+                                                            new JavaScriptSerializer().Serialize(id),
+                                                            true,
+                                                            null);
+
+                    serviceBitacora.Insert(bitacora);
+                }
+                catch (ServiceException exc)
+                {
+                    // Insert into Bitacora.
+                    Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(
+                                                            Request,
+                                                            object_id,
+                                                            id,
+                                                            BitacoraHelper.TypeSql.DELETE,
+                                                            "sp_DelSemanas",
+                                                            new JavaScriptSerializer().Serialize(id),
+                                                            false,
+                                                            exc.Message);
+
+                    serviceBitacora.Insert(bitacora);
+
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, exc.Message);
+                }
+
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                // Error Validation.
+                List<string> messages = (from m in ModelState
+                                         from err in m.Value.Errors
+                                         select err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message).ToList();
+
+                // Insert into Bitacora.
+                Spartan_Bitacora_SQL bitacoraError = BitacoraHelper.GetBitacora(
+                                                            Request,
+                                                            object_id,
+                                                            id,
+                                                            BitacoraHelper.TypeSql.DELETE,
+                                                            "sp_DelSemanas",
+                                                            new JavaScriptSerializer().Serialize(id),
+                                                            false,
+                                                            string.Join(",", messages.ToArray()));
+
+                serviceBitacora.Insert(bitacoraError);
+
+                return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
+            }
+        }
+
         // ------------------------------------------
         //
         // PUT api/Semanas_Datos_Generales/5

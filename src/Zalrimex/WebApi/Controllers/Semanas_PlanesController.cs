@@ -142,6 +142,25 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string ret = "-1";
+            try
+            {
+                ret = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSemanas_Planes", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSemanas_Planes", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, ret, Configuration.Formatters.JsonFormatter);
+        }
+
         // PUT api/Semanas_Planes/5
         [Authorize, HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Zalrimex.Core.Classes.Semanas_Planes.Semanas_Planes varSemanas_Planes_Datos_Generales)

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using Zalrimex.Core.Classes.Solicitud_de_Soporte;
 using Zalrimex.Services.Solicitud_de_Soporte;
 using oAuth.WebAPI.Consumer;
@@ -11,7 +10,6 @@ using System.Collections.Specialized;
 using System.Text;
 using System.Web.Script.Serialization;
 using System.Data;
-using Zalrimex.Core.Utils;
 using System;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -136,6 +134,30 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            //this seems repetitive, but provides a deliberately separate path 
+            //for validation errors as opposed to server errors.
+            string result = "-1";
+            int object_id = 44798;
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelSolicitud_de_Soporte", new JavaScriptSerializer().Serialize(id));
+                this.serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException sEx)
+            {
+                Spartan_Bitacora_SQL bitacora2 = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelSolicitud_de_Soporte", new JavaScriptSerializer().Serialize(id), false, sEx.Message);
+                this.serviceBitacora.Insert(bitacora2);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, sEx.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Solicitud_de_Soporte varSolicitud_de_Soporte_Datos_Generales)
         {
@@ -199,7 +221,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)
         {
-            NameValueCollection headers = TokenManager.GetAuthenticationHeader(user, password);
+            var headers = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
             client.Headers = headers;
@@ -211,7 +233,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage GetTunnel(int id, string user, string password)
         {
-            NameValueCollection headers = TokenManager.GetAuthenticationHeader(user, password);
+            var headers = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
             client.Headers = headers;
@@ -223,7 +245,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
-            NameValueCollection headers = TokenManager.GetAuthenticationHeader(user, password);
+            var headers = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
             client.Headers = headers;
@@ -234,7 +256,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage PostTunnel(Solicitud_de_Soporte emp, string user, string password)
         {
-            NameValueCollection headers = TokenManager.GetAuthenticationHeader(user, password);
+            var headers = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
             client.Headers = headers;
@@ -247,7 +269,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPut]
         public HttpResponseMessage PutTunnel(Solicitud_de_Soporte emp, string user, string password)
         {
-            NameValueCollection headers = TokenManager.GetAuthenticationHeader(user, password);
+            var headers = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
             client.Headers = headers;
@@ -260,7 +282,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpDelete]
         public HttpResponseMessage DeleteTunnel(int id, string user, string password)
         {
-            NameValueCollection headers = TokenManager.GetAuthenticationHeader(user, password);
+            var headers = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
             client.Headers = headers;

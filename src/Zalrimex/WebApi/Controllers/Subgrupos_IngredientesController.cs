@@ -185,6 +185,31 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorBadRequest);
         }
 
+        [AuthorizeAttribute]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string resultado = "-1";
+
+            try
+            {
+                resultado = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL bitacoraObj = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelSubgrupos_Ingredientes", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacoraObj);
+            }
+            catch (ServiceException Error)
+            {
+                Spartan_Bitacora_SQL bitacoraObj = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelSubgrupos_Ingredientes", new JavaScriptSerializer().Serialize(id), false, Error.Message);
+                serviceBitacora.Insert(bitacoraObj);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, Error.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
+        }
+
         /// <summary>
         /// Metodo para actualizar los datos generales del subgrupo de ingredientes
         /// </summary>

@@ -182,6 +182,54 @@ namespace Zalrimex.WebApi.Controllers
             //Retornamos la respuesta si todo sale bien
             return Request.CreateResponse(HttpStatusCode.OK, result,
                 Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            //Verificamos si el modelo es valido
+            if (!(ModelState.IsValid && id == id))
+            {
+                //Sacamos los errores y lo convertimos a una lista y lo retornamos
+                var errors = ModelState
+                    .SelectMany(m => m.Value.Errors
+                        .Select(err => err.ErrorMessage != String.Empty ? err.ErrorMessage : err.Exception.Message))
+                        .ToList();
+
+                // Bitacora
+                var varBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSuplementos", (new JavaScriptSerializer()).Serialize(id), false, String.Join(",", errors.ToArray()));
+                serviceBitacora.Insert(varBitacora);
+                
+                //Retornamos el error
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+
+            }//Fin if
+
+            string result = "-1";
+
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                // Bitacora
+                var varBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSuplementos", (new JavaScriptSerializer()).Serialize(id), true, null);
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException error)
+            {
+                // Bitacora 
+                var varBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSuplementos", (new JavaScriptSerializer()).Serialize(id), false, error.Message);
+                serviceBitacora.Insert(varBitacora);
+
+                //Retornamos el error
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, error.Message);
+            }
+
+            //Retornamos la respuesta si todo sale bien
+            return Request.CreateResponse(HttpStatusCode.OK, result,
+                Configuration.Formatters.JsonFormatter);
         }//Fin Put
 
 

@@ -1,22 +1,17 @@
 #region Using
-using Zalrimex.Core.DTOClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using Zalrimex.DataAccess;
-using Zalrimex.Core.Utils;
 using System.Configuration;
-using System.Web.Http.Cors;
 using System.ComponentModel.DataAnnotations;
 using Zalrimex.Core.Exceptions.Service;
 using System.Text;
 using System.Web.Security;
 using System.Security.Cryptography;
 using oAuth.WebAPI.Consumer;
-using Zalrimex.Core.Classes.User;
 
 using Zalrimex.Services.Sustancias;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -145,6 +140,27 @@ namespace Zalrimex.WebApi.Controllers
               return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string value = "-1";
+			try
+			{
+				value = Convert.ToString(service.Delete(id));
+				var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSustancias", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(bitacora);
+			}
+			catch (ServiceException ex)
+			{
+			   var bitacoraerror = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelSustancias", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+			   serviceBitacora.Insert(bitacoraerror);
+			   return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, value, Configuration.Formatters.JsonFormatter);
+		}
 
         [Authorize]
         [HttpPut]

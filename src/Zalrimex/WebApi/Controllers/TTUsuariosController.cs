@@ -1,8 +1,6 @@
-using Zalrimex.Core.Classes.SistemaWeb;
 using Zalrimex.Core.Classes.TTUsuarios;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.TTUsuarios;
-using Zalrimex.Services.SistemaWeb;
 using System;
 using System.Configuration;
 using System.Data;

@@ -200,6 +200,30 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var folio = "-1";
+            try
+            {
+                folio = Convert.ToString(_service.Delete(id));
+                //GUARDA EN LA TABLA BITACORA EN LA BASE INDICADA EN EL WEB.CONFIG
+                var varBitacora = BitacoraHelper.GetBitacora(Request, object_id,
+                    id, BitacoraHelper.TypeSql.DELETE, "sp_DelTelefonos_de_Asistencia", new JavaScriptSerializer().Serialize(id), true, null);
+                _serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                //GUARDA EN LA TABLA BITACORA EN LA BASE INDICADA EN EL WEB.CONFIG
+                var oBitacora = BitacoraHelper.GetBitacora(Request, object_id, id,
+                BitacoraHelper.TypeSql.DELETE, "sp_DelTelefonos_de_Asistencia", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                _serviceBitacora.Insert(oBitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, folio, Configuration.Formatters.JsonFormatter);
+        }
+
 
 
         /// <summary>

@@ -10,11 +10,8 @@ using oAuth.WebAPI.Consumer;
 using Zalrimex.Core.Classes.Template_Dashboard_Editor;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
-using Zalrimex.Executor;
 using Zalrimex.Services.Template_Dashboard_Editor;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
-using Zalrimex.WebApi.Utils;
 using System.Web.Script.Serialization;
 
 using oAuth.WebApi.Helpers;
@@ -186,6 +183,42 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(bitacoraError);
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var execute = "-1";
+            try
+            {
+                execute = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(
+                                    Request, 
+                                    object_id,
+                                    id, 
+                                    BitacoraHelper.TypeSql.DELETE, 
+                                    "sp_DelTemplate_Dashboard_Editor",                                       
+                                    new JavaScriptSerializer().Serialize(id),
+                                    true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, 
+                                    BitacoraHelper.TypeSql.DELETE, 
+                                    "sp_DelTemplate_Dashboard_Editor",                                        
+                                    new JavaScriptSerializer().Serialize(id), 
+                                    false, 
+                                    ex.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+
+            return Request.CreateResponse(HttpStatusCode.OK, execute, Configuration.Formatters.JsonFormatter);
         }
 
         // PUT api/<controller>/5

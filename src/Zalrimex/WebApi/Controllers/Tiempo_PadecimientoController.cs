@@ -5,15 +5,12 @@ using System.Net;
 using System.Net.Http;
 using System.Security.Principal;
 using System.Web.Http;
-using oAuth.WebApi.Transactions;
 using Zalrimex.Core.Classes.Tiempo_Padecimiento;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Tiempo_Padecimiento;
 using System.Web.Script.Serialization;
 using oAuth.WebApi.Helpers;
-using Zalrimex.Core.Classes.Transaction;
 namespace Zalrimex.WebApi.Controllers
 {
 	
@@ -173,6 +170,38 @@ namespace Zalrimex.WebApi.Controllers
                     HttpStatusCode.BadRequest,
                     errors);
             }
+        }
+
+	 [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string resultado = "-1";
+            try
+            {
+                resultado = Convert.ToString(service.Delete(id));
+
+                //Bitácora Update
+                var bitacora = BitacoraHelper.GetBitacora(Request, Tiempo_PadecimientoController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTiempo_Padecimiento", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException serviceException)
+            {
+
+                    //Bitácora Update serviceException
+                    var bitacora = BitacoraHelper.GetBitacora(Request, Tiempo_PadecimientoController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTiempo_Padecimiento", new JavaScriptSerializer().Serialize(id), false, serviceException.Message);
+                    serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(
+                    HttpStatusCode.InternalServerError,
+                    serviceException.Message);
+            }
+            return Request.CreateResponse(
+                HttpStatusCode.OK,
+                resultado,
+                Configuration.Formatters.JsonFormatter);
         }
 		
      [Authorize]

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Script.Serialization;
 
 namespace Zalrimex.WebApi.Controllers
@@ -255,6 +254,47 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            String retvalStr = "-1";
+            try
+            {
+                retvalStr = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(
+                    Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelTipo_Dia_Notificacion",
+                    new JavaScriptSerializer().Serialize(id),
+                    true,
+                    null
+                );
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(
+                    Request,
+                    object_id,
+                    id,
+                    BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelTipo_Dia_Notificacion",
+                    new JavaScriptSerializer().Serialize(id),
+                    false,
+                    ex.Message
+                );
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, retvalStr, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -4,19 +4,14 @@ using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using Zalrimex.Core.Domain.Tipo_Ejercicio;
 using System.Reflection.Emit;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.Routing;
-using oAuth.WebApi.Models;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Tipo_Ejercicio;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Classes.Sp_Search;
 using oAuth.WebApi.Helpers;
-using Zalrimex.Core.Domain.GenericModelSearch;
-using Zalrimex.Services.Sp_Search;
 using oAuth.WebAPI.Consumer;
 
 
@@ -137,6 +132,28 @@ namespace Zalrimex.WebApi.Controllers
             var bitacoraValidacion = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdTipo_Ejercicio", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(varTipo_Ejercicio), false, string.Join(",", errorList.ToArray()));
             serviceBitacora.Insert(bitacoraValidacion);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Ejercicio", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Ejercicio", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         // PUT api/Tipo_Ejercicio/5

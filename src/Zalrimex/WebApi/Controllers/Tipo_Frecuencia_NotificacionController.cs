@@ -1,8 +1,6 @@
 using Autofac;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
-using Zalrimex.Core.Classes.Acceso;
 using Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Tipo_Frecuencia_Notificacion;
@@ -154,6 +152,27 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(varBitacoraIns);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacoraIns = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Frecuencia_Notificacion", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varBitacoraIns);
+            }
+            catch (ServiceException ex)
+            {
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varBitacoraIns = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Frecuencia_Notificacion", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(varBitacoraIns);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         #endregion
 

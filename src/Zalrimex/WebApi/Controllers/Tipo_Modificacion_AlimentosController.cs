@@ -6,9 +6,6 @@ using System.Net.Http;
 using System.Web.Http;
 using Autofac.Integration.WebApi;
 using oAuth.WebAPI.Consumer;
-using oAuth.WebApi.ActionFilters;
-using oAuth.WebApi.DependencyResolution;
-using oAuth.WebApi.Models;
 using oAuth.WebApi.Providers;
 using System.Web.Script.Serialization;
 using oAuth.WebApi.Helpers;
@@ -198,6 +195,42 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(varSpartan_Bitacora_SQL);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string response;
+            response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+
+                var varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request
+                                                                                    , object_id
+                                                                                    , id
+                                                                                    , BitacoraHelper.TypeSql.DELETE
+                                                                                    , "sp_DelTipo_Modificacion_Alimentos"
+                                                                                    , (new JavaScriptSerializer()).Serialize(id)
+                                                                                    ,true);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (Core.Exceptions.Service.ServiceException ex)
+            {
+                var varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request
+                                                                                    , object_id
+                                                                                    , id
+                                                                                    , BitacoraHelper.TypeSql.DELETE
+                                                                                    , "sp_DelTipo_Modificacion_Alimentos"
+                                                                                    , (new JavaScriptSerializer()).Serialize(id)
+                                                                                    , false
+                                                                                    , ex.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
         #region Datos Generales

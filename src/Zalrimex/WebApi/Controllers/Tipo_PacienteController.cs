@@ -16,10 +16,8 @@ using Autofac;
 using Autofac.Integration.WebApi;
 
 using Zalrimex.Core.Classes.Tipo_Paciente;
-using Zalrimex.Core.Classes.Spartan_Logs;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Tipo_Paciente;
-using Zalrimex.Services.Spartan_Logs;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Exceptions;
 using Zalrimex.Core.Exceptions.Service;
@@ -155,6 +153,26 @@ namespace Zalrimex.WebApi.Controllers
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, errors);
 
             }
+        }
+
+        [Authorize()]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL oBitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Paciente", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(oBitacora);
+            } catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL oBitacoraFail = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Paciente", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(oBitacoraFail);
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize()]

@@ -13,7 +13,6 @@ using System.Web.Script.Serialization;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Tipo_Workflow_Especialistas;
-using Zalrimex.Core.Domain;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Tipo_Workflow_Especialistas;
@@ -194,6 +193,31 @@ namespace Zalrimex.WebApi.Controllers
             //----------
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                //Registar en bitacora
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Workflow_Especialistas", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+                //----------
+            }
+            catch (ServiceException ex)
+            {
+                //Registar en bitacora
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_Workflow_Especialistas", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                //----------
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [System.Web.Http.Authorize]

@@ -168,6 +168,36 @@ namespace Zalrimex.WebApi.Controllers
 				return Request.CreateResponse(System.Net.HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
 			}
 		}
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+               if (!ModelState.IsValid || id != id)
+               {
+                var errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => (err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList()).ToList();
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Accion_Notificacion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, string.Join(",", errors.ToArray()));
+                this.serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
+               }
+                else
+                 {
+						string result = "-1";
+				 try
+				 {
+					 result = System.Convert.ToString(this.service.Delete(id));
+					 var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Accion_Notificacion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+					 this.serviceBitacora.Insert(bitacora);
+				 }
+				 catch (ServiceException ex)
+				 { 
+					 var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Accion_Notificacion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+					 this.serviceBitacora.Insert(bitacora);
+					 return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+				 }
+				return Request.CreateResponse(System.Net.HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
+			}
+		}
         // Put api/Tipo_de_Accion_Notificacion
         [Authorize]
         [HttpPut]

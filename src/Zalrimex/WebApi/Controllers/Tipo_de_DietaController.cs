@@ -1,10 +1,7 @@
 using Zalrimex.Core.Classes.Tipo_de_Dieta;
 using oAuth.WebAPI.Consumer;
 using oAuth.WebApi.Helpers;
-using Zalrimex.Core.Classes.Global;
 using Zalrimex.Services.Tipo_de_Dieta;
-using Zalrimex.Core.Utils.Extensions;
-using Zalrimex.Core.Utils.HTML;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -195,6 +192,27 @@ namespace Zalrimex.WebApi.Controllers
                 Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdTipo_de_Dieta", new JavaScriptSerializer().Serialize(varTipo_de_Dieta), false, string.Join(",", errors.ToArray()));
                  serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Dieta", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter); 
+            }
+            catch(ServiceException ex)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Dieta", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message); 
             }
         }
 

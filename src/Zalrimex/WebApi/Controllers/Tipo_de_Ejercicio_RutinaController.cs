@@ -8,8 +8,6 @@ using System.Web.Http;
 using System.Net.Http.Headers;
 using System.Web;
 
-using Zalrimex.Core.Services;
-using Zalrimex.Web.Services;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 
 using Zalrimex.Core.Classes.Tipo_de_Ejercicio_Rutina;
@@ -174,6 +172,34 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
             }
+        }
+
+[System.Web.Http.HttpDelete, HttpPost]
+[System.Web.Http.Authorize]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+                var log = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelTipo_de_Ejercicio_Rutina", new JavaScriptSerializer().Serialize(id), true, null);
+
+                serviceBitacora.Insert(log);
+            }
+            catch (ServiceException ex)
+            {
+                var log = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE,
+                    "sp_DelTipo_de_Ejercicio_Rutina", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+
+                serviceBitacora.Insert(log);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
 [System.Web.Http.HttpPut]

@@ -146,6 +146,31 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(varSpartan_Bitacora_SQL2);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }
+
+        [AuthorizeAttribute]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            // Set default value, in case of error
+            string idResult = "-1";
+            try
+            {
+                // use the default settings of the api controller for parsing
+                idResult = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Enfoque_del_Ejercicio", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+
+            }
+            catch (ServiceException e)
+            {
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Enfoque_del_Ejercicio", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, idResult,
+                             Configuration.Formatters.JsonFormatter);
+        }
         [AuthorizeAttribute]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Tipo_de_Enfoque_del_Ejercicio varTipo_de_Enfoque_del_Ejercicio_Datos_Generales)

@@ -1,5 +1,4 @@
 using Autofac;
-using Microsoft.Owin.Security.OAuth;
 using Zalrimex.Core.Classes.Tipo_de_Notificacion;
 using Zalrimex.Services.Tipo_de_Notificacion;
 using Zalrimex.Core.Exceptions.Service;
@@ -134,6 +133,28 @@ namespace Zalrimex.WebApi.Controllers
             var bitacora1 = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdTipo_de_Notificacion", new JavaScriptSerializer().Serialize(varTipo_de_Notificacion), false, string.Join(",", errors.ToArray()));
             serviceBitacora.Insert(bitacora1);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(this.service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Notificacion", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException exception)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Notificacion", new JavaScriptSerializer().Serialize(id), false, exception.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, exception.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         // PUT: api/Tipo_de_Notificacion/Put_Datos_Generales

@@ -6,7 +6,6 @@ namespace Zalrimex.WebApi.Controllers
     using System.Net.Http.Formatting;
     using System.Web;
     using System.Web.Http;
-    using System.Web.Http.Cors;
     using System.Web.Security;
     using System;
     using System.Net;
@@ -20,8 +19,6 @@ namespace Zalrimex.WebApi.Controllers
 	using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;	
 		
 	using Zalrimex.WebApi;
-	using Zalrimex.WebApi.Providers;
-	using Zalrimex.WebApi.Models;
     using Zalrimex.Core.Classes;
     using Zalrimex.Core.Exceptions.Service;
 
@@ -204,6 +201,34 @@ namespace Zalrimex.WebApi.Controllers
 				                
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+		[Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            String result = "-1";
+            try
+            {     
+                result = Convert.ToString (service.Delete(id));
+
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL oBitacora = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Recordatorio_Notificacion",
+                    new JavaScriptSerializer().Serialize(id), true, null);          
+                serviceBitacora.Insert(oBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                var oBitacora2 = oAuth.WebApi.Helpers.BitacoraHelper.GetBitacora(Request, object_id, id,
+                    oAuth.WebApi.Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Recordatorio_Notificacion",
+                    new JavaScriptSerializer().Serialize(id), false,
+                    ex.Message);
+                serviceBitacora.Insert(oBitacora2);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse<String>(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 		#endregion		
       

@@ -7,24 +7,18 @@ using System.Net.Http.Formatting;
 using System.Web.Http;
 using System.Web.Http.Description;
 
-using Zalrimex.Core.Utils.Request;
-using Zalrimex.Core.Utils.Response;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Tipo_de_Registro;
 using Zalrimex.Core.Classes.Tipo_de_Registro;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
-using WebAPI.Controllers;
 using oAuth.WebApi.Helpers;
 using System.Configuration;
 using System.Net.Http.Headers;
 using oAuth.WebAPI.Consumer;
-using RestSharp;
-using RestSharp.Authenticators;
 using System.Text;
 
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -197,6 +191,30 @@ namespace Zalrimex.WebApi.Controllers
 
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, errs);
             }
+        }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string ID = "-1"; //Lo inicializo de la línea 15 a la 37 por se marca error de no estar inicializada la variable
+            try
+            {
+                ID = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                 "sp_DelTipo_de_Registro",
+                 new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException serviceEx)
+            {
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                  "sp_DelTipo_de_Registro",
+                  new JavaScriptSerializer().Serialize(id), false, serviceEx.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, serviceEx.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, ID, Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ namespace Zalrimex.WebApi.Controllers
 {
     using oAuth.WebAPI.Consumer;
     using oAuth.WebApi.Helpers;
-    using PL_Spartan;
     using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
     using Zalrimex.Core.Classes.Tipo_de_Rutina;
     using Zalrimex.Core.Exceptions.Service;
@@ -16,7 +15,6 @@ namespace Zalrimex.WebApi.Controllers
     using System.Net.Http;
     using System.Text;
     using System.Web.Http;
-    using System.Web.Http.Cors;
     using System.Web.Http.ModelBinding;
     using System.Web.Script.Serialization;
 
@@ -201,6 +199,40 @@ namespace Zalrimex.WebApi.Controllers
             {
                 List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList();
                 Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdTipo_de_Rutina", new JavaScriptSerializer().Serialize(varTipo_de_Rutina), false, String.Join(",", errors.ToArray()));
+                this.serviceBitacora.Insert(varBitacora);
+                return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+            }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            if (ModelState.IsValid
+                && id == id
+                )
+            {
+                string result = "-1";
+                try
+                {
+                    result =  Convert.ToString(service.Delete(id));
+                    Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Rutina", new JavaScriptSerializer().Serialize(id), true);
+                    this.serviceBitacora.Insert(varBitacora);
+                }
+                catch (ServiceException svex)
+                {
+                    Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Rutina", new JavaScriptSerializer().Serialize(id), false, svex.Message);
+                    this.serviceBitacora.Insert(varBitacora);
+
+                    return Request.CreateResponse(HttpStatusCode.InternalServerError, svex.Message);
+                }
+                return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+            }
+            else
+            {
+                List<string> errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList();
+                Spartan_Bitacora_SQL varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Rutina", new JavaScriptSerializer().Serialize(id), false, String.Join(",", errors.ToArray()));
                 this.serviceBitacora.Insert(varBitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }

@@ -1,4 +1,3 @@
-using Microsoft.AspNet.Identity;
 using Zalrimex.Core.Classes.Tipo_de_Sucursal;
 using Zalrimex.Services.Tipo_de_Sucursal;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -136,6 +135,29 @@ namespace Zalrimex.WebApi.Controllers
 
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strLastIdentity = "-1";
+            try
+            {
+                strLastIdentity = Convert.ToString(service.Delete(id));
+                //guardar en la bitácora 
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Sucursal", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //guardar en la bitácora de errores
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Sucursal", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, strLastIdentity, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

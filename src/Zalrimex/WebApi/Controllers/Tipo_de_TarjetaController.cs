@@ -2,7 +2,6 @@ using oAuth.WebAPI.Consumer;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Tipo_de_Tarjeta;
-using Zalrimex.Core.Exceptions.Data;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Tipo_de_Tarjeta;
@@ -15,7 +14,6 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Text;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Script.Serialization;
 
 namespace Zalrimex.WebApi.Controllers
@@ -150,6 +148,31 @@ namespace Zalrimex.WebApi.Controllers
                 //SPARTAN BITACORA CODE #DO NOT DELETE#
                 return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
             }
+        }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var clave = "-1";
+
+            try
+            {
+                clave = Convert.ToString(service.Delete(id));
+                //SPARTAN BITACORA CODE #DO NOT DELETE#
+                var bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Tarjeta", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+                //SPARTAN BITACORA CODE #DO NOT DELETE#
+            }
+            catch (ServiceException ex)
+            {
+                //SPARTAN BITACORA CODE #DO NOT DELETE#
+                var bitacora = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Tarjeta", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+                //SPARTAN BITACORA CODE #DO NOT DELETE#
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, clave, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize, HttpPut]

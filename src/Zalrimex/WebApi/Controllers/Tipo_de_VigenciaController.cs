@@ -1,4 +1,3 @@
-using Microsoft.AspNet.Identity;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -20,16 +19,12 @@ using System.Web.Script.Serialization;
 using System.Net.Http.Headers;
 using System.Collections;
 using Zalrimex.Core.Classes;
-using Zalrimex.Core.Domain.Tipo_de_Vigencia;
 
 
 using oAuth.WebAPI.Consumer;
 using System.Text;
 using System.Data;
-using System.Web.Http.Cors;
-using Microsoft.AspNet.Identity.Owin;
 using oAuth.WebApi.Providers;
-using oAuth.WebApi.Models;
 
 
 namespace Zalrimex.WebApi.Controllers
@@ -271,6 +266,45 @@ namespace Zalrimex.WebApi.Controllers
                                                       );
             serviceBitacora.Insert(objBitacora1);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var retval = "-1";
+            try
+            {
+                retval = Convert.ToString(this.service.Delete(id));
+                Spartan_Bitacora_SQL objBitacora = BitacoraHelper.GetBitacora(
+                                                       Request,
+                                                       object_id,
+                                                       id,
+                                                       BitacoraHelper.TypeSql.DELETE,
+                                                       "sp_DelTipo_de_Vigencia",
+                                                       new JavaScriptSerializer().Serialize(id),
+                                                       true,
+                                                       null
+                                                   );
+                serviceBitacora.Insert(objBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                Spartan_Bitacora_SQL objBitacora = BitacoraHelper.GetBitacora(
+                                                       Request,
+                                                       object_id,
+                                                       id,
+                                                       BitacoraHelper.TypeSql.DELETE,
+                                                       "sp_DelTipo_de_Vigencia",
+                                                       new JavaScriptSerializer().Serialize(id),
+                                                       false,
+                                                       ex.Message
+                                                   );
+                serviceBitacora.Insert(objBitacora);
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, retval, Configuration.Formatters.JsonFormatter);
         }
 
         //Put Datos Generales

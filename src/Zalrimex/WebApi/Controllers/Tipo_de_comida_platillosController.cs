@@ -11,7 +11,6 @@ using System.Web.Http;
 using System.Web.Script.Serialization;
 
 using Zalrimex.Core.Classes.Tipo_de_comida_platillos;
-using Zalrimex.Core.Enums;
 using Zalrimex.Services.Tipo_de_comida_platillos;
 using oAuth.WebAPI.Consumer;
 #endregion
@@ -202,6 +201,38 @@ namespace Zalrimex.WebApi.Controllers
                 //Datos incorrectos con accion tipo Update
                 return Request.CreateResponse<List<string>>(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            //Revisa que los valores en la lista correspondan con los valores solicitados
+            //Variable que obtiene el resultado de la eliminacion
+            string result = "-1";
+
+            try
+            {
+                //Datos correctos. Accion
+                result = service.Delete(id).ToString();
+                //Graba el resultado en la bitacora
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_comida_platillos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id));
+                serviceBitacora.Insert(bitacora);
+            }
+            //Manejo error de negocios esperado
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                //Crea la bitacora por error en transaccion
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_comida_platillos", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+
+            //Resultado a mostrar
+            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+
+            return response;
         }
 
         [Authorize, HttpPut]

@@ -11,8 +11,6 @@ using Zalrimex.Core.Classes.Tipo_de_proveedor;
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Tipo_de_proveedor;
 using System.Security.Cryptography.X509Certificates;
-using RestSharp;
-using RestSharp.Authenticators;
 using System.Net.Mail;
 using System.Net.Sockets;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
@@ -153,6 +151,27 @@ namespace Zalrimex.WebApi.Controllers
                 serviceBitacora.Insert(bitacora);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize][HttpDelete]
+[HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string wsResult = "-1";
+            try
+            {
+                wsResult = Convert.ToString(service.Delete(id));
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_proveedor", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException err)
+            {
+                var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_proveedor", new JavaScriptSerializer().Serialize(id), false, err.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, err.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, wsResult, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize][HttpPut]

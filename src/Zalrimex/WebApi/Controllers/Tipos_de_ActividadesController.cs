@@ -8,7 +8,6 @@ namespace Zalrimex.WebApi.Controllers
     using System.Net.Http;
     using System.Web;
     using System.Web.Http;
-    using System.Web.Http.Cors;
     using Zalrimex.Services.Tipos_de_Actividades;
     using Zalrimex.Core.Classes.Tipos_de_Actividades;
     using Zalrimex.Core.Exceptions.Service;
@@ -177,6 +176,35 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
                 
+		}
+
+        [Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			string result = "-1";
+			try
+			{
+				result = Convert.ToString(service.Delete(id));
+
+				//Graba en Bitacora
+				Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE
+										, "sp_DelTipos_de_Actividades", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+				serviceBitacora.Insert(bitacora);
+
+			}
+			catch (ServiceException ex)
+			{               
+				//Graba en Bitacora
+				Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE
+										, "sp_DelTipos_de_Actividades", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(bitacora);
+
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 		}
 
 		[Authorize]

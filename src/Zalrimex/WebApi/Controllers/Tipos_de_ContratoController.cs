@@ -183,6 +183,44 @@ namespace Zalrimex.WebApi.Controllers
 
             }
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(
+                                                    this.Request, 
+                                                    object_id, 
+                                                    id, 
+                                                    BitacoraHelper.TypeSql.DELETE, 
+                                                    "sp_DelTipos_de_Contrato", 
+                                                    new JavaScriptSerializer().Serialize(id), 
+                                                    true, 
+                                                    null);
+                serviceBitacora.Insert(bitacora);
+            }
+            catch (ServiceException exception)
+            {
+                Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(
+                                                    this.Request, 
+                                                    object_id, 
+                                                    id, 
+                                                    BitacoraHelper.TypeSql.DELETE, 
+                                                    "sp_DelTipos_de_Contrato", 
+                                                    new JavaScriptSerializer().Serialize(id), 
+                                                    false, 
+                                                    exception.Message);
+                serviceBitacora.Insert(bitacora);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, exception.Message);
+            }
+
+            return this.Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
         [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Tipos_de_Contrato varTipos_de_Contrato_Datos_Generales)

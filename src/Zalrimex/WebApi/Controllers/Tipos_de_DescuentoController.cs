@@ -148,6 +148,28 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strResult = "-1";
+            try
+            {
+                strResult = Convert.ToString(service.Delete(id));
+                var log = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Descuento", new JavaScriptSerializer().Serialize(id),true);
+                serviceBitacora.Insert(log);
+            }
+            catch (ServiceException ex)
+            {
+                var log = BitacoraHelper.GetBitacora(this.Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Descuento", new JavaScriptSerializer().Serialize(id),false, ex.Message);
+                serviceBitacora.Insert(log);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message); 
+
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, strResult, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Tipos_de_Descuento varTipos_de_Descuento_Datos_Generales)
         {

@@ -149,6 +149,30 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(Int32 id)
+        {
+            String pk = "-1";
+            try
+            {
+                pk = Convert.ToString(service.Delete(id));
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Empresa",
+                        new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+            }
+            catch (ServiceException exp)
+            {
+                Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Empresa",
+                        new JavaScriptSerializer().Serialize(id), false, exp.Message);
+                serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, exp.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, pk, Configuration.Formatters.JsonFormatter);
+        }
+
+        [System.Web.Http.Authorize]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put_Datos_Generales(Tipos_de_Empresa varTipos_de_Empresa_Datos_Generales)
         {

@@ -3,29 +3,19 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Http;
 using System.Net.Http;
-using System.Web.Http.Cors;
 
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Domain.Base;
 using System.Text;
 using System.Linq;
 
 
-using Zalrimex.Core.Domain.Extensions;
 using System.Security.Principal;
-using oAuth.WebApi.DTO;
 using oAuth.WebAPI.Consumer;
 using oAuth.WebApi.Helpers;
 using System.Net;
 using System.Web.Script.Serialization;
-using Zalrimex.WebApi.Core;
 using oAuth.WebApi;
 
-using Zalrimex.Core.Utils;
-using Zalrimex.Core.Classes.UserContent;
-using Zalrimex.Core.Classes.HorarioLaboral;
-using Zalrimex.Core.Classes.Bitacora;
-using Zalrimex.Services.Membership;
 
 using System.Web.Http.Results;
 using System.Net.Http.Headers;
@@ -224,6 +214,36 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string Id = "-1";
+
+            try
+            {
+                Id = Convert.ToString(service.Delete(id));
+
+                //Bitacora
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                                                                      "sp_DelTipos_de_Especialistas", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(bitacora);
+
+            }
+            catch (ServiceException e)
+            {
+                //Bitacora
+                Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE,
+                                                                      "sp_DelTipos_de_Especialistas", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(bitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, Id, Configuration.Formatters.JsonFormatter);
         }
 
         /// <summary>

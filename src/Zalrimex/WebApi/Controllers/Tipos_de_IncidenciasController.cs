@@ -8,16 +8,11 @@ using System.Web.Http;
 using System.Web.Script.Serialization;
 using Zalrimex.Core.Classes.Spartan_User;
 using System.Configuration;
-using Zalrimex.Core.Domain.Spartan_ApplicationObject;
-using Zalrimex.Services.Spartan_UserService;
-using Zalrimex.Services.Spartan_ApplicationObjectService;
 using oAuth.WebAPI.Consumer;
-using Zalrimex.Core.Utils;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Exceptions.Service;
 using TrackerTypeEnum = oAuth.WebApi.Helpers.BitacoraHelper.TypeSql;
 
-using Zalrimex.Core.Domain.Tipos_de_Incidencias;
 using Zalrimex.Services.Tipos_de_Incidencias;
 using Zalrimex.Core.Classes.Tipos_de_Incidencias;
 
@@ -176,6 +171,31 @@ namespace Zalrimex.WebApi.Controllers
             serviceBitacora.Insert(varBitacoraError);
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            Spartan_Bitacora_SQL varBitacora;
+            string response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+
+                varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, TrackerTypeEnum.DELETE, "sp_DelTipos_de_Incidencias", new JavaScriptSerializer().Serialize(id), true);
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException e)
+            {
+                varBitacora = BitacoraHelper.GetBitacora(Request, object_id, id, TrackerTypeEnum.DELETE, "sp_DelTipos_de_Incidencias", new JavaScriptSerializer().Serialize(id), false, e.Message);
+                serviceBitacora.Insert(varBitacora);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
         #endregion Put
 

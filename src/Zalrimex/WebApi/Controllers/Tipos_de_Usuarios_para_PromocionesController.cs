@@ -5,14 +5,10 @@ using System.Net;
 using System.Net.Http;
 using System.Web;
 using System.Web.Http;
-using Microsoft.AspNet.Identity;
 using System.Data;
 using Zalrimex.Core.Classes.Tipos_de_Usuarios_para_Promociones;
 using Zalrimex.Services.Tipos_de_Usuarios_para_Promociones;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Services.Usuarios;
-using Zalrimex.Core.Classes.Usuarios;
-using Zalrimex.Core.Utils;
 using Helpers = oAuth.WebApi.Helpers;
 
 
@@ -164,6 +160,33 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string numFilas = "-1";
+
+            try
+            {
+                numFilas = Convert.ToString(service.Delete(id));
+
+                //Bitacora
+                var varBitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Usuarios_para_Promociones", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(varBitacora);
+            }
+            catch (ServiceException ex)
+            {
+                //Bitacora con error
+                var varBitacora = Helpers.BitacoraHelper.GetBitacora(Request, object_id, id, Helpers.BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Usuarios_para_Promociones", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, ex.Message);
+                serviceBitacora.Insert(varBitacora);
+
+                return (Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message));
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, numFilas, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

@@ -175,6 +175,27 @@ namespace Zalrimex.WebApi.Controllers
 				 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
 			 }
 		 }
+
+		 [Authorize]
+		 [HttpDelete]
+		 [HttpPost]
+		 public HttpResponseMessage Delete(int id)
+		 {
+			 string jsonString = "-1";
+			 try {
+				jsonString = Convert.ToString(service.Delete(id));
+				Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Vendedor", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+				return Request.CreateResponse(HttpStatusCode.OK, jsonString, Configuration.Formatters.JsonFormatter);
+			 }
+			 catch (ServiceException ex)                 
+			 {
+				// Agrega en tabla de bitácora de SQL
+				Spartan_Bitacora_SQL varSpartan_Bitacora_SQL = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipos_de_Vendedor", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(varSpartan_Bitacora_SQL);
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			 }
+		 }
 		 #endregion
 		 #region Edit Methods
 		#region Datos_Generales		

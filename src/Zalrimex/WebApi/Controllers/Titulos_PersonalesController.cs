@@ -160,6 +160,30 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
 		[Authorize]
+		[System.Web.Http.HttpDelete, HttpPost]
+		public HttpResponseMessage Delete(int id)
+		{
+			var result = "-1";
+
+			try
+			{
+				result = Convert.ToString(service.Delete(id));
+				Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTitulos_Personales", new JavaScriptSerializer().Serialize(id), true);
+				serviceBitacora.Insert(bitacora);
+			}
+			catch (ServiceException ex)
+			{
+				Spartan_Bitacora_SQL bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTitulos_Personales", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+				serviceBitacora.Insert(bitacora);
+
+				return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+			// Regresar respuesta
+			return this.Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
+		}
+
+		[Authorize]
 		[System.Web.Http.HttpPut]
 		public HttpResponseMessage Put_Datos_Generales(Titulos_Personales varTitulos_Personales_Datos_Generales)
 		{

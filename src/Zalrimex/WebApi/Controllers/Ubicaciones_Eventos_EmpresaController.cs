@@ -13,9 +13,7 @@ using System.Web.Script.Serialization;
 
 using Zalrimex.Core.Classes.Spartan_Bitacora_SQL;
 using Zalrimex.Core.Classes.Ubicaciones_Eventos_Empresa;
-using Zalrimex.Core.Exceptions.Data;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Utils;
 using Zalrimex.Services.Spartan_Bitacora_SQL;
 using Zalrimex.Services.Ubicaciones_Eventos_Empresa;
 
@@ -215,6 +213,33 @@ namespace Zalrimex.WebApi.Controllers
 				new JavaScriptSerializer().Serialize(varUbicaciones_Eventos_Empresa), false, string.Join(",", errors.ToArray()));
 			serviceBitacora.Insert(logError);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string res = "-1";
+
+            try
+            {
+                res = Convert.ToString(service.Delete(id));
+
+                Spartan_Bitacora_SQL log = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, 
+                    "sp_DelUbicaciones_Eventos_Empresa", new JavaScriptSerializer().Serialize(id), true, null);
+                serviceBitacora.Insert(log);
+            }
+            catch (ServiceException dex)
+            {
+                Spartan_Bitacora_SQL log = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, 
+                    "sp_DelUbicaciones_Eventos_Empresa", new JavaScriptSerializer().Serialize(id), false, dex.Message);
+                serviceBitacora.Insert(log);
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, dex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
         }
         /// <summary>
         /// Especificamente para el formulario

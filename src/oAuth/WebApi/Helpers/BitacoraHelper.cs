@@ -16,18 +16,18 @@ namespace oAuth.WebApi.Helpers
             DELETE
         }
 
-        public static Spartan_Bitacora_SQL GetBitacora(HttpRequestMessage request, int objectId, int id, TypeSql typeSql, string procedure, string json, bool ok = true, string error = null)
+        public static Spartan_Bitacora_SQL GetBitacora(HttpRequestMessage request, int objectId, int objectKeyValue, TypeSql sqlStatement, string storedProcedureName, string jsonCadena, bool transactionSucceeded = true, string cadenaError = null)
         {
             var principal = request.GetRequestContext().Principal;
             return new Spartan_Bitacora_SQL
             {
                 Object_Id = objectId,
-                Key_Value = id,
-                Type_Sql = typeSql.ToString(),
-                Stored_Procedure = procedure,
-                Json = json,
-                Success = ok,
-                Error = error,
+                Key_Value = objectKeyValue,
+                Type_Sql = sqlStatement.ToString(),
+                Stored_Procedure = storedProcedureName,
+                Json = jsonCadena,
+                Success = transactionSucceeded,
+                Error = cadenaError,
                 Usuario = principal == null ? null : principal.Identity.Name,
                 Fecha = DateTime.Now
             };

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+
+namespace Zalrimex.Core.Classes.Tipo_de_Recordatorio_Notificacion
+{
+    public class Tipo_de_Recordatorio_Notificacion
+    {
+        [Key]
+        public int Clave { get; set; }
+        public string Descripcion { get; set; }
+    }
+
+    public class Tipo_de_Recordatorio_NotificacionPagingModel
+    {
+        public List<Tipo_de_Recordatorio_Notificacion> Tipo_de_Recordatorio_Notificacions { get; set; }
+        public int RowCount { get; set; }
+    }
+}
