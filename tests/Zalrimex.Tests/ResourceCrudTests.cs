@@ -69,8 +69,10 @@ namespace Zalrimex.Tests
             Type entity = controller.GetMethod("Post").GetParameters()[0].ParameterType;
             PropertyInfo key = entity.GetProperties().Single(p => p.IsDefined(typeof(KeyAttribute)));
             string url = "api/" + name + "/", seed = Guid.NewGuid().ToString("N").Substring(0, 8);
-            var first = Sample(entity, key, "a" + seed);
-            var second = Sample(entity, key, "bb" + seed);
+            // a string key (Spartan_Settings) comes from the client; numeric keys come from the database
+            bool clientKey = key.PropertyType == typeof(string);
+            var first = Sample(entity, key, "a" + seed, clientKey ? "a" + seed : null);
+            var second = Sample(entity, key, "bb" + seed, clientKey ? "bb" + seed : null);
 
             string id1 = (string)api.Call(HttpMethod.Post, url + "Post", first);
             string id2 = (string)api.Call(HttpMethod.Post, url + "Post", second);
@@ -85,10 +87,14 @@ namespace Zalrimex.Tests
                 string both = name + "." + key.Name + " in ('" + id1 + "','" + id2 + "')";
                 var filtered = api.Get(url + "GetAll?where=" + Uri.EscapeDataString(both) + "&order=" + key.Name + "%20desc");
                 Assert.Equal(new[] { id2, id1 }, filtered.Select(r => r[key.Name].ToString()));
-                var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);
-                // Semanas and Planes_Alimenticios count the rows of the page itself
-                Assert.Equal(PageCounters.Contains(name) ? 1 : 2, (int)page["RowCount"]);
-                AssertRecord(second, page[name + "s"].Single());
+                // Spartan_Traduction_Process_* page by object and process instead
+                if (controller.GetMethod("ListaSelAll").GetParameters().Any(p => p.Name == "startRowIndex"))
+                {
+                    var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);
+                    // Semanas and Planes_Alimenticios count the rows of the page itself
+                    Assert.Equal(PageCounters.Contains(name) ? 1 : 2, (int)page["RowCount"]);
+                    AssertRecord(second, page[name + "s"].Single());
+                }
             }
 
             first = Sample(entity, key, "c" + seed, id1);
@@ -113,7 +119,8 @@ namespace Zalrimex.Tests
                 Assert.NotEqual(JTokenType.Null, api.Get(url + "Get?id=" + ids[2]).Type);
             }
 
-            if (!Has(controller, "Delete"))
+            // Delete(id, role) of the Spartan_User_Rule_* controllers has its own test
+            if (!Has(controller, "Delete") || controller.GetMethod("Delete").GetParameters().Length > 1)
                 return;
             foreach (var id in ids)
                 Assert.True(bool.Parse(api.Call(HttpMethod.Delete, url + "Delete?id=" + id).ToString()));

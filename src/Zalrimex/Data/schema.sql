@@ -1280,3 +1280,534 @@ CREATE TABLE IF NOT EXISTS Ubicaciones_Eventos_Empresa (
     Empresa integer,
     Estatus integer
 );
+
+CREATE TABLE IF NOT EXISTS Business_Rule_Creation (
+    Key_Business_Rule_Creation serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Menu_Orientation (
+    System_Menu_Orientation_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Menu_Style (
+    Menu_Style_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS SpartanChangePasswordAutorizationEstatus (
+    Clave serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Attribute_Control_Type (
+    ControlTypeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Attribute_Type (
+    Attribute_Type_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Action (
+    ActionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Actions_False_Detail (
+    ActionsFalseDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Actions_True_Detail (
+    ActionsTrueDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Action_Classification (
+    ClassificationId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Action_Configuration_Detail (
+    ActionConfigurationId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Action_Param_Type (
+    ParameterTypeId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Action_Result (
+    ActionResultId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Attribute_Restrictions_Detail (
+    RestrictionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Conditions_Detail (
+    ConditionsDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Condition_Operator (
+    ConditionOperatorId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Event_Restrictions_Detail (
+    RestrictionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_History (
+    Key_History serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Modifications_Log (
+    ModificationId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Operation (
+    OperationId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Operation_Detail (
+    OperationDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Operation_Restrictions_Detail (
+    RestrictionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Operator_Type (
+    OperatorTypeId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Peer_Review (
+    Key_Peer_Review serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Presentation_Control_Type (
+    PresentationControlTypeId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Process_Event (
+    ProcessEventId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Process_Event_Detail (
+    ProcessEventDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Rejection_Reason (
+    Key_Rejection_Reason serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Scope (
+    ScopeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Scope_Detail (
+    ScopeDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Status (
+    StatusId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Testing (
+    Key_Testing serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_BR_Type_History (
+    Key_Type_History serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Business_Rule (
+    BusinessRuleId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_ChangePasswordAutorization (
+    Clave serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Control_Type (
+    Control_Type_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Event_Type (
+    Event_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format (
+    FormatId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format_Configuration (
+    Format serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format_Field (
+    FormatFieldId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format_Permissions (
+    PermissionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format_Permission_Type (
+    PermissionTypeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format_Related (
+    Clave serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Format_Type (
+    FormatTypeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function (
+    Function_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function_Characteristic (
+    Function_Characteristic smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function_Characteristic_Config (
+    Function_Characteristic_Config_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function_Event (
+    Function_Event_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function_Status (
+    Function_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function_Type (
+    Function_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Function_Type_Status (
+    Function_Type_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Language_Text (
+    Language_Text_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Layout_Status (
+    Layout_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Metadata (
+    AttributeId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Method_Clasification (
+    Method_Classification_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Method_Type (
+    Method_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Method_Type_Function (
+    Method_Type_Function_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Method_Type_Status (
+    Method_Type_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Module (
+    Module_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Module_Config (
+    Module_Config_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Module_Object (
+    Module_Object_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Module_Object_Characteristic (
+    Module_Object_Characteristic_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Module_Object_Method (
+    Module_Object_Method_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Module_Status (
+    Module_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS SpartanObject (
+    Object_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object (
+    Object_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Characteristic (
+    Object_Characteristc_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Config (
+    Object_Config_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Method (
+    Object_Method_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Method_Characteristic (
+    Object_Method_Characteristic_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Method_Status (
+    Object_Method_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Path (
+    Object_Path_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Status (
+    Object_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Object_Type (
+    Object_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Order_Type (
+    Order_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report (
+    ReportId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Advance_Filter (
+    Clave serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Fields_Detail (
+    DesignDetailId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Field_Type (
+    FieldTypeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Filter (
+    ReportFilterId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Format (
+    FormatId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Function (
+    FunctionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Order_Type (
+    OrderTypeId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Permissions (
+    ReportPermissionId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Permission_Type (
+    PermissionTypeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Presentation_Type (
+    PresentationTypeId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Presentation_View (
+    PresentationViewId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Report_Status (
+    StatusId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Session_Event_Type (
+    Session_Event_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Session_Log (
+    Session_Log_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Settings (
+    Clave text PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_System (
+    System_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_System_Language (
+    System_Language_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_System_Layout (
+    System_Layout_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Token_Type (
+    Token_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Concept_Type (
+    IdConcept serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Detail (
+    IdTraductionDetail serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Language (
+    IdLanguage serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Object (
+    IdObject serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Object_Type (
+    IdType serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Process (
+    IdTraduction serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Process_Data (
+    Clave serial PRIMARY KEY,
+    Object_Id integer,
+    Process integer
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Traduction_Process_Workflow (
+    Clave serial PRIMARY KEY,
+    Object_Id integer,
+    Process integer
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Transaction_Log (
+    Transaction_Log_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Transition_Event_Type (
+    Transition_Event_Type_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Transition_Log_Type (
+    Transaction_Log_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Alert (
+    User__Alert_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Alert_Status (
+    User_Alert_Status_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Alert_Type (
+    User_Alert_Type_Id smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Favorite_List (
+    User_Favorite_List_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Favorite_Object (
+    User_Favorite_Object_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Historical_Password (
+    Clave serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Role (
+    User_Role_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Role_Status (
+    User_Role_Status_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Rule_Module (
+    User_Rule_Module_Id smallserial PRIMARY KEY,
+    Spartan_User_Role integer
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Rule_Module_Object (
+    User_Rule_Module_Object_Id serial PRIMARY KEY,
+    Spartan_User_Role integer
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Rule_Object_Function (
+    User_Rule_Object_Function_Id serial PRIMARY KEY,
+    Spartan_User_Role integer
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_User_Status (
+    User_Status_Id serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow (
+    WorkFlowId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Condition (
+    ConditionId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Conditions_by_State (
+    Conditions_by_StateId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Condition_Operator (
+    Condition_OperatorId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Information_by_State (
+    Information_by_StateId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Matrix_of_States (
+    Matrix_of_StatesId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Operator (
+    OperatorId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Phases (
+    PhasesId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Phase_Status (
+    StatusId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Phase_Type (
+    Phase_TypeId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Roles_by_State (
+    Roles_by_StateId serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Type_Flow_Control (
+    Type_Flow_ControlId smallserial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Type_Work_Distribution (
+    Type_of_Work_DistributionId smallserial PRIMARY KEY
+);

@@ -134,7 +134,7 @@ namespace Zalrimex.Data.EF
 
         public static bool EsVacio(object valor)
         {
-            return valor == null || valor.Equals(Activator.CreateInstance(valor.GetType())) || "".Equals(valor);
+            return valor == null || "".Equals(valor) || (valor.GetType().IsValueType && valor.Equals(Activator.CreateInstance(valor.GetType())));
         }
 
         public static string Donde(string where)

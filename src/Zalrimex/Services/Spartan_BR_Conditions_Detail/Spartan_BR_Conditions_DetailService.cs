@@ -1,10 +1,31 @@
 namespace Zalrimex.Services.Spartan_BR_Conditions_Detail
 {
+    using System.Collections.Generic;
+    using Zalrimex.Core.Classes.Spartan_BR_Conditions_Detail;
+    using Zalrimex.Core.Data;
+
     public interface ISpartan_BR_Conditions_DetailService
     {
+        Spartan_BR_Conditions_Detail GetByKey(int Key, bool ConRelaciones = false);
+        IList<Spartan_BR_Conditions_Detail> SelAll(bool ConRelaciones = false, string where = "", string order = "");
+        IList<Spartan_BR_Conditions_Detail> SelAll(string where, string order);
+        IList<Spartan_BR_Conditions_Detail> SelAllComplete(bool ConRelaciones = false);
+        Spartan_BR_Conditions_DetailPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
+        int Insert(Spartan_BR_Conditions_Detail entity);
+        int Update(Spartan_BR_Conditions_Detail entity);
+        bool Delete(int Key);
     }
 
-    public class Spartan_BR_Conditions_DetailService : ISpartan_BR_Conditions_DetailService
+    public class Spartan_BR_Conditions_DetailService : BaseService<Spartan_BR_Conditions_Detail, int>, ISpartan_BR_Conditions_DetailService
     {
+        public Spartan_BR_Conditions_DetailService(IRepository<Spartan_BR_Conditions_Detail> repository) : base(repository)
+        {
+        }
+
+        public Spartan_BR_Conditions_DetailPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_BR_Conditions_DetailPagingModel { Spartan_BR_Conditions_Details = Pagina(startRowIndex, maximumRows, where, order) };
+        }
     }
 }

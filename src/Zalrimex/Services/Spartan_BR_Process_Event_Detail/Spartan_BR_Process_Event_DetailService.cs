@@ -1,10 +1,30 @@
 namespace Zalrimex.Services.Spartan_BR_Process_Event_Detail
 {
+    using System.Collections.Generic;
+    using Zalrimex.Core.Classes.Spartan_BR_Process_Event_Detail;
+    using Zalrimex.Core.Data;
+
     public interface ISpartan_BR_Process_Event_DetailService
     {
+        Spartan_BR_Process_Event_Detail GetByKey(int Key, bool ConRelaciones = false);
+        IList<Spartan_BR_Process_Event_Detail> SelAll(bool ConRelaciones = false, string where = "", string order = "");
+        IList<Spartan_BR_Process_Event_Detail> SelAllComplete(bool ConRelaciones = false);
+        Spartan_BR_Process_Event_DetailPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
+        int Insert(Spartan_BR_Process_Event_Detail entity);
+        int Update(Spartan_BR_Process_Event_Detail entity);
+        bool Delete(int Key);
     }
 
-    public class Spartan_BR_Process_Event_DetailService : ISpartan_BR_Process_Event_DetailService
+    public class Spartan_BR_Process_Event_DetailService : BaseService<Spartan_BR_Process_Event_Detail, int>, ISpartan_BR_Process_Event_DetailService
     {
+        public Spartan_BR_Process_Event_DetailService(IRepository<Spartan_BR_Process_Event_Detail> repository) : base(repository)
+        {
+        }
+
+        public Spartan_BR_Process_Event_DetailPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_BR_Process_Event_DetailPagingModel { Spartan_BR_Process_Event_Details = Pagina(startRowIndex, maximumRows, where, order) };
+        }
     }
 }

@@ -1,10 +1,30 @@
 namespace Zalrimex.Services.Spartan_Format_Permission_Type
 {
+    using System.Collections.Generic;
+    using Zalrimex.Core.Classes.Spartan_Format_Permission_Type;
+    using Zalrimex.Core.Data;
+
     public interface ISpartan_Format_Permission_TypeService
     {
+        Spartan_Format_Permission_Type GetByKey(short Key, bool ConRelaciones = false);
+        IList<Spartan_Format_Permission_Type> SelAll(bool ConRelaciones = false, string where = "", string order = "");
+        IList<Spartan_Format_Permission_Type> SelAllComplete(bool ConRelaciones = false);
+        Spartan_Format_Permission_TypePagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
+        int Insert(Spartan_Format_Permission_Type entity);
+        int Update(Spartan_Format_Permission_Type entity);
+        bool Delete(short Key);
     }
 
-    public class Spartan_Format_Permission_TypeService : ISpartan_Format_Permission_TypeService
+    public class Spartan_Format_Permission_TypeService : BaseService<Spartan_Format_Permission_Type, short>, ISpartan_Format_Permission_TypeService
     {
+        public Spartan_Format_Permission_TypeService(IRepository<Spartan_Format_Permission_Type> repository) : base(repository)
+        {
+        }
+
+        public Spartan_Format_Permission_TypePagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_Format_Permission_TypePagingModel { Spartan_Format_Permission_Types = Pagina(startRowIndex, maximumRows, where, order) };
+        }
     }
 }

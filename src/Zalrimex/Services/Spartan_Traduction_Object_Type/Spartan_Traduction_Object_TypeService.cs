@@ -1,10 +1,30 @@
 namespace Zalrimex.Services.Spartan_Traduction_Object_Type
 {
+    using System.Collections.Generic;
+    using Zalrimex.Core.Classes.Spartan_Traduction_Object_Type;
+    using Zalrimex.Core.Data;
+
     public interface ISpartan_Traduction_Object_TypeService
     {
+        Spartan_Traduction_Object_Type GetByKey(int Key, bool ConRelaciones = false);
+        IList<Spartan_Traduction_Object_Type> SelAll(bool ConRelaciones = false, string where = "", string order = "");
+        IList<Spartan_Traduction_Object_Type> SelAllComplete(bool ConRelaciones = false);
+        Spartan_Traduction_Object_TypePagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
+        int Insert(Spartan_Traduction_Object_Type entity);
+        int Update(Spartan_Traduction_Object_Type entity);
+        bool Delete(int Key);
     }
 
-    public class Spartan_Traduction_Object_TypeService : ISpartan_Traduction_Object_TypeService
+    public class Spartan_Traduction_Object_TypeService : BaseService<Spartan_Traduction_Object_Type, int>, ISpartan_Traduction_Object_TypeService
     {
+        public Spartan_Traduction_Object_TypeService(IRepository<Spartan_Traduction_Object_Type> repository) : base(repository)
+        {
+        }
+
+        public Spartan_Traduction_Object_TypePagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_Traduction_Object_TypePagingModel { Spartan_Traduction_Object_Types = Pagina(startRowIndex, maximumRows, where, order) };
+        }
     }
 }

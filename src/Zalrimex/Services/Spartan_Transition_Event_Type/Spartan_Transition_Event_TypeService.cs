@@ -1,10 +1,29 @@
 namespace Zalrimex.Services.Spartan_Transition_Event_Type
 {
+    using System.Collections.Generic;
+    using Zalrimex.Core.Classes.Spartan_Transition_Event_Type;
+    using Zalrimex.Core.Data;
+
     public interface ISpartan_Transition_Event_TypeService
     {
+        Spartan_Transition_Event_Type GetByKey(int Key, bool ConRelaciones = false);
+        IList<Spartan_Transition_Event_Type> SelAll(bool ConRelaciones = false, string where = "", string order = "");
+        IList<Spartan_Transition_Event_Type> SelAllComplete(bool ConRelaciones = false);
+        Spartan_Transition_Event_TypePagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
+        int Insert(Spartan_Transition_Event_Type entity);
+        int Update(Spartan_Transition_Event_Type entity);
     }
 
-    public class Spartan_Transition_Event_TypeService : ISpartan_Transition_Event_TypeService
+    public class Spartan_Transition_Event_TypeService : BaseService<Spartan_Transition_Event_Type, int>, ISpartan_Transition_Event_TypeService
     {
+        public Spartan_Transition_Event_TypeService(IRepository<Spartan_Transition_Event_Type> repository) : base(repository)
+        {
+        }
+
+        public Spartan_Transition_Event_TypePagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_Transition_Event_TypePagingModel { Spartan_Transition_Event_Types = Pagina(startRowIndex, maximumRows, where, order) };
+        }
     }
 }

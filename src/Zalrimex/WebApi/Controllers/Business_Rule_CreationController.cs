@@ -131,6 +131,24 @@ namespace Zalrimex.WebApi.Controllers
       }
 
     }
+
+    [System.Web.Http.Authorize]
+    [HttpDelete]
+    [HttpPost]
+    public HttpResponseMessage Delete(int id)
+    {
+      string result = "-1";
+      try
+      {
+        result = Convert.ToString(service.Delete(id));
+      }
+      catch (global::Zalrimex.Core.Exceptions.Service.ServiceException ex)
+      {
+        return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+      }
+
+      return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+    }
     
 
     // GET: api/Business_Rule_Creation

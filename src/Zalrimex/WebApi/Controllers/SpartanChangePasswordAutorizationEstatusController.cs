@@ -10,7 +10,6 @@ using System.Net.Http;
 using System.Text;
 using System.Web;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Http.Description;
 using System.Web.Security;
 using System.Web.Script.Serialization;
@@ -117,6 +116,23 @@ namespace Zalrimex.WebApi.Controllers
 
             var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var retVar = "-1";
+
+            try
+            {
+                retVar = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, retVar, Configuration.Formatters.JsonFormatter);
         }
 
         #region METODOS TUNEL

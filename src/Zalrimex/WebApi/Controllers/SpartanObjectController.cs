@@ -9,7 +9,6 @@ using System.Text;
 using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.Script.Serialization;
-using Zalrimex.Models;
 using Zalrimex.Services;
 
 
@@ -123,6 +122,23 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, message);
             } 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var retorno = "-1";
+            try
+            {
+                retorno = Convert.ToString(service.Delete(id));
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, retorno, Configuration.Formatters.JsonFormatter);
         }
 
 

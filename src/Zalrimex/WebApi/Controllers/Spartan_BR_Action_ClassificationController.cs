@@ -182,6 +182,23 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [Authorize]
+        public HttpResponseMessage Delete(short id)
+        {
+            string key = "-1";
+            try
+            {
+                key = Convert.ToString(this.service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return this.Request.CreateResponse(HttpStatusCode.OK, key, this.Configuration.Formatters.JsonFormatter);
+        }
+
 
 		#region methods to consume the WebServices with credentiales
 		

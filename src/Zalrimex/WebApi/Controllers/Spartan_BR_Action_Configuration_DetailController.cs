@@ -119,6 +119,24 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse<IEnumerable<string>>(HttpStatusCode.BadRequest, errorList);
             }
         }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string Result;
+
+            try
+            {
+                Result = Convert.ToString(this.service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse<string>(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, Result, this.Configuration.Formatters.JsonFormatter);
+        }
 		
 
 		#region TUNNELING

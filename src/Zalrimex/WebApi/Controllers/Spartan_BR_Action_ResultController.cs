@@ -129,6 +129,24 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+            string ret = "-1";
+            try
+            {
+                ret = Convert.ToString(this.service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, ret, Configuration.Formatters.JsonFormatter);
+        }
+
 
         #endregion
 

@@ -126,6 +126,24 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [AuthorizeAttribute]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string ret = "-1";
+            try
+            {
+                ret = Convert.ToString(service.Delete(id));
+
+            }
+            catch (ServiceException error)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, error.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, ret, Configuration.Formatters.JsonFormatter);
+        }
+
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)
         {

@@ -162,6 +162,24 @@ namespace Zalrimex.WebApi.Controllers
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException serviceException)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, serviceException.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
         #endregion
 
         #region TUNNEL

@@ -10,15 +10,13 @@ using System.Security.Principal;
 using System.Text;
 using System.Web;
 using System.Web.Http;
-using System.Web.Http.Cors;
 using System.Web.Http.Description;
 using System.Web.Script.Serialization;
 using Zalrimex.Core.Classes.Spartan_BR_Conditions_Detail;
-using Zalrimex.Core.Classes.Spartan_EntityFramework_Models;
+using Spartan_EntityFramework_Models = Zalrimex.Core.Classes;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_BR_Conditions_Detail;
 using oAuth.WebAPI.Consumer;
-using oAuthWebApi.Infrastructure;
 #endregion
 namespace Zalrimex.WebApi.Controllers
 {
@@ -152,6 +150,26 @@ namespace Zalrimex.WebApi.Controllers
                              select error.ErrorMessage;
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [System.Web.Http.Authorize]
+        public HttpResponseMessage Delete(int id)
+        {
+            string rst = "-1";
+
+            try
+            {
+                rst = System.Convert.ToString(service.Delete(id));
+
+            }
+            catch (ServiceException ex)
+            {
+
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, rst, Configuration.Formatters.JsonFormatter);
         }
 
         [System.Web.Http.HttpGet]

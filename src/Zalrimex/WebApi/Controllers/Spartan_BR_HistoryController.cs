@@ -131,6 +131,22 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
         }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strReturn = "-1";
+            try
+            {
+                strReturn = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, strReturn, Configuration.Formatters.JsonFormatter);
+        }
         #endregion
 
         #region Tunnel API Functions

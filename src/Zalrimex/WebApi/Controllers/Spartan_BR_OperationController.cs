@@ -1,6 +1,5 @@
 using Autofac.Integration.WebApi;
 using Newtonsoft.Json;
-using RestSharp;
 using oAuth.WebAPI.Consumer;
 using Zalrimex.Core.Classes.Spartan_BR_Operation;
 using Zalrimex.Core.Exceptions.Service;
@@ -121,6 +120,23 @@ namespace Zalrimex.WebApi.Controllers
                              select error.ErrorMessage;
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+            var result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

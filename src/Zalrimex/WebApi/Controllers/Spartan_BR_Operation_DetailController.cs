@@ -6,7 +6,6 @@ using System.Web.Http;
 using Zalrimex.Services.Spartan_BR_Operation_Detail;
 using Zalrimex.Core.Classes.Spartan_BR_Operation_Detail;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Enumeradores.Spartan_BR_Operation_Detail;
 using System.Linq;
 using oAuth.WebAPI.Consumer;
 using System.Text;
@@ -127,6 +126,25 @@ namespace Zalrimex.WebApi.Controllers
                 var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string idNew = "-1";
+            try
+            {
+                idNew = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return this.Request.CreateResponse(
+                    HttpStatusCode.InternalServerError,
+                    ex.Message);
+            }
+            return this.Request.CreateResponse(HttpStatusCode.OK, idNew, this.Configuration.Formatters.JsonFormatter);
         }
         #endregion
 		#region Tunning

@@ -6,7 +6,6 @@ using Zalrimex.Core.Exceptions.Service;
 using System.Collections.Generic;
 using System.Web.Http.Description;
 using Newtonsoft.Json;
-using Zalrimex.WebApi.Security;
 using System.Configuration;
 using oAuth.WebAPI.Consumer;
 using System.Net;
@@ -125,6 +124,24 @@ namespace Zalrimex.WebApi.Controllers
 
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException error)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, error.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         #region Tunnel

@@ -155,6 +155,24 @@ namespace Zalrimex.WebApi.Controllers
                 var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            // Spartan_BR_Operator_TypeService
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
         } 
 
         /// <summary> All these methods have a tunnel. Collect all Spartan_BR_Operator_Types or Create get/post delete or update Spartan_BR_Operator_Types passing on credentials. </summary>

@@ -113,6 +113,23 @@ namespace Zalrimex.WebApi.Controllers
 			}
 		}
 
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(short id)
+		{
+			string response = "-1";
+			try
+			{
+				response = Convert.ToString(service.Delete(id));
+			}
+			catch (ServiceException ex)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
+		}
+
 		[HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)
         {

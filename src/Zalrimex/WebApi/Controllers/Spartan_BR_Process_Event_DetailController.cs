@@ -1,7 +1,6 @@
 using Zalrimex.Core.Classes.Spartan_BR_Process_Event_Detail;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_BR_Process_Event_Detail;
-using oAuth.WebAPI.Account.Models;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -126,6 +125,22 @@ namespace Zalrimex.WebApi.Controllers
                 var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string Retorno = "-1";
+            try
+            {
+                Retorno = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, Retorno, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

@@ -152,6 +152,25 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+            //DANG_LAYOUT_INICIO
+            string rValue = "-1";
+            try
+            {
+                rValue = Convert.ToString(service.Delete(id));
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse<string>(HttpStatusCode.OK, rValue, Configuration.Formatters.JsonFormatter);
+        }
+
 
 
 

@@ -158,6 +158,24 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var message = string.Empty;
+            message = "-1";
+
+            try
+            {
+                message = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, message, Configuration.Formatters.JsonFormatter);
+        }
+
         #region ApiTunnel
 
         [HttpGet]

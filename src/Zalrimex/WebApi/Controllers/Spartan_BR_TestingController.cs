@@ -141,6 +141,24 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string update = "-1";
+            try
+            {
+                update = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, update, Configuration.Formatters.JsonFormatter);
+        }
+
         // GET api/Spartan_BR_TestingController/GetAllTunnel
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)

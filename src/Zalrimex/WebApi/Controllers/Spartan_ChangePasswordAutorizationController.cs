@@ -10,8 +10,6 @@ using System.Web.Http.ModelBinding;
 using Zalrimex.Services.Spartan_ChangePasswordAutorization;
 using Zalrimex.Core.Classes.Spartan_ChangePasswordAutorization;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Security;
-using Zalrimex.Core.Metadata;
 using oAuth.WebAPI.Consumer;
 using System.Net.Http.Headers;
 using System.Text;
@@ -125,6 +123,21 @@ namespace Zalrimex.WebApi.Controllers
                                  select error.ErrorMessage);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string strMensaje = "-1";
+            try {strMensaje = Convert.ToString(service.Delete(id));}
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, strMensaje,
+                Configuration.Formatters.JsonFormatter);
         }
 
         #region WebClientTunnel

@@ -10,7 +10,6 @@ using Zalrimex.Services.Spartan_Format_Configuration;
 using System.Net.Mail;
 using System.Text;
 using Zalrimex.Core.Classes.Spartan_User;
-using Zalrimex.Core.Utils;
 // tunnel usings
 using System.Net.Http.Headers;
 using System.Configuration;
@@ -120,6 +119,24 @@ namespace Zalrimex.WebApi.Controllers
             {
                 return Request.CreateResponse(HttpStatusCode.BadRequest, ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage));
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string varid = "-1";
+            try
+            {
+                varid = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, varid, Configuration.Formatters.JsonFormatter);
         }
 
         #endregion

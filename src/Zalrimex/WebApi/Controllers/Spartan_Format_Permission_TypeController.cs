@@ -4,10 +4,8 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Collections.Generic;
-using Zalrimex.Core.Domain;
 using Zalrimex.Services.Spartan_Format_Permission_Type;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Exceptions.Repository;
 using Zalrimex.Core.Classes.Spartan_Format_Permission_Type;
 using System.Text;
 using System.Configuration;
@@ -119,6 +117,24 @@ namespace Zalrimex.WebApi.Controllers
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errorList);
             }
             
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+string newId = "-1";
+            try
+            {
+                newId = Convert.ToString(service.Delete(id));
+            }
+            catch(ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, newId ,Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

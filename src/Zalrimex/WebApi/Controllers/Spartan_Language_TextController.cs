@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Description;
-using Zalrimex.WebApi.Logic;
 using Zalrimex.Core.Classes.Spartan_Language_Text;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_Language_Text;

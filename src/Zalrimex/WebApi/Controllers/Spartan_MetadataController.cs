@@ -128,6 +128,24 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string operacion_resultado = "-1";
+            try
+            {
+                operacion_resultado=Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException e)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, operacion_resultado, Configuration.Formatters.JsonFormatter);
+        }
+
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)
         {

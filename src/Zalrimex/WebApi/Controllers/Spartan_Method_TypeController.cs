@@ -8,7 +8,6 @@ using System.Web.Http.Description;
 using Zalrimex.Core.Classes.Spartan_Method_Type;
 using Zalrimex.Services.Spartan_Method_Type;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Domain.Utility;
 
 namespace Zalrimex.WebApi.Controllers
 {

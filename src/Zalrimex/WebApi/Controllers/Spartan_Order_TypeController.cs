@@ -1,6 +1,5 @@
 namespace Zalrimex.WebApi.Controllers
 {
-  using Spartan.WebApi.Controllers;
   using Zalrimex.Core.Classes.Spartan_Order_Type;
   using Zalrimex.Core.Exceptions.Service;
   using Zalrimex.Services.Spartan_Order_Type;

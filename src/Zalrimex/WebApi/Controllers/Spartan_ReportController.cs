@@ -1,6 +1,5 @@
 namespace Zalrimex.WebApi.Controllers
 {
-  using Spartan.WebApi.Controllers;
   using Zalrimex.Core.Classes.Spartan_Report;
   using Zalrimex.Core.Exceptions.Service;
   using Zalrimex.Services.Spartan_Report;
@@ -112,6 +111,23 @@ namespace Zalrimex.WebApi.Controllers
 
         return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
       }
+    }
+
+    [Authorize]
+    [HttpDelete]
+    [HttpPost]
+    public HttpResponseMessage Delete(int id)
+    {
+      string result = "-1";
+            try
+            {
+            result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+              return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+      return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
     }
 
         #region Tunnel

@@ -158,6 +158,23 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [System.Web.Http.Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
         #region Tunnel
 
         /// <summary>

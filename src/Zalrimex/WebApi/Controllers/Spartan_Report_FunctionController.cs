@@ -122,6 +122,23 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string inserted = "-1";
+            try
+            {                    
+                inserted = Convert.ToString(service.Delete(id));
+                return Request.CreateResponse(HttpStatusCode.OK, inserted, Configuration.Formatters.JsonFormatter);
+            }
+            catch (ServiceException sx)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, sx.Message);
+            }
+        }
+
         #region Convert for OracleDBContext to SQLServerDataContext
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)

@@ -1,16 +1,8 @@
-using Microsoft.Owin.Security.OAuth;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Zalrimex.Core.Classes.Spartan_Report_Order_Type;
-using Zalrimex.Core.Utils;
-using Zalrimex.Data.Helpers;
-using Zalrimex.Services.DAL;
 using Zalrimex.Services.Spartan_Report_Order_Type;
 using Zalrimex.Services.Spartan_User;
-using Zalrimex.WebApi.Infraestructure;
-using oAuth.Data.Entities;
-using oAuth.Infrastructure;
-using oAuth.Models;
 using oAuth.WebAPI.Consumer;
 using oAuth.WebApi;
 using System;
@@ -132,6 +124,23 @@ namespace Zalrimex.WebApi.Controllers
                 var message = from modelState in ModelState.Values from error in modelState.Errors select error.ErrorMessage;
                 return Request.CreateResponse(HttpStatusCode.BadRequest, message);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            String result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
 

@@ -166,6 +166,23 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
+		[Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+            string result = "-1";
+            try
+            {
+                result = System.Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
         /// <summary>
         /// Get all data from Spartan_Report_Status tunnel connection
         /// </summary>

@@ -8,7 +8,6 @@ using System.Web.Http.Description;
 using Zalrimex.Services.Spartan_Settings;
 using Zalrimex.Core.Classes.Spartan_Settings;
 using Zalrimex.Core.Exceptions.Service;
-using System.Web.Http.Cors;
 
 namespace Zalrimex.WebApi.Controllers
 {
@@ -107,6 +106,22 @@ namespace Zalrimex.WebApi.Controllers
                 var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [System.Web.Http.Authorize()]
+        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        public HttpResponseMessage Delete(string id)
+        {
+            string ret = "-1";
+            try
+            {
+                ret = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            } 
+            return Request.CreateResponse(HttpStatusCode.OK, ret, Configuration.Formatters.JsonFormatter);
         }
 
         #region PROMAGET

@@ -6,7 +6,6 @@ using System.Web.Http.Description;
 using Zalrimex.Services.Spartan_System;
 using Zalrimex.Core.Classes.Spartan_System;
 using Zalrimex.Core.Exceptions.Service;
-using System.Web.Http.Cors;
 
 namespace Zalrimex.WebApi.Controllers
 {

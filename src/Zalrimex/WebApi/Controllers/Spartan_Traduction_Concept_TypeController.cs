@@ -7,13 +7,6 @@ using System.Net.Http;
 using System.Text;
 using System.Web;
 using System.Web.Http;
-using Microsoft.AspNet.Identity;
-using Microsoft.AspNet.Identity.EntityFramework;
-using Microsoft.AspNet.Identity.Owin;
-using Microsoft.Owin.Security;
-using oAuth.WebAPI.Models;
-using oAuth.WebAPI.Providers;
-using oAuth.WebAPI.Results;
 using System.Security.Claims;
 using System.Web.Script.Serialization;
 using oAuth.WebAPI.Consumer;
@@ -159,6 +152,25 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, message);
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+
+            }
+
+            catch (ServiceException e)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK,result, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

@@ -162,6 +162,24 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string PkSpartan_Traduction_Language = "-1";
+            try
+            {
+                PkSpartan_Traduction_Language = Convert.ToString(service.Delete(id));                    
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, PkSpartan_Traduction_Language, Configuration.Formatters.JsonFormatter);
+        }
+
         #region Tunel methods
 
         // Obtención de listados a través de Tunel.

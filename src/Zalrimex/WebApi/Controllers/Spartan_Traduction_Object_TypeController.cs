@@ -5,13 +5,9 @@ using System.Net.Http;
 using Zalrimex.Services.Spartan_Traduction_Object_Type;
 using System.Linq;
 using System.Collections.Generic;
-using Zalrimex.Core.Classes.Spartan_Service;
-using Zalrimex.Core.Classes.Spartan_Security;
-using Zalrimex.WebApi.Infraestructure;
 using System.Text;
 using System.Net.Http.Headers;
 using System.Web.Http.ModelBinding;
-using System.Web.Http.Cors;
 using oAuth.WebAPI.Consumer;
 using System.Configuration;
 using System.Web.Script.Serialization;
@@ -164,6 +160,23 @@ namespace Zalrimex.WebApi.Controllers
                          from error in v.Errors
                          select error.ErrorMessage;
             return Request.CreateResponse<IEnumerable<string>>(HttpStatusCode.BadRequest, errors);
+        }
+
+        [System.Web.Http.Authorize]
+        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse<string>(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         #region Conexión con otras webApi

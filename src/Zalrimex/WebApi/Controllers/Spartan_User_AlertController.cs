@@ -1,10 +1,6 @@
-using Zalrimex.Core.Classes.Spartan_Helpers;
 using Zalrimex.Core.Classes.Spartan_User_Alert;
-using Zalrimex.Core.Classes.Spartan_User_Alert_Detalhe;
-using Zalrimex.Core.Classes.Spartan_User_Alert_Programa;
 using Zalrimex.Core.Exceptions;
 using Zalrimex.Core.Exceptions.Service;
-using Zalrimex.Core.Extensions;
 using Zalrimex.Services;
 using Zalrimex.Services.Spartan_User;
 using Zalrimex.Services.Spartan_User_Alert;

@@ -6,8 +6,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Web.Http;
-using Zalrimex.Core.Filters;
-using Zalrimex.Core.Identity.Model;
 using Zalrimex.Core.Exceptions.Service;
 
 namespace Zalrimex.WebApi.Controllers

@@ -155,6 +155,23 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize, AcceptVerbs("PUT")]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
+
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)
         {

@@ -11,15 +11,12 @@ using Zalrimex.Services.Spartan_User_Role;
 using oAuth.WebAPI.Consumer;
 using Zalrimex.Core.Exceptions.Service;
 using System.Configuration;
-using Microsoft.AspNet.Identity.Owin;
 using System.Net.Mail;
-using Microsoft.AspNet.Identity;
 using System.Data;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using Zalrimex.WebApi.Controllers;
-using oAuth.WebAPI.Helpers;
 using System.Web.Script.Serialization;
 using oAuth.WebApi.Controllers;
 
@@ -125,6 +122,23 @@ namespace Zalrimex.WebApi.Controllers
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
 
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var var = "-1";
+            try
+            {
+                var = System.Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, var, Configuration.Formatters.JsonFormatter);
         }
 
         #endregion

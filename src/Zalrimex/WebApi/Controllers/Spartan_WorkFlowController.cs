@@ -147,6 +147,23 @@ namespace Zalrimex.WebApi.Controllers
             }
             var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var response = "-1";
+            try
+            {
+                response = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException exc)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, exc.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }       
 
         /// <summary>

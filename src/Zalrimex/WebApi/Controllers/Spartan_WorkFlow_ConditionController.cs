@@ -150,6 +150,24 @@ namespace Zalrimex.WebApi.Controllers
 			return Request.CreateResponse(HttpStatusCode.BadRequest, message);
 		}
 
+		[Authorize]
+		[HttpDelete]
+		[HttpPost]
+		public HttpResponseMessage Delete(short id)
+		{
+			var messageMSSQL = "-1";
+			try
+			{
+				messageMSSQL = Convert.ToString(service.Delete(id));
+			}
+			catch (ServiceException ex)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+
+			return Request.CreateResponse(HttpStatusCode.OK, messageMSSQL, this.Configuration.Formatters.JsonFormatter);
+		}
+
 		/// <summary>
 		/// Gets all tunnel.
 		/// </summary>

@@ -178,6 +178,21 @@ namespace Zalrimex.WebApi.Controllers
             }
 
         }
+
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException srvex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, srvex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+        }
         #endregion actions
 
 

@@ -13,7 +13,6 @@ using System.Web.Script.Serialization;
 using Zalrimex.Core.Classes.Spartan_WorkFlow_Conditions_by_State;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Services.Spartan_WorkFlow_Conditions_by_State;
-using Zalrimex.Services.Spartan_WorkFlow_Conditions_by_State.Impl;
 
 #endregion
 
@@ -125,6 +124,24 @@ namespace Zalrimex.WebApi.Controllers
                 select error.ErrorMessage;
 
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var Id = "-1";
+            try
+            {
+                Id = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, Id, Configuration.Formatters.JsonFormatter);
         }
 
         #endregion

@@ -4,8 +4,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Web.Http;
-using Zalrimex.Core.Domain;
-using Zalrimex.Core.Exceptions.Data;
 using Zalrimex.Core.Exceptions.Service;
 using Zalrimex.Core.Classes.Spartan_WorkFlow_Information_by_State;
 using Zalrimex.Services.Spartan_WorkFlow_Information_by_State;
@@ -15,7 +13,7 @@ using System.Web.Security;
 
 namespace Zalrimex.WebApi.Controllers
 {
-    [ApiExplorerSettings(IgnoreApi = true)]
+    [System.Web.Http.Description.ApiExplorerSettings(IgnoreApi = true)]
     public class Spartan_WorkFlow_Information_by_StateController : BaseApiController
     {
         private ISpartan_WorkFlow_Information_by_StateService service;
@@ -123,6 +121,24 @@ namespace Zalrimex.WebApi.Controllers
 
                 return this.Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string result = "-1";
+            try
+            {
+                result = Convert.ToString(this.service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return this.Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return this.Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

@@ -122,6 +122,24 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+    	[System.Web.Http.Authorize]
+  		[HttpDelete]
+  		[HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            var value = "-1";
+            try
+            {
+                value =  Convert.ToString(service.Delete(id));
+            }
+            catch (Core.Exceptions.Service.ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, value, Configuration.Formatters.JsonFormatter);
+        }
+
 		[System.Web.Http.HttpGet]
 	public HttpResponseMessage GetAllTunnel(string user, string password)
         {

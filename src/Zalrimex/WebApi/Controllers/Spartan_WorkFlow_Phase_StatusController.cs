@@ -113,6 +113,21 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
+        [Authorize, HttpDelete, HttpPost]
+        public HttpResponseMessage Delete(short id)
+        {
+            string results = "-1";
+            try
+            {
+                results = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, results, Configuration.Formatters.JsonFormatter);
+        }
+
         #region Cross domain methods
 
         [HttpGet]

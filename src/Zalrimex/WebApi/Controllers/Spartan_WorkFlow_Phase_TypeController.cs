@@ -152,6 +152,23 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+         [HttpDelete]
+         [HttpPost]
+        [AuthorizeAttribute]
+        public HttpResponseMessage Delete(short id)
+        {
+            string retorno = "-1";
+            try
+            {
+                retorno = Convert.ToString(service.Delete(id));
+            }
+            catch (Zalrimex.Core.Exceptions.Service.ServiceException sex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, sex.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, retorno, base.Configuration.Formatters.JsonFormatter);
+        }
+
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password)
         {

@@ -18,9 +18,7 @@ namespace Zalrimex.WebApi.Controllers
     using Zalrimex.Core.Classes.Spartan_WorkFlow_Phases;
     using Zalrimex.Core.Exceptions.Service;
     using Zalrimex.Services.Spartan_WorkFlow_Phases;
-    using Zalrimex.Core.Utilities.Tools;
 
-    using System.Web.Http.Cors;
 
     [System.Web.Http.Description.ApiExplorerSettings(IgnoreApi = true)]
     public class Spartan_WorkFlow_PhasesController : BaseApiController
@@ -171,6 +169,25 @@ namespace Zalrimex.WebApi.Controllers
                 var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
                 return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
             }
+        }
+
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string k = "-1";
+
+            try
+            {
+                k = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+            return Request.CreateResponse(HttpStatusCode.OK, k, Configuration.Formatters.JsonFormatter);
         }
 
         #endregion

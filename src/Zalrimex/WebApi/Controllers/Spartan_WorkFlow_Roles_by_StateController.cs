@@ -123,6 +123,25 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
+        [Authorize]
+        [HttpDelete]
+        [HttpPost]
+        public HttpResponseMessage Delete(int id)
+        {
+            string retorno = "-1";
+            try
+            {
+                retorno = Convert.ToString(service.Delete(id));
+            }
+            catch (ServiceException ex)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+            }
+
+
+            return Request.CreateResponse(HttpStatusCode.OK, retorno, Configuration.Formatters.JsonFormatter);
+        }
+
         #region tunnel methods
 
         /// <summary>

@@ -16,7 +16,7 @@ using oAuth.WebAPI.Consumer;
 
 namespace Zalrimex.WebApi.Controllers 
 {
-    [ApiExplorerSettings(IgnoreApi = true)]
+    [System.Web.Http.Description.ApiExplorerSettings(IgnoreApi = true)]
     public class Spartan_WorkFlow_Type_Flow_ControlController : BaseApiController
     {
 		
@@ -109,6 +109,33 @@ namespace Zalrimex.WebApi.Controllers
 			try
 			{
 				result = Convert.ToString(service.Update(varSpartan_WorkFlow_Type_Flow_Control));
+			}
+			catch (ServiceException ex)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
+			}
+			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
+		}
+
+		[Authorize, HttpDelete, HttpPost]
+		public HttpResponseMessage Delete(short id)
+		{
+			if (!ModelState.IsValid)
+			{
+				var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+				return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+			}
+
+			if (id != id)
+			{
+				var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
+				return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
+			}
+
+			var result = "-1";
+			try
+			{
+				result = Convert.ToString(service.Delete(id));
 			}
 			catch (ServiceException ex)
 			{

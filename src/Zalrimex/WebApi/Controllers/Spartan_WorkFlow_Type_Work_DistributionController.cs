@@ -134,6 +134,22 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
+        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        public HttpResponseMessage Delete(Int16 id)
+        {
+            string message = "-1";
+            try
+            {
+                message = Convert.ToString(this.service.Delete(id));
+            }
+            catch (ServiceException serviceException)
+            {
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, serviceException.Message);
+            }
+            return Request.CreateResponse(HttpStatusCode.OK, message, Configuration.Formatters.JsonFormatter);
+        }
+
 
 
         #endregion
