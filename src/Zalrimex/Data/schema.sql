@@ -1811,3 +1811,23 @@ CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Type_Flow_Control (
 CREATE TABLE IF NOT EXISTS Spartan_WorkFlow_Type_Work_Distribution (
     Type_of_Work_DistributionId smallserial PRIMARY KEY
 );
+
+CREATE TABLE IF NOT EXISTS Detalle_de_Ingredientes (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Detalle_de_Padecimientos (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Medicos (
+    Folio serial PRIMARY KEY
+);
+
+CREATE TABLE IF NOT EXISTS Spartan_Additional_Menu (
+    Folio serial PRIMARY KEY,
+    Id_User integer,
+    Language_Id integer,
+    Description text,
+    URL text
+);

@@ -594,7 +594,7 @@ namespace oAuth.WebApi
             _Container.RegisterType<Spartan_Report_FunctionService>().As<ISpartan_Report_FunctionService>().InstancePerLifetimeScope();
             _Container.RegisterType<Spartan_Report_Order_TypeService>().As<ISpartan_Report_Order_TypeService>().InstancePerLifetimeScope();
             _Container.RegisterType<Spartan_Report_StatusService>().As<ISpartan_Report_StatusService>().InstancePerLifetimeScope();
-            _Container.RegisterType<Spartan_Additional_Menu>().As<ISpartan_Additional_Menu>().InstancePerLifetimeScope();
+            _Container.RegisterType<Spartan_Additional_MenuService>().As<ISpartan_Additional_Menu>().InstancePerLifetimeScope();
             _Container.RegisterType<GeneratePDFService>().As<IGeneratePDFService>().InstancePerLifetimeScope();
             _Container.RegisterType<Spartan_Traduction_Concept_TypeService>().As<ISpartan_Traduction_Concept_TypeService>().InstancePerLifetimeScope();
             _Container.RegisterType<Spartan_Traduction_DetailService>().As<ISpartan_Traduction_DetailService>().InstancePerLifetimeScope();

@@ -1,13 +1,11 @@
 using System.Net;
+using System.Net.Http;
 using System.Web.Http;
 using Autofac;
 using Zalrimex.Core.Classes.Spartan_Additional_Menu;
 using Zalrimex.Services.Spartan_Additional_Menu;
-using Zalrimex.Core.Classes.Roles;
 using Zalrimex.Core.Classes.Spartan_User;
 using Zalrimex.WebApi.Controllers;
-using Zalrimex.Core.Classes.Spartan_Role;
-using Zalrimex.Core.Classes.Spartan_Session.Domain;
 using System.Collections.Generic;
 
 namespace oAuth.WebApi.Controllers

@@ -2,8 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Enfermedades;
-using Zalrimex.Core.Extensions;
-using Zalrimex.Core.Utils;
 
 namespace oAuth.WebApi.Rules
 {

@@ -1,8 +1,6 @@
 using oAuth.WebApi.Helpers;
 using Zalrimex.Core.Classes.Pacientes;
-using Zalrimex.Core.Utils;
 using System;
-using System.Data.Entity.Validation;
 using System.Reflection;
 using System.Web;
 using System.Text.RegularExpressions;
