@@ -26,7 +26,7 @@ psql_pg() { su postgres -c "psql -qtAc \"$1\""; }
 PGPASSWORD=zalrimex PGOPTIONS="-c client_min_messages=warning" psql -h 127.0.0.1 -U zalrimex -d zalrimex -q -v ON_ERROR_STOP=1 -f "$ROOT/src/Zalrimex/Data/schema.sql"
 
 stop
-mkdir -p /tmp/zalrimex/files
+
 nohup fastcgi-mono-server4 /applications=/:"$SITE"/ /socket=tcp:127.0.0.1:9001 >"$RUN/fastcgi.log" 2>&1 &
 echo $! >"$RUN/fastcgi.pid"
 cat >"$RUN/nginx.conf" <<CONF

@@ -1430,7 +1430,9 @@ CREATE TABLE IF NOT EXISTS Spartan_Event_Type (
 );
 
 CREATE TABLE IF NOT EXISTS Spartan_Format (
-    FormatId serial PRIMARY KEY
+    FormatId serial PRIMARY KEY,
+    Object_Name text,
+    Format_Html text
 );
 
 CREATE TABLE IF NOT EXISTS Spartan_Format_Configuration (
@@ -1830,4 +1832,16 @@ CREATE TABLE IF NOT EXISTS Spartan_Additional_Menu (
     Language_Id integer,
     Description text,
     URL text
+);
+
+CREATE TABLE IF NOT EXISTS Planes_Alimenticios (
+    Folio serial PRIMARY KEY,
+    Fecha_de_Registro timestamp,
+    Hora_de_Registro text,
+    Usuario_que_Registra integer,
+    Fecha_inicio_del_Plan timestamp,
+    Fecha_fin_del_Plan timestamp,
+    Semana text,
+    Paciente integer,
+    Estatus integer
 );

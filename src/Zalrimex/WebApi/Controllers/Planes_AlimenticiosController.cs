@@ -11,7 +11,6 @@ using System.Web.Http;
 using System.Web.Http.Results;
 
 using oAuth.WebApi.Providers;
-using oAuth.WebApi.Entities;
 
 using System.Web.Http.ModelBinding;
 using System.Text;
@@ -226,6 +225,37 @@ namespace Zalrimex.WebApi.Controllers
 
                     //Se envian los errores al cliente
                     return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
+                }
+
+                [Authorize]
+                [HttpDelete]
+                [HttpPost]
+                public HttpResponseMessage Delete(int id)
+                {
+                    string ItemResult = "-1";
+
+                    try 
+                    {
+                        //Se manda eliminar el registro
+                        ItemResult = Convert.ToString(service.Delete(id));
+
+                        // Create bitacora.
+                        Spartan_Bitacora_SQL _bitacora = BitacoraHelper.GetBitacora(Request, Planes_AlimenticiosController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPlanes_Alimenticios", new JavaScriptSerializer().Serialize(id), true);
+
+                        // Insert bitacora.
+                        serviceBitacora.Insert(_bitacora);
+                    }
+                    catch (Zalrimex.Core.Exceptions.Service.ServiceException ex) 
+                    {
+                        Spartan_Bitacora_SQL _bitacora = BitacoraHelper.GetBitacora(Request, Planes_AlimenticiosController.object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelPlanes_Alimenticios", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                        // Insert bitacora.
+                        serviceBitacora.Insert(_bitacora);
+
+                        return Request.CreateResponse(System.Net.HttpStatusCode.InternalServerError, ex.Message);
+                    }
+
+                    //Response sobre el service
+                    return Request.CreateResponse(System.Net.HttpStatusCode.OK, ItemResult, Configuration.Formatters.JsonFormatter);
                 }
 
                 [Authorize]

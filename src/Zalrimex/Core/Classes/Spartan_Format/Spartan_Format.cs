@@ -8,6 +8,8 @@ namespace Zalrimex.Core.Classes.Spartan_Format
     {
         [Key]
         public int FormatId { get; set; }
+        public string Object_Name { get; set; }
+        public string Format_Html { get; set; }
     }
 
     public class Spartan_FormatPagingModel
