@@ -37,6 +37,11 @@ namespace Zalrimex.Tests
             Assert.Equal(2, (int)page["RowCount"]);
             Assert.Equal(ids.Take(2), page[resource + "s"].Select(r => r["Clave"].ToString()));
             Assert.Equal(0, (int)api.Get(url + "ListaSelAll?object_id=" + objeto + "&process=8")["RowCount"]);
+
+            var tunnel = api.Get(url + "ListaSelAllTunnel?startRowIndex=1&maximumRows=1&Where=" + System.Uri.EscapeDataString("Object_Id=" + objeto)
+                + "&Order=" + System.Uri.EscapeDataString("Clave DESC") + "&user=" + Api.User + "&password=" + Api.Password);
+            Assert.Equal(2, (int)tunnel["RowCount"]);
+            Assert.Equal(new[] { ids[1] }, tunnel[resource + "s"].Select(r => r["Clave"].ToString()));
         }
     }
 }

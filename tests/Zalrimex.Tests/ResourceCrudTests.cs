@@ -87,8 +87,7 @@ namespace Zalrimex.Tests
                 string both = name + "." + key.Name + " in ('" + id1 + "','" + id2 + "')";
                 var filtered = api.Get(url + "GetAll?where=" + Uri.EscapeDataString(both) + "&order=" + key.Name + "%20desc");
                 Assert.Equal(new[] { id2, id1 }, filtered.Select(r => r[key.Name].ToString()));
-                // Spartan_Traduction_Process_* page by object and process instead
-                if (controller.GetMethod("ListaSelAll").GetParameters().Any(p => p.Name == "startRowIndex"))
+                if (controller.GetMethods().Any(m => m.Name == "ListaSelAll" && m.GetParameters().Any(p => p.Name == "startRowIndex")))
                 {
                     var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);
                     // Semanas and Planes_Alimenticios count the rows of the page itself

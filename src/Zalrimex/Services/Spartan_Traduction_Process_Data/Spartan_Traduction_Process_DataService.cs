@@ -15,6 +15,8 @@ namespace Zalrimex.Services.Spartan_Traduction_Process_Data
         int Update(Spartan_Traduction_Process_Data entity);
         bool Delete(int Key);
         Spartan_Traduction_Process_DataPagingModel ListaSelAll(int object_id, int process);
+        Spartan_Traduction_Process_DataPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
     }
 
     public class Spartan_Traduction_Process_DataService : BaseService<Spartan_Traduction_Process_Data, int>, ISpartan_Traduction_Process_DataService
@@ -27,6 +29,11 @@ namespace Zalrimex.Services.Spartan_Traduction_Process_Data
         {
             var lista = new List<Spartan_Traduction_Process_Data>(repository.Select("Object_Id = @p0 AND Process = @p1", "", true, object_id, process));
             return new Spartan_Traduction_Process_DataPagingModel { Spartan_Traduction_Process_Datas = lista, RowCount = lista.Count };
+        }
+
+        public Spartan_Traduction_Process_DataPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_Traduction_Process_DataPagingModel { Spartan_Traduction_Process_Datas = Pagina(startRowIndex, maximumRows, where, order) };
         }
     }
 }

@@ -15,6 +15,8 @@ namespace Zalrimex.Services.Spartan_Traduction_Process_Workflow
         int Update(Spartan_Traduction_Process_Workflow entity);
         bool Delete(int Key);
         Spartan_Traduction_Process_WorkflowPagingModel ListaSelAll(int object_id, int process);
+        Spartan_Traduction_Process_WorkflowPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
     }
 
     public class Spartan_Traduction_Process_WorkflowService : BaseService<Spartan_Traduction_Process_Workflow, int>, ISpartan_Traduction_Process_WorkflowService
@@ -27,6 +29,11 @@ namespace Zalrimex.Services.Spartan_Traduction_Process_Workflow
         {
             var lista = new List<Spartan_Traduction_Process_Workflow>(repository.Select("Object_Id = @p0 AND Process = @p1", "", true, object_id, process));
             return new Spartan_Traduction_Process_WorkflowPagingModel { Spartan_Traduction_Process_Workflows = lista, RowCount = lista.Count };
+        }
+
+        public Spartan_Traduction_Process_WorkflowPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where, string order)
+        {
+            return new Spartan_Traduction_Process_WorkflowPagingModel { Spartan_Traduction_Process_Workflows = Pagina(startRowIndex, maximumRows, where, order) };
         }
     }
 }

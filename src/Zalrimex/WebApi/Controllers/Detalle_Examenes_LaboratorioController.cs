@@ -146,7 +146,7 @@ namespace Zalrimex.WebApi.Controllers
         [System.Web.Http.HttpDelete, HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if ((ModelState.IsValid) && (id == id))
+            if (ModelState.IsValid)
             {
                 String rtn = "-1";
                 try

@@ -143,7 +143,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Delete(int id)
         {
             string IdDetalle_Secuencia_de_Ejercicios = "-1";
-            if ((ModelState.IsValid) && (id == id))
+            if (ModelState.IsValid)
             {
                 IdDetalle_Secuencia_de_Ejercicios = "-1";
                 try

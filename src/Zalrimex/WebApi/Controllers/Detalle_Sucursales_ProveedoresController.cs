@@ -170,7 +170,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if ((ModelState.IsValid) && (id == id))
+            if (ModelState.IsValid)
             {
                 string ID = "-1";
 

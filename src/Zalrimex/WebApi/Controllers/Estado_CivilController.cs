@@ -129,7 +129,7 @@ namespace Zalrimex.WebApi.Controllers{
         [System.Web.Http.HttpDelete, HttpPost]
         public HttpResponse Delete(int id)
         {
-            if (!ModelState.IsValid || id != id)
+            if (!ModelState.IsValid)
             {
                 var errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => (err.ErrorMessage != string.Empty) ? err.ErrorMessage : err.Exception.Message).ToList()).ToList();
                 var bitacoraModel = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelEstado_Civil", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, String.Join(",", errors.ToArray()));

@@ -168,7 +168,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if (!ModelState.IsValid || id != id)
+            if (!ModelState.IsValid)
             {
                 List<string> validationErrors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message).ToList<string>()).ToList<string>();
                 

@@ -187,7 +187,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if ((ModelState.IsValid) && (id == id))
+            if (ModelState.IsValid)
             {
                 string resultado = "-1";
                 try

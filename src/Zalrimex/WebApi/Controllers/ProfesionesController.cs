@@ -247,7 +247,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if (!ModelState.IsValid || id != id)
+            if (!ModelState.IsValid)
             {
                 var errorList = (from m in ModelState
                  from err in m.Value.Errors

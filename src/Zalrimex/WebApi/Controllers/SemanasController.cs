@@ -257,7 +257,7 @@ namespace Zalrimex.WebApi.Controllers
         [System.Web.Http.HttpDelete, HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if ((ModelState.IsValid) && (id == id))
+            if (ModelState.IsValid)
             {
                 string result = "-1";
                 try

@@ -52,6 +52,15 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            Spartan_Traduction_Process_DataPagingModel varSpartan_Traduction_Process_DataS = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            varSpartan_Traduction_Process_DataS.RowCount = service.ListaSelAllCount(where);
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Traduction_Process_DataS, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         public HttpResponseMessage GetAllComplete()
         {
             IList<Spartan_Traduction_Process_Data> varSpartan_Traduction_Process_DataS = service.SelAllComplete(false);

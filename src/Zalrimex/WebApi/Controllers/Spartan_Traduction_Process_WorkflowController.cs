@@ -52,6 +52,15 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
+        [HttpGet]
+        public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
+        {
+            Spartan_Traduction_Process_WorkflowPagingModel varSpartan_Traduction_Process_WorkflowS = service.ListaSelAll(startRowIndex, maximumRows, where, order);
+            varSpartan_Traduction_Process_WorkflowS.RowCount = service.ListaSelAllCount(where);
+            return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Traduction_Process_WorkflowS, Configuration.Formatters.JsonFormatter);
+        }
+
+        [Authorize]
         public HttpResponseMessage GetAllComplete()
         {
             IList<Spartan_Traduction_Process_Workflow> varSpartan_Traduction_Process_WorkflowS = service.SelAllComplete(false);

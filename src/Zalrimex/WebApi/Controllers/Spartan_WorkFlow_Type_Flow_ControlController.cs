@@ -126,12 +126,6 @@ namespace Zalrimex.WebApi.Controllers
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
 			}
 
-			if (id != id)
-			{
-				var errors = ModelState.Values.SelectMany(v => v.Errors).Select(error => error.ErrorMessage);
-				return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
-			}
-
 			var result = "-1";
 			try
 			{

@@ -190,7 +190,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Delete(int id)
         {
             //Verificamos si el modelo es valido
-            if (!(ModelState.IsValid && id == id))
+            if (!ModelState.IsValid)
             {
                 //Sacamos los errores y lo convertimos a una lista y lo retornamos
                 var errors = ModelState

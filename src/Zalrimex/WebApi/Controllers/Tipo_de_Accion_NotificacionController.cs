@@ -173,7 +173,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-               if (!ModelState.IsValid || id != id)
+               if (!ModelState.IsValid)
                {
                 var errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => (err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList()).ToList();
                 var bitacora = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelTipo_de_Accion_Notificacion", new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(id), false, string.Join(",", errors.ToArray()));

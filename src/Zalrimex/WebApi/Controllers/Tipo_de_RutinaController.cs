@@ -209,9 +209,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
-            if (ModelState.IsValid
-                && id == id
-                )
+            if (ModelState.IsValid)
             {
                 string result = "-1";
                 try
