@@ -249,7 +249,7 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
         [AuthorizeAttribute]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             // Elimina el registro
@@ -399,7 +399,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
             WebClient webClient = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
-            string content = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (!string.IsNullOrEmpty(Where) ? "&Where=" + Where : "") + (!string.IsNullOrEmpty(Order) ? "&Order=" + Order : ""));
+            string content = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (!string.IsNullOrEmpty(Where) ? "&Where=" + Uri.EscapeDataString(Where) : "") + (!string.IsNullOrEmpty(Order) ? "&Order=" + Uri.EscapeDataString(Order) : ""));
             HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(content, Encoding.UTF8, "text/plain");
             return response;
@@ -433,7 +433,7 @@ namespace Zalrimex.WebApi.Controllers
 			WebClient webClient = new WebClient();
 			webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			webClient.Headers["Content-Type"] = "application/json";
-			string responseString = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+			string responseString = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", string.Empty);
 			return Request.CreateResponse(HttpStatusCode.OK, responseString, Configuration.Formatters.JsonFormatter);
         }
 	}
