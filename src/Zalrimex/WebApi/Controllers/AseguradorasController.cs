@@ -149,7 +149,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string value = "-1";
@@ -316,7 +315,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers["Content-Type"] = "application/json";
 
             string url = baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString();
-            string valuesInJson = client.UploadString(new Uri(url), "DELETE");
+            string valuesInJson = client.UploadString(new Uri(url), "DELETE", string.Empty);
 
             return Request.CreateResponse(HttpStatusCode.OK, valuesInJson, Configuration.Formatters.JsonFormatter);
         }
