@@ -146,7 +146,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -251,8 +250,8 @@ namespace Zalrimex.WebApi.Controllers
             {
                 dataString = webClient.DownloadString(baseApi + ApiControllerUrl +
                     "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                    (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                    (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                    (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                    (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             }
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -292,7 +291,7 @@ namespace Zalrimex.WebApi.Controllers
             var webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var response = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
         #endregion
