@@ -134,7 +134,6 @@ namespace Zalrimex.WebApi.Controllers
 
     [System.Web.Http.Authorize]
     [HttpDelete]
-    [HttpPost]
     public HttpResponseMessage Delete(int id)
     {
       string result = "-1";
@@ -250,7 +249,7 @@ namespace Zalrimex.WebApi.Controllers
             request.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             request.Headers["Content-Type"] = "application/json";
 
-            string retorno = request.UploadString(new Uri(this.baseApi + Business_Rule_CreationController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string retorno = request.UploadString(new Uri(this.baseApi + Business_Rule_CreationController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, retorno, Configuration.Formatters.JsonFormatter);
         }
