@@ -139,7 +139,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string insReport = "-1";
@@ -261,7 +261,7 @@ namespace Zalrimex.WebApi.Controllers
             wClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wClient.Encoding = System.Text.Encoding.UTF8;
 
-            Uri uri = new Uri(this.baseApi + CalificacionController.ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            Uri uri = new Uri(this.baseApi + CalificacionController.ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             string respData = wClient.DownloadString(uri);
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -304,7 +304,7 @@ namespace Zalrimex.WebApi.Controllers
             wClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wClient.Headers["Content-Type"] = "application/json";
 
-            string deleteResult = wClient.UploadString(new Uri(this.baseApi + CalificacionController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string deleteResult = wClient.UploadString(new Uri(this.baseApi + CalificacionController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, deleteResult, Configuration.Formatters.JsonFormatter);
         }
 
