@@ -167,7 +167,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public System.Net.Http.HttpResponseMessage Delete(int id)
 		{
 			var result = "-1";
@@ -294,7 +293,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password),
                 Encoding = Encoding.UTF8
             };
-            string jsonResult = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string jsonResult = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.OK)
             {
@@ -332,7 +331,7 @@ namespace Zalrimex.WebApi.Controllers
             var webClient = new System.Net.WebClient();
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
