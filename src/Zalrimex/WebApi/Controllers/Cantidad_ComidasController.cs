@@ -174,7 +174,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -299,7 +298,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wc.Encoding = Encoding.UTF8;
-            string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(json, Encoding.UTF8, "text/plain")
@@ -342,7 +341,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            string jsonReturn = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string jsonReturn = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", string.Empty);
             return Request.CreateResponse(HttpStatusCode.OK, jsonReturn, Configuration.Formatters.JsonFormatter);
         }
 
