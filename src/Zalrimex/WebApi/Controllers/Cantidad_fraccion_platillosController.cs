@@ -227,7 +227,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [HttpDelete, HttpPost, Authorize]
+        [HttpDelete, Authorize]
         public HttpResponseMessage Delete(int id)
         {
             // Se valida que el modelo sea valido
@@ -364,7 +364,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient client = new WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Encoding = Encoding.UTF8;
-            string json = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string json = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(json, Encoding.UTF8, "text/plain") };
         }
@@ -401,7 +401,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient oPagina = new System.Net.WebClient();
             oPagina.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             oPagina.Headers["Content-Type"] = "application/json";
-            string strRes = oPagina.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string strRes = oPagina.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, strRes, Configuration.Formatters.JsonFormatter);
         }
