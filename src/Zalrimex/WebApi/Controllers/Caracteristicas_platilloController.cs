@@ -142,7 +142,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string resultado = "-1";
@@ -253,8 +252,8 @@ namespace Zalrimex.WebApi.Controllers
             var Content = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" +
                 "startRowIndex=" + startRowIndex.ToString() +
                 "&maximumRows=" + maximumRows.ToString() +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Content, Encoding.UTF8, "text/plain") };
         }
 
@@ -286,7 +285,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
-            var result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
     }
