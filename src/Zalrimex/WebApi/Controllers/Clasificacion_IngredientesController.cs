@@ -130,7 +130,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize()]
-        [System.Web.Http.HttpDelete, HttpPost()]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
           String ret = "-1";
@@ -280,7 +280,7 @@ namespace Zalrimex.WebApi.Controllers
             using (System.Net.WebClient wc = new System.Net.WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password) })
             {
                 wc.Headers["Content-Type"] = "application/json";
-                var respuesta = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+                var respuesta = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
                 return this.Request.CreateResponse(HttpStatusCode.OK, respuesta, this.Configuration.Formatters.JsonFormatter);
             }
         }
