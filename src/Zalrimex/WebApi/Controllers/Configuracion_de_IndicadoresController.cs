@@ -190,7 +190,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -391,7 +390,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            var OgetFromApi = wc.UploadString(new Uri(Url), "DELETE");
+            var OgetFromApi = wc.UploadString(new Uri(Url), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, OgetFromApi, Configuration.Formatters.JsonFormatter);
         }
