@@ -134,7 +134,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string postResult = "-1";
@@ -255,8 +254,8 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wc.Encoding = System.Text.Encoding.UTF8;
             string data = wc.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString()
-                                                                            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                                                                            + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                                                                            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                                                                            + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
         
             System.Net.Http.HttpResponseMessage response = new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.OK);
             response.Content = new System.Net.Http.StringContent(data, System.Text.Encoding.UTF8, "text/plain");
@@ -294,7 +293,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient wc = new System.Net.WebClient();
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user,password);
             wc.Headers["Content-Type"] = "application/json";
-            string response = wc.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = wc.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return this.Request.CreateResponse(System.Net.HttpStatusCode.OK, response, this.Configuration.Formatters.JsonFormatter);
         }
 
