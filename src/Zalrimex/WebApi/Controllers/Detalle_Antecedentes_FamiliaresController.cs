@@ -145,7 +145,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string strResult = "-1";
@@ -271,8 +270,8 @@ namespace Zalrimex.WebApi.Controllers
 			string response = webClient.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?" 
 				+ "startRowIndex=" + startRowIndex.ToString () 
 				+ "&" + "maximumRows=" + maximumRows.ToString () 
-				+ (string.IsNullOrEmpty (Where) ? "" : "&Where=" + Where) 
-				+ (string.IsNullOrEmpty (Order) ? "" : "&Order=" + Order) 
+				+ (string.IsNullOrEmpty (Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) 
+				+ (string.IsNullOrEmpty (Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)) 
 				);
 				
 			var lst = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(response, System.Text.Encoding.UTF8, "text/plain") };
@@ -317,7 +316,7 @@ namespace Zalrimex.WebApi.Controllers
 			}; 
 			webClient.Headers ["Content-Type"] = "application/json";
 
-			string response = webClient.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString ()),"DELETE");
+			string response = webClient.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString ()), "DELETE", "");
 
 			return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
 		}
