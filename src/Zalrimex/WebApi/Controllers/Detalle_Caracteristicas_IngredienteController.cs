@@ -167,7 +167,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string _return = "-1";
@@ -321,7 +321,7 @@ namespace Zalrimex.WebApi.Controllers
 
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Encoding = Encoding.UTF8;
-            string response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -379,7 +379,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
 
-            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
