@@ -179,7 +179,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL bitacora = new Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL();
@@ -318,7 +318,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Encoding = Encoding.UTF8;
-            string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -356,7 +356,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
