@@ -189,7 +189,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string varRetorno = "-1";
@@ -355,7 +354,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password); // creará un token
             client.Encoding = System.Text.Encoding.UTF8;
 
-            string jsonResult = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string jsonResult = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -404,7 +403,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers["Content-Type"] = "application/json";
 
 
-            string jsonResult = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string jsonResult = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
 
             return Request.CreateResponse(HttpStatusCode.OK, jsonResult, Configuration.Formatters.JsonFormatter);
