@@ -150,7 +150,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(Int32 id)
         {
             string Id = "-1";
@@ -266,7 +265,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = Encoding.UTF8;
-            HTMLResult = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            HTMLResult = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage rm = new HttpResponseMessage(HttpStatusCode.OK);
             rm.Content = new StringContent(HTMLResult, Encoding.UTF8, "text/plain");
             return rm;
@@ -300,7 +299,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var data = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE");
+            var data = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, data, Configuration.Formatters.JsonFormatter);
         }
     }
