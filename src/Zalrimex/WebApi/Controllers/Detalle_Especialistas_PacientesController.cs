@@ -149,7 +149,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
         [HttpDelete]
-        [HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string Resultado = "-1";
@@ -268,7 +267,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient emp = new WebClient();
             emp.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			emp.Encoding = System.Text.Encoding.UTF8;
-            var Link = this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            var Link = this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 			string reply = emp.DownloadString(Link);
 
             HttpResponseMessage meg = new HttpResponseMessage(HttpStatusCode.OK);
@@ -311,7 +310,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            var response = wc.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response = wc.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             var messageResponse = Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
             return messageResponse;
