@@ -132,7 +132,6 @@ namespace Zalrimex.WebApi.Controllers {
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             String result = "-1";
@@ -233,7 +232,7 @@ namespace Zalrimex.WebApi.Controllers {
         [HttpGet]
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password) {
 
-            string temp = new System.Net.WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 }.DownloadString(baseApi + Detalle_Facturacion_EspecialistasController.ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order));
+            string temp = new System.Net.WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 }.DownloadString(baseApi + Detalle_Facturacion_EspecialistasController.ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var message = new HttpResponseMessage(HttpStatusCode.OK);
             message.Content = new StringContent(temp, System.Text.Encoding.UTF8, "text/plain");
@@ -267,7 +266,7 @@ namespace Zalrimex.WebApi.Controllers {
             System.Net.WebClient cliente = new System.Net.WebClient();
             cliente.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             cliente.Headers["Content-Type"] = "application/json";
-            string temp = cliente.UploadString(new Uri(baseApi + Detalle_Facturacion_EspecialistasController.ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string temp = cliente.UploadString(new Uri(baseApi + Detalle_Facturacion_EspecialistasController.ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return this.Request.CreateResponse(HttpStatusCode.OK, temp, this.Configuration.Formatters.JsonFormatter);
         }
