@@ -198,7 +198,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(Int32 id)
         {
             var IDResponse = "-1";
@@ -327,7 +326,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
             var webClient = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
-            var jsonString = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            var jsonString = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(jsonString, Encoding.UTF8, "text/plain")
@@ -366,7 +365,7 @@ namespace Zalrimex.WebApi.Controllers
             var webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         #endregion
