@@ -135,7 +135,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -255,7 +254,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
 
             client.Encoding = System.Text.Encoding.UTF8;
-            var response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            var response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             var result = new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(response, System.Text.Encoding.UTF8, "text/plain")
@@ -297,7 +296,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
 
             client.Headers["Content-Type"] = "application/json";
-            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, this.Configuration.Formatters.JsonFormatter);
         }
     }
