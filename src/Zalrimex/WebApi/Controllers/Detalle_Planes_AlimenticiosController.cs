@@ -153,7 +153,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string _ReturnId = "-1";
@@ -305,7 +304,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             ((System.Collections.Specialized.NameValueCollection)client.Headers)["Content-Type"] = "application/json";
-            var strData = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var strData = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, strData, Configuration.Formatters.JsonFormatter);
         }
 
