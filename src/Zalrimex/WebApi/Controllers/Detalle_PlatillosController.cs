@@ -226,7 +226,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var Mnsj = "-1";
@@ -383,8 +382,8 @@ namespace Zalrimex.WebApi.Controllers
 
 
             string json = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString()
-                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                 );
 
             var response = new HttpResponseMessage(HttpStatusCode.OK);
@@ -427,7 +426,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient { Headers = headers };
             client.Headers["Content-Type"] = "application/json";
 
-            string Mnsj = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string Mnsj = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, Mnsj, Configuration.Formatters.JsonFormatter);
         }
