@@ -139,7 +139,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
             string IdDetalle_Secuencia_de_Ejercicios = "-1";
@@ -265,7 +265,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Encoding = Encoding.UTF8;
 
-            string jsonSource = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string jsonSource = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage responseMessage = new HttpResponseMessage(System.Net.HttpStatusCode.OK);
             responseMessage.Content = new StringContent(jsonSource, Encoding.UTF8, "text/plain");
             return responseMessage;
@@ -300,7 +300,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
     }
