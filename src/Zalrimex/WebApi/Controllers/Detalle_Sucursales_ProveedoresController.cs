@@ -167,7 +167,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             if (ModelState.IsValid)
@@ -328,7 +327,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = TokenManager.GetAuthenticationHeader(user, password),
                 Encoding = Encoding.UTF8 //Para x ejemplo llamadas a SP que requieren este parametro
             };
-            var response = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            var response = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             //En nuestra Interfaz con desearilzar el objeto podremos usar en la tabla de la Interfaz el campo con sus caracteres acentudaos: Spartan_Objetos.Descripcion
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(response, System.Text.Encoding.UTF8, "text/plain") };
         }
@@ -373,7 +372,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = TokenManager.GetAuthenticationHeader(user, password)
             };
             wc.Headers["Content-Type"] = "application/json";
-            var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
