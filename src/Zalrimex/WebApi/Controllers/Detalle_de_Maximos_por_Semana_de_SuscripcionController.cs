@@ -183,7 +183,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string response = "-1";
@@ -336,7 +335,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Encoding = Encoding.UTF8;
-            string Html = client.DownloadString(baseApi + Detalle_de_Maximos_por_Semana_de_SuscripcionController.ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where)) + (String.IsNullOrEmpty(Order) ? "" : ("&Order=" + Order)));
+            string Html = client.DownloadString(baseApi + Detalle_de_Maximos_por_Semana_de_SuscripcionController.ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where))) + (String.IsNullOrEmpty(Order) ? "" : ("&Order=" + Uri.EscapeDataString(Order))));
             var response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(Html, System.Text.Encoding.UTF8, "text/plain");
             return response;
@@ -369,7 +368,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string response = client.UploadString(new Uri(this.baseApi + Detalle_de_Maximos_por_Semana_de_SuscripcionController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = client.UploadString(new Uri(this.baseApi + Detalle_de_Maximos_por_Semana_de_SuscripcionController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
         #endregion 
