@@ -150,7 +150,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [System.Web.Http.Authorize, HttpDelete, HttpPost]
+        [System.Web.Http.Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             var tmp = "-1";
@@ -258,8 +258,8 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
             string URL2 = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+                (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             WebClient Client = new WebClient();
             Client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             Client.Encoding = System.Text.Encoding.UTF8;
@@ -298,7 +298,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient Client = new WebClient();
             Client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             Client.Headers["Content-Type"] = "application/json";
-            string response = Client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = Client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
