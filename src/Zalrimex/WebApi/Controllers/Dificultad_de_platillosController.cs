@@ -224,7 +224,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string returnData = "-1";
@@ -334,7 +334,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wb = new WebClient();
             wb.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wb.Encoding = Encoding.UTF8;
-            string resultJSON = wb.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string resultJSON = wb.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(resultJSON, Encoding.UTF8, "text/plain") };
         }
@@ -374,7 +374,7 @@ namespace Zalrimex.WebApi.Controllers
             wb.Headers["Content-Type"] = "application/json";
 
 
-            string result = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
