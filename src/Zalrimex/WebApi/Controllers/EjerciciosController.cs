@@ -170,7 +170,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string strReturn = "-1";
@@ -325,7 +324,7 @@ namespace Zalrimex.WebApi.Controllers
 
             webClient.Encoding = Encoding.UTF8;
 
-            string strUri = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            string strUri = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
             string strData = webClient.DownloadString(strUri);
 
@@ -375,7 +374,7 @@ namespace Zalrimex.WebApi.Controllers
 
 
 
-            string json = webClient.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string json = webClient.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, json, Configuration.Formatters.JsonFormatter);
         }
