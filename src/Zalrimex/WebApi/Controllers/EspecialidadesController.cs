@@ -138,7 +138,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -292,7 +291,7 @@ namespace Zalrimex.WebApi.Controllers
             request.Headers = TokenManager.GetAuthenticationHeader(user, password);
             request.Headers["Content-Type"] = "application/json";
 
-            string response = request.UploadString(new Uri(this.baseApi + EspecialidadesController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = request.UploadString(new Uri(this.baseApi + EspecialidadesController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", string.Empty);
             return this.Request.CreateResponse<string>(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
     }
