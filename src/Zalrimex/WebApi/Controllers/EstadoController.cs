@@ -119,7 +119,6 @@ public class EstadoController : BaseApiController
 
 	[Authorize]
 	[HttpDelete]
-	[HttpPost]
 	public HttpResponseMessage Delete(int id)
 	{
 		string v="-1";
@@ -206,7 +205,7 @@ public class EstadoController : BaseApiController
 	[ HttpGet]
 	public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
 	{
-		Uri baseAddress = new Uri(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order));
+		Uri baseAddress = new Uri(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 		WebClient wc = new WebClient();
 		wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 		wc.Encoding = System.Text.Encoding.UTF8;
@@ -245,7 +244,7 @@ public class EstadoController : BaseApiController
 		WebClient wc = new WebClient();
 		wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 		wc.Headers["Content-Type"] = "application/json";
-		string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+		string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 		return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 	}
 
