@@ -126,7 +126,7 @@ namespace Zalrimex.WebApi.Controllers{
         }
 
         [System.Web.Http.Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponse Delete(int id)
         {
             if (!ModelState.IsValid)
@@ -239,7 +239,7 @@ namespace Zalrimex.WebApi.Controllers{
         {
             using (var client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 })
             {
-                var result = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));                
+                var result = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));                
                 return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(result, System.Text.Encoding.UTF8, "text/plain") };
             }
         }
@@ -275,7 +275,7 @@ namespace Zalrimex.WebApi.Controllers{
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
             Uri uri = new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id);
-            var result = client.UploadString(uri, "DELETE");
+            var result = client.UploadString(uri, "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }      
