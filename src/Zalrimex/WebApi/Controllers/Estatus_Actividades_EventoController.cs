@@ -126,7 +126,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [System.Web.Http.Authorize]
         [HttpDelete]
-        [HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string ret = "-1";
@@ -229,7 +228,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
-            string uri = "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            string uri = "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             WebClient webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = System.Text.Encoding.UTF8;
@@ -266,7 +265,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var response = webClient.UploadString(new Uri(uri), "DELETE");
+            var response = webClient.UploadString(new Uri(uri), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }  
     }
