@@ -141,7 +141,7 @@ namespace Zalrimex.WebApi.Controllers
       }
 
       [System.Web.Http.Authorize]
-      [System.Web.Http.HttpDelete, HttpPost]
+      [System.Web.Http.HttpDelete]
       public HttpResponseMessage Delete(int id)
       {
             string msgErr = "-1";
@@ -280,7 +280,7 @@ namespace Zalrimex.WebApi.Controllers
         System.Net.WebClient wc = new System.Net.WebClient();
         wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user,password);
         wc.Headers["Content-Type"] = "application/json";
-        string resultStr = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+        string resultStr = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
         return Request.CreateResponse(HttpStatusCode.OK, resultStr, Configuration.Formatters.JsonFormatter);
       }
 
