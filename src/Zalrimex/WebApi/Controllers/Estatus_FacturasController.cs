@@ -150,7 +150,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string iClave = "-1";
@@ -262,7 +262,7 @@ namespace Zalrimex.WebApi.Controllers
 
             WebClient client = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
 
-            string strAccesoSerializadoJSON = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string strAccesoSerializadoJSON = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(strAccesoSerializadoJSON, Encoding.UTF8, "text/plain") };
 
         }
@@ -302,7 +302,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
 
-            string serialized = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string serialized = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", string.Empty);
             return this.Request.CreateResponse(HttpStatusCode.OK, serialized, this.Configuration.Formatters.JsonFormatter);
 
         }
