@@ -164,7 +164,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
+        [AuthorizeAttribute]
         public HttpResponseMessage Delete(int id)
         {
             string rows_affected = "-1";
@@ -283,7 +283,7 @@ namespace Zalrimex.WebApi.Controllers
             wClient.Encoding = Encoding.UTF8;
             #endregion
 
-            string result = wClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string result = wClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             //Normal
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -334,7 +334,7 @@ namespace Zalrimex.WebApi.Controllers
             wClient.Headers["Content-Type"] = "application/json";
             #endregion
 
-            string result = wClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = wClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             //Normal
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
