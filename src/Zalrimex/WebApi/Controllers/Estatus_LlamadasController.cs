@@ -131,7 +131,6 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
         [Authorize]
         public HttpResponseMessage Delete(Int32 id)
         {
@@ -231,7 +230,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             System.Net.WebClient client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 };
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
-            string json = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" + "startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string json = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" + "startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             var res = new HttpResponseMessage(HttpStatusCode.OK);
             res.Content = new StringContent(json, System.Text.Encoding.UTF8, "text/plain");
             return res;
@@ -265,7 +264,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient client = new System.Net.WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
     }
