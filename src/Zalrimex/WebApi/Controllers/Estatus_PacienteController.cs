@@ -158,7 +158,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string resultado = "-1";
@@ -274,8 +273,8 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = System.Text.Encoding.UTF8;
             string responseString = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() +
                 "&maximumRows=" + maximumRows.ToString() +
-                              (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                              (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                              (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                              (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -311,7 +310,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string responseString = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string responseString = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return this.Request.CreateResponse(HttpStatusCode.OK, responseString, this.Configuration.Formatters.JsonFormatter);
 
         }
