@@ -192,7 +192,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string _valor_respuesta = "-1";
@@ -351,7 +350,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
-            string _url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            string _url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
             WebClient proxy = new WebClient();
             proxy.Headers = TokenManager.GetAuthenticationHeader(user, password);
@@ -409,7 +408,7 @@ namespace Zalrimex.WebApi.Controllers
             proxy.Headers["Content-Type"] = "application/json";
 
             var uri = new Uri(_url);
-            var responseString = proxy.UploadString(uri, "DELETE");
+            var responseString = proxy.UploadString(uri, "DELETE", string.Empty);
 
             return Request.CreateResponse(HttpStatusCode.OK, responseString, Configuration.Formatters.JsonFormatter);
         }
