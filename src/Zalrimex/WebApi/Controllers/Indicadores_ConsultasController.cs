@@ -262,7 +262,7 @@ namespace Zalrimex.WebApi.Controllers
        }
 
        [Authorize()]
-       [HttpDelete, HttpPost()]
+       [HttpDelete]
        public HttpResponseMessage Delete(int id)
        {
            string oResult = "-1";
@@ -470,8 +470,8 @@ namespace Zalrimex.WebApi.Controllers
            oWebClient.Encoding = System.Text.Encoding.UTF8; 
            string jsonString = oWebClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString()
                                                         + "&maximumRows=" + maximumRows.ToString()
-                                                        + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                                                        + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                                                        + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                                                        + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
            HttpResponseMessage oResult = new HttpResponseMessage(HttpStatusCode.OK);
            oResult.Content = new StringContent(jsonString, Encoding.UTF8, "text/plain");
            return oResult;
@@ -531,7 +531,7 @@ namespace Zalrimex.WebApi.Controllers
            WebClient oWebClient = new WebClient();
            oWebClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
            oWebClient.Headers["Content-Type"] = "application/json";
-           string jsonString = oWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+           string jsonString = oWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", string.Empty);
 
            return Request.CreateResponse(HttpStatusCode.OK, jsonString, Configuration.Formatters.JsonFormatter);
        }    
