@@ -189,7 +189,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             #region Call Service and Bitacora
@@ -348,7 +347,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 Headers = TokenManager.GetAuthenticationHeader(user, password),
                 Encoding = System.Text.Encoding.UTF8
-            }.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            }.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             HttpResponseMessage result = new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -391,7 +390,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new System.Net.WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            var jsonData = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var jsonData = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, jsonData, Configuration.Formatters.JsonFormatter);
         }
