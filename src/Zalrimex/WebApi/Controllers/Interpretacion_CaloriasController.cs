@@ -187,7 +187,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string status = "-1";
@@ -363,8 +362,8 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = authorization;
             string json = client.DownloadString(baseApi + Interpretacion_CaloriasController.ApiControllerUrl +
                     "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                    (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                    (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                    (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                    (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
             );
             var response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(json, Encoding.UTF8, "text/plain");
@@ -421,7 +420,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string response = client.UploadString(new Uri(baseApi + Interpretacion_CaloriasController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = client.UploadString(new Uri(baseApi + Interpretacion_CaloriasController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return this.Request.CreateResponse(HttpStatusCode.OK, response, this.Configuration.Formatters.JsonFormatter);
         }
         #endregion
