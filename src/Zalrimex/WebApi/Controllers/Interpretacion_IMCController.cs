@@ -243,7 +243,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -435,7 +434,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = System.Text.Encoding.UTF8;
 
             string json = client.DownloadString(baseApi + Interpretacion_IMCController.ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage()
             {
@@ -476,7 +475,7 @@ namespace Zalrimex.WebApi.Controllers
 
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string myObject = client.UploadString(new Uri(baseApi + Interpretacion_IMCController.ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string myObject = client.UploadString(new Uri(baseApi + Interpretacion_IMCController.ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, myObject, Configuration.Formatters.JsonFormatter);
         }
