@@ -174,7 +174,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string response = "-1";
@@ -307,7 +306,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient w = new System.Net.WebClient();
             w.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             w.Encoding = System.Text.Encoding.UTF8;
-            string s = w.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string s = w.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage httpResponseMessage = new HttpResponseMessage(HttpStatusCode.OK);
             httpResponseMessage.Content = new StringContent(s, System.Text.Encoding.UTF8, "text/plain");
             return httpResponseMessage;
@@ -345,7 +344,7 @@ namespace Zalrimex.WebApi.Controllers
             var httpRequest = new System.Net.WebClient();
             httpRequest.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             httpRequest.Headers["Content-Type"] = "application/json";
-            string s = httpRequest.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string s = httpRequest.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, s, Configuration.Formatters.JsonFormatter);
         }
         //"Fin de Métodos para el "Túnel WEB API""
