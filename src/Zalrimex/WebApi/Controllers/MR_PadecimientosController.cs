@@ -158,7 +158,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             //Validar los datos recibidos
@@ -274,7 +273,7 @@ namespace Zalrimex.WebApi.Controllers
             proxy.Headers = TokenManager.GetAuthenticationHeader(user, password);
             proxy.Encoding = Encoding.UTF8;
 
-            var responseString = proxy.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            var responseString = proxy.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -317,7 +316,7 @@ namespace Zalrimex.WebApi.Controllers
             proxy.Headers = TokenManager.GetAuthenticationHeader(user, password);
             proxy.Headers["Content-Type"] = "application/json";
 
-            var response = proxy.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response = proxy.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return this.Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
