@@ -161,7 +161,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string result = "-1";
@@ -303,8 +302,8 @@ namespace Zalrimex.WebApi.Controllers
 			String Serialized = String.Empty;
             String EndPoint = baseApi + ApiControllerUrl + "/ListaSelAll?" +
             "startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-			   (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where + ""))
-			+  (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Order + ""));
+			   (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where) + ""))
+			+  (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Uri.EscapeDataString(Order) + ""));
 
 			//Obtenemos la lista de registros en formado Serializado JSON
 			using (WebClient Client = new WebClient())
@@ -377,7 +376,7 @@ namespace Zalrimex.WebApi.Controllers
 			Client.Headers["Content-Type"] = "application/json";
 			String Endpoint = baseApi + ApiControllerUrl + "/Delete?id=" + id;
 
-			var resultado = Client.UploadString(new Uri(Endpoint), "DELETE");
+			var resultado = Client.UploadString(new Uri(Endpoint), "DELETE", "");
 
 			return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
 		}
