@@ -152,7 +152,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var strResult = "-1";
@@ -288,8 +287,8 @@ namespace Zalrimex.WebApi.Controllers
         {
             var webClient = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
             var emppList = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(System.Net.HttpStatusCode.OK)
             {
@@ -340,7 +339,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers["Content-Type"] = "application/json";
 
             // Send data - DELETE
-            var response = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse<String>(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
 
         }
