@@ -178,7 +178,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [AuthorizeAttribute, HttpDelete, HttpPost]
+        [AuthorizeAttribute, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string Update = "-1";
@@ -305,7 +305,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
-            string URI = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            string URI = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             var client = new System.Net.WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 };
             string result = client.DownloadString(URI);
 
@@ -346,7 +346,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new System.Net.WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string Result = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string Result = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return this.Request.CreateResponse(HttpStatusCode.OK, Result, this.Configuration.Formatters.JsonFormatter);
         }
