@@ -163,7 +163,6 @@ serviceBitacora = bitacoraService;
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string result = "-1";
@@ -278,7 +277,7 @@ serviceBitacora = bitacoraService;
 			WebClient http = new WebClient();
 			http.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			http.Encoding = Encoding.UTF8;
-			string http_response = http.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+			string http_response = http.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 			var _HttpResponse = new HttpResponseMessage(HttpStatusCode.OK);
 			_HttpResponse.Content = new StringContent(http_response, Encoding.UTF8, "text/plain");
 			return _HttpResponse;
@@ -319,7 +318,7 @@ serviceBitacora = bitacoraService;
 			WebClient http = new WebClient();
 			http.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			http.Headers["Content-Type"] = "application/json";
-			string response = http.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+			string response = http.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 			return Request.CreateResponse(HttpStatusCode.OK, response, base.Configuration.Formatters.JsonFormatter);
 		}	
 
