@@ -173,7 +173,6 @@ public class MS_Equipamiento_para_EjerciciosController : BaseApiController
 
     [Authorize]
     [HttpDelete]
-    [HttpPost]
     public HttpResponseMessage Delete(int id)
     {
         string last_insert_id = "-1";
@@ -289,7 +288,7 @@ public class MS_Equipamiento_para_EjerciciosController : BaseApiController
             {
                 wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 wc.Encoding = Encoding.UTF8;
-                String items = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                String items = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
                 return new HttpResponseMessage(HttpStatusCode.OK)
                 {
                     Content = new StringContent(items, System.Text.Encoding.UTF8, "text/plain")
@@ -329,7 +328,7 @@ public class MS_Equipamiento_para_EjerciciosController : BaseApiController
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
 
-            string content = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string content = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, content, Configuration.Formatters.JsonFormatter);
         }
         #endregion
