@@ -138,7 +138,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var TransaccionId = "-1";
@@ -245,7 +244,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = Encoding.UTF8;
-            string _MS_Padecimientos = webClient.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((String.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((String.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order));
+            string _MS_Padecimientos = webClient.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((String.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((String.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(_MS_Padecimientos, Encoding.UTF8, "text/plain")
@@ -280,7 +279,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            string result = webClient.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = webClient.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         #endregion
