@@ -134,7 +134,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [HttpDelete, HttpPost, Authorize]
+        [HttpDelete, Authorize]
         public HttpResponseMessage Delete(Int32 id)
         {
             var resultUpdate = "-1";
@@ -248,7 +248,7 @@ namespace Zalrimex.WebApi.Controllers
                 Encoding = System.Text.Encoding.UTF8
             };
             
-            string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
 
             return new HttpResponseMessage(System.Net.HttpStatusCode.OK) { Content = new StringContent(json, System.Text.Encoding.UTF8, "text/plain") };
@@ -288,7 +288,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password)
             };
             wc.Headers["Content-Type"] = "application/json";
-            string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(System.Net.HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
