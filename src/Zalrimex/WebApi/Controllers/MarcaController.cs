@@ -148,7 +148,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -261,8 +260,8 @@ namespace Zalrimex.WebApi.Controllers
 			string s = wClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll"
 				+ "?startRowIndex=" + startRowIndex.ToString()
 				+ "&maximumRows=" + maximumRows.ToString()
-				+ (String.IsNullOrEmpty(Where) ? "" : "&Where=" +  Where)
-				+ (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+				+ (String.IsNullOrEmpty(Where) ? "" : "&Where=" +  Uri.EscapeDataString(Where))
+				+ (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 				
 				
 				return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(s, Encoding.UTF8, "text/plain") };
@@ -299,7 +298,7 @@ namespace Zalrimex.WebApi.Controllers
 			obWebClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			obWebClient.Headers["Content-Type"] = "application/json";
 
-			string response = obWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE");
+			string response = obWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE", "");
 			return Request.CreateResponse<string>(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
 		}
     }
