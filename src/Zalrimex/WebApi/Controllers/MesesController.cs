@@ -169,7 +169,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
                 string result = "-1";
@@ -298,8 +297,8 @@ namespace Zalrimex.WebApi.Controllers
             var Url = (baseApi + ApiControllerUrl + "/ListaSelAll" +
                       "?startRowIndex=" + startRowIndex +
                       "&maximumRows=" + maximumRows +
-                      (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                      (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                      (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                      (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             WebClient wc = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 };
             string BlogContent = wc.DownloadString(Url);
             var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(BlogContent, System.Text.Encoding.UTF8, "text/plain") };
@@ -340,7 +339,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
             Uri url = new Uri(string.Concat(baseApi, ApiControllerUrl, "/Delete?id=", id.ToString()));
-            string result = wc.UploadString(url, "DELETE");
+            string result = wc.UploadString(url, "DELETE", string.Empty);
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
