@@ -150,7 +150,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             //VALIDAR CUERPO DE OBJECT 
@@ -302,8 +301,8 @@ namespace Zalrimex.WebApi.Controllers
                 string json = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" + 
                                                 "startRowIndex=" + startRowIndex.ToString() + 
                                                 "&maximumRows=" +  maximumRows.ToString() +
-                                                (String.IsNullOrEmpty(Where) ? "":"&Where=" + Where)  +
-                                                (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                                                (String.IsNullOrEmpty(Where) ? "":"&Where=" + Uri.EscapeDataString(Where))  +
+                                                (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                                                 );
 
                 HttpResponseMessage msg = new HttpResponseMessage(HttpStatusCode.OK);
@@ -367,7 +366,7 @@ namespace Zalrimex.WebApi.Controllers
 
                 wc.Headers["Content-Type"] = "application/json";
 
-                string response = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+                string response = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
                 return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
             }
         }
