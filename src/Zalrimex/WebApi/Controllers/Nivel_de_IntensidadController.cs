@@ -142,7 +142,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string keyRecord = "-1";
@@ -251,8 +250,8 @@ namespace Zalrimex.WebApi.Controllers
             request.Encoding = System.Text.Encoding.UTF8;
             var response = request.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() +
                                                           "&maximumRows=" + maximumRows.ToString() +
-                                                          (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                                                          (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                                                          (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                                                          (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage responseMessage = new HttpResponseMessage(HttpStatusCode.OK);
             responseMessage.Content = new StringContent(response, Encoding.UTF8, "text/plain");
             return responseMessage;
@@ -291,7 +290,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient request = new WebClient();
             request.Headers = TokenManager.GetAuthenticationHeader(user, password);
             request.Headers["Content-Type"] = "application/json";
-            var response = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var response = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 	        return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 	}
