@@ -136,7 +136,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse<List<string>>(HttpStatusCode.BadRequest, errors);
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string strUltimoIdEnlazado = "-1";
@@ -234,8 +234,8 @@ namespace Zalrimex.WebApi.Controllers
             string brokerServiceUrl = this.baseApi + ApiControllerUrl + "/ListaSelAll?" 
                 +"startRowIndex=" + startRowIndex.ToString() 
                 + "&maximumRows=" + maximumRows.ToString()
-                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             WebClient Client = new WebClient();
             Client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             Client.Encoding = Encoding.UTF8;
@@ -274,7 +274,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient Client = new WebClient();
             Client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             Client.Headers["Content-Type"] = "application/json";
-            var dataEmp = Client.UploadString(new Uri(brokerServiceUrl), "DELETE");
+            var dataEmp = Client.UploadString(new Uri(brokerServiceUrl), "DELETE", "");
             return Request.CreateResponse<string>(HttpStatusCode.OK, dataEmp, Configuration.Formatters.JsonFormatter);
         }
         #endregion
