@@ -149,7 +149,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
 		[System.Web.Http.Authorize]
-		[System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+		[System.Web.Http.HttpDelete]
 		public HttpResponseMessage Delete(int id)
 		{
 			string result = "-1";
@@ -260,7 +260,7 @@ namespace Zalrimex.WebApi.Controllers
 		public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
 		{
 			WebClient wc = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
-			string result = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+			string result = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 			return new HttpResponseMessage(System.Net.HttpStatusCode.OK) { Content = new StringContent(result, Encoding.UTF8, "text/plain") };
 		}
 
@@ -288,7 +288,7 @@ namespace Zalrimex.WebApi.Controllers
 		{
 			WebClient wc = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password) };
 			wc.Headers["Content-Type"] = "application/json";
-			string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE"); return this.Request.CreateResponse<string>(System.Net.HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
+			string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE", string.Empty); return this.Request.CreateResponse<string>(System.Net.HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
 		}
 	}
 }
