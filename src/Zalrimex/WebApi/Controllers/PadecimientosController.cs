@@ -136,7 +136,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.BadRequest, messages);
         }
 
-        [Authorize, HttpDelete, HttpPost()]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             var rows = "-1";
@@ -251,8 +251,8 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient wc = new System.Net.WebClient() { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
             string stream = wc.DownloadString(baseApi + ApiControllerUrl+ "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() +
                         "&maximumRows=" + maximumRows.ToString() +
-                        (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                        (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                        (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                        (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -298,7 +298,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient wc = new System.Net.WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         #endregion
