@@ -233,7 +233,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string strId;
@@ -443,8 +442,8 @@ namespace Zalrimex.WebApi.Controllers
             var result = webClient.DownloadString
                 (
                 this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                        (string.IsNullOrEmpty(Where)    ? "" : "&Where=" + Where) +
-                        (string.IsNullOrEmpty(Order)    ? "" : "&Order=" + Order)
+                        (string.IsNullOrEmpty(Where)    ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                        (string.IsNullOrEmpty(Order)    ? "" : "&Order=" + Uri.EscapeDataString(Order))
                 );
 
             var msg = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(result, System.Text.Encoding.UTF8, "text/plain") };
@@ -489,7 +488,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
 
-            string result = webClient.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = webClient.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", string.Empty);
 
             return this.Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
