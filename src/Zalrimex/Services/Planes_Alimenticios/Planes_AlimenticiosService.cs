@@ -18,6 +18,7 @@ namespace Zalrimex.Services.Planes_Alimenticios
         IList<Planes_Alimenticios> SelAll(bool ConRelaciones = false, string where = "", string order = "");
         IList<Planes_Alimenticios> SelAllComplete(bool ConRelaciones = false);
         Planes_AlimenticiosPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
         int Insert(Planes_Alimenticios entity);
         int Update(Planes_Alimenticios entity);
         int Update_Datos_Generales(Planes_Alimenticios entity);

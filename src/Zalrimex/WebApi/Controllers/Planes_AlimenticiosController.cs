@@ -72,7 +72,7 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     Zalrimex.Core.Classes.Planes_Alimenticios.Planes_AlimenticiosPagingModel ItemsResult = service.ListaSelAll(startRowIndex, maximumRows, where, order);
 
-                    ItemsResult.RowCount = ItemsResult.Planes_Alimenticioss.Count;
+                    ItemsResult.RowCount = service.ListaSelAllCount(where);
 
                     return Request.CreateResponse(System.Net.HttpStatusCode.OK, ItemsResult, Configuration.Formatters.JsonFormatter);
                 }
@@ -229,7 +229,6 @@ namespace Zalrimex.WebApi.Controllers
 
                 [Authorize]
                 [HttpDelete]
-                [HttpPost]
                 public HttpResponseMessage Delete(int id)
                 {
                     string ItemResult = "-1";
@@ -467,7 +466,7 @@ namespace Zalrimex.WebApi.Controllers
                     WebClient wc = new WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = UTF8Encoding.UTF8 };
 
                     //"http://{ip}/{aplicacion}/api/{controlador}?startRowIndex={1}&maximumRows={1}&Where={LINQ}&Order={1}"
-                    string ItemResult = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                    string ItemResult = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
                     HttpResponseMessage result = new HttpResponseMessage(HttpStatusCode.OK)
                     {
@@ -532,7 +531,7 @@ namespace Zalrimex.WebApi.Controllers
                     wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
                     wc.Headers["Content-Type"] = "application/json";
 
-                    string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+                    string result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
                     return Request.CreateResponse(System.Net.HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
                 }
