@@ -157,7 +157,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
             string insert = "-1";
@@ -344,7 +344,7 @@ namespace Zalrimex.WebApi.Controllers
             wb.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user: user, password: password);
             wb.Headers["Content-Type"] = "application/json";
             //Make sure to use as URL for WebApi
-            string response = wb.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string response = wb.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, this.Configuration.Formatters.JsonFormatter);
         }
 
