@@ -140,7 +140,7 @@ namespace Zalrimex.WebApi.Controllers
             }			
         }
 
-		[System.Web.Http.HttpDelete, HttpPost]
+		[System.Web.Http.HttpDelete]
 		[System.Web.Http.Authorize]
         public HttpResponseMessage Delete(int id)
         {
@@ -265,7 +265,7 @@ namespace Zalrimex.WebApi.Controllers
             var method = "ListaSelAll";
 
             var stringResult = webClient.DownloadString(baseApi + ApiControllerUrl + "/" + method + "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(stringResult, Encoding.UTF8, "text/plain") };
 
@@ -317,7 +317,7 @@ namespace Zalrimex.WebApi.Controllers
 
             webClient.Headers["Content-Type"] = "application/json";
                  
-            var stringResult = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + addId), "DELETE");
+            var stringResult = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + addId), "DELETE", "");
                         
             return Request.CreateResponse(HttpStatusCode.OK, stringResult, Configuration.Formatters.JsonFormatter);
             
