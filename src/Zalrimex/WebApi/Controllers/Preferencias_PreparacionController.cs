@@ -142,7 +142,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize]
-        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             var count = "-1";
@@ -245,7 +245,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient objclient = new WebClient();
             objclient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             objclient.Encoding = Encoding.UTF8;
-            string Locations = objclient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string Locations = objclient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + HttpUtility.UrlEncode(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + HttpUtility.UrlEncode(Order)));
             var createResponse = new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(Locations, Encoding.UTF8, "text/plain")
@@ -280,7 +280,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string responsed = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string responsed = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, responsed, Configuration.Formatters.JsonFormatter);
         }
         #endregion
