@@ -159,7 +159,6 @@ namespace Zalrimex.WebApi.Controllers {
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var returnMsg = "-1";
@@ -296,7 +295,7 @@ namespace Zalrimex.WebApi.Controllers {
             };
 
             string JSONstring = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows
-            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK) {
                 Content = new StringContent(JSONstring, Encoding.UTF8, "text/plain") };
@@ -337,7 +336,7 @@ namespace Zalrimex.WebApi.Controllers {
             var webClient = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password) };
             webClient.Headers["Content-Type"] = "application/json";
 
-            var returnMsg = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var returnMsg = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             var response = Request.CreateResponse(HttpStatusCode.OK, returnMsg, Configuration.Formatters.JsonFormatter);
         
