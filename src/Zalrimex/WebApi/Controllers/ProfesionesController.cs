@@ -244,7 +244,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             if (!ModelState.IsValid)
@@ -435,7 +434,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Encoding = System.Text.Encoding.UTF8;
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
-            string Resultado = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + ((String.IsNullOrEmpty(Where) == true) ? "" : "&Where=" + Where) + ((String.IsNullOrEmpty(Order) == true) ? "" : "&Order=" + Order));
+            string Resultado = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + ((String.IsNullOrEmpty(Where) == true) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((String.IsNullOrEmpty(Order) == true) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -508,7 +507,7 @@ namespace Zalrimex.WebApi.Controllers
             // Define the header content-type.
             myWebClient.Headers["Content-Type"] = "application/json";
 
-            string POSTResponseBuffer = myWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string POSTResponseBuffer = myWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, POSTResponseBuffer, Configuration.Formatters.JsonFormatter);
         }
