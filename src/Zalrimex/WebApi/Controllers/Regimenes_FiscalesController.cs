@@ -234,7 +234,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string res = "-1";
@@ -400,8 +399,8 @@ namespace Zalrimex.WebApi.Controllers
                 ApiControllerUrl + "/ListaSelAll" +
                 "?startRowIndex=" + startRowIndex.ToString() +
                 "&maximumRows=" + maximumRows.ToString() +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(res, Encoding.UTF8, "text/plain") };
 
@@ -459,7 +458,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
 
-            var res = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var res = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
         }
