@@ -170,7 +170,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			var IdRetorno = "-1";
@@ -307,7 +306,7 @@ namespace Zalrimex.WebApi.Controllers
             {
 
                 string url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                    (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+                    (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
                 string res = webClient.DownloadString(url);
 
@@ -351,7 +350,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 webClient.Headers["Content-Type"] = "application/json";
 
-                string res = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+                string res = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
                 return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
             }
         }
