@@ -113,7 +113,7 @@ namespace Zalrimex.WebApi.Controllers
     }
 
     [System.Web.Http.Authorize()]
-    [System.Web.Http.HttpDelete, HttpPost]
+    [System.Web.Http.HttpDelete]
     public System.Net.Http.HttpResponseMessage Delete(int id)
     {
       var result = "-1";
@@ -219,7 +219,7 @@ namespace Zalrimex.WebApi.Controllers
         Encoding = System.Text.Encoding.UTF8
       };
       var response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-        (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+        (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
       return new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.OK) {
         Content = new System.Net.Http.StringContent(response, System.Text.Encoding.UTF8, "text/plain")
@@ -253,7 +253,7 @@ namespace Zalrimex.WebApi.Controllers
       var client = new System.Net.WebClient();
       client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
       client.Headers["Content-Type"] = "application/json";
-      var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+      var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
       return Request.CreateResponse(System.Net.HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
     }
   }
