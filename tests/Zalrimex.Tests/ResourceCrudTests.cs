@@ -16,8 +16,6 @@ namespace Zalrimex.Tests
     /// </summary>
     public class ResourceCrudTests
     {
-        private static readonly string[] PageCounters = { "Semanas", "Planes_Alimenticios" };
-
         public static IEnumerable<object[]> Controllers()
         {
             return typeof(oAuth.WebApi.WebApiConfig).Assembly.GetTypes()
@@ -90,8 +88,7 @@ namespace Zalrimex.Tests
                 if (controller.GetMethods().Any(m => m.Name == "ListaSelAll" && m.GetParameters().Any(p => p.Name == "startRowIndex")))
                 {
                     var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);
-                    // Semanas and Planes_Alimenticios count the rows of the page itself
-                    Assert.Equal(PageCounters.Contains(name) ? 1 : 2, (int)page["RowCount"]);
+                    Assert.Equal(2, (int)page["RowCount"]);
                     AssertRecord(second, page[name + "s"].Single());
                 }
             }

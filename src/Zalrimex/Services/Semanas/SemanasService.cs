@@ -10,6 +10,7 @@ namespace Zalrimex.Services.Semanas
         IList<Semanas> SelAll(bool ConRelaciones = false, string where = "", string order = "");
         IList<Semanas> SelAllComplete(bool ConRelaciones = false);
         SemanasPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");
+        int ListaSelAllCount(string where);
         int Insert(Semanas entity);
         int Update(Semanas entity);
         int Update_Datos_Generales(Semanas entity);

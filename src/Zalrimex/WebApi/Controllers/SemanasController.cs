@@ -80,7 +80,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             SemanasPagingModel model = service.ListaSelAll(startRowIndex, maximumRows, where, order);
-            model.RowCount = model.Semanass.Count();
+            model.RowCount = service.ListaSelAllCount(where);
             return Request.CreateResponse(HttpStatusCode.OK, model, Configuration.Formatters.JsonFormatter);
         }
 
@@ -254,7 +254,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             if (ModelState.IsValid)
@@ -477,7 +477,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Encoding = System.Text.Encoding.UTF8;
-            string result = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string result = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(result, System.Text.Encoding.UTF8, "text/plain") };
         }
 
@@ -512,7 +512,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
 
-            string strMessage = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string strMessage = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
 
             return Request.CreateResponse(HttpStatusCode.OK, strMessage, Configuration.Formatters.JsonFormatter);
