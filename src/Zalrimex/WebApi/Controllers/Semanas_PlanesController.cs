@@ -142,7 +142,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string ret = "-1";
@@ -242,7 +242,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
             WebClient GetCotizacion = new WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 };
-            var varCotizacion_json = GetCotizacion.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            var varCotizacion_json = GetCotizacion.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage resp = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(varCotizacion_json, System.Text.Encoding.UTF8, "text/plain") };
             return resp;
         }
@@ -284,7 +284,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient SendCotizacion = new WebClient();
             SendCotizacion.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             SendCotizacion.Headers["Content-Type"] = "application/json";
-            var Response_res = SendCotizacion.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var Response_res = SendCotizacion.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, Response_res, Configuration.Formatters.JsonFormatter);
         }
 
