@@ -118,7 +118,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             var retVar = "-1";
@@ -198,7 +198,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            string json = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE");
+            string json = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE", string.Empty);
             return Request.CreateResponse<string>(HttpStatusCode.OK, json, Configuration.Formatters.JsonFormatter);
         }
         #endregion
