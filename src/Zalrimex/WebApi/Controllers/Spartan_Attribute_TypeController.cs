@@ -36,6 +36,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Attribute_Type, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -59,6 +60,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(System.Net.HttpStatusCode.OK, varSpartan_Attribute_Type, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Attribute_Type varSpartan_Attribute_Type)
         {
             if (ModelState.IsValid)
@@ -78,6 +80,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(System.Net.HttpStatusCode.BadRequest, errors);
         }
 
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put(int id, Spartan_Attribute_Type varSpartan_Attribute_Type)
         {
