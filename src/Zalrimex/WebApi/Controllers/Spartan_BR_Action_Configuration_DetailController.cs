@@ -121,7 +121,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
+        [System.Web.Http.Authorize]
         public HttpResponseMessage Delete(int id)
         {
             string Result;
@@ -183,7 +183,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 
 
-            var sResult = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="+ startRowIndex.ToString() + "&maximumRows="+ maximumRows.ToString() +((string.IsNullOrEmpty(Where)) ? "" : "&Where=" +Where) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" +Order) );
+            var sResult = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="+ startRowIndex.ToString() + "&maximumRows="+ maximumRows.ToString() +((string.IsNullOrEmpty(Where)) ? "" : "&Where=" +Uri.EscapeDataString(Where)) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" +Uri.EscapeDataString(Order)) );
 
             HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new System.Net.Http.StringContent( sResult, System.Text.Encoding.UTF8, "text/plain");
@@ -243,7 +243,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers["Content-Type"] = "application/json";
 
             //  Get Result Response
-            string jsonResponse = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString() ), "DELETE");
+            string jsonResponse = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString() ), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, jsonResponse, this.Configuration.Formatters.JsonFormatter);
         }
