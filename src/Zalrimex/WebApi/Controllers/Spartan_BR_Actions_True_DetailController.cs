@@ -179,7 +179,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [System.Web.Http.HttpDelete]
         [Authorize]
         public HttpResponseMessage Delete(int id)
         {
@@ -235,8 +235,8 @@ namespace Zalrimex.WebApi.Controllers
         {
 			var webClient = new System.Net.WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 };
 			var json = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-													 (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + 
-													 (String.IsNullOrEmpty(Order)  ? "" : "&Order=" + Order)
+													 (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + 
+													 (String.IsNullOrEmpty(Order)  ? "" : "&Order=" + Uri.EscapeDataString(Order))
 													);
 
 			var tunnelResult = new HttpResponseMessage(HttpStatusCode.OK);
@@ -295,7 +295,7 @@ namespace Zalrimex.WebApi.Controllers
             var webClient = new System.Net.WebClient();
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return this.Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
         }
         #endregion methods to consume the WebServices with credentiales
