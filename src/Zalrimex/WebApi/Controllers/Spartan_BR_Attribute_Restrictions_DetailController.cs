@@ -165,7 +165,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var result = "-1";
@@ -271,7 +270,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers["Content-Type"] = "application/json";
 
             string url = "/Delete?id=" + id.ToString();
-            var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + url), "DELETE");
+            var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + url), "DELETE", "");
 
             var response = Request.CreateResponse<string>(HttpStatusCode.OK, result);
             return response;
