@@ -152,7 +152,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [System.Web.Http.HttpDelete]
         [System.Web.Http.Authorize]
         public HttpResponseMessage Delete(int id)
         {
@@ -251,7 +251,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new System.Net.WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            var item = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var item = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", string.Empty);
             return Request.CreateResponse(HttpStatusCode.OK, item, Configuration.Formatters.JsonFormatter);
         }
     }
