@@ -133,7 +133,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
             string strReturn = "-1";
@@ -194,7 +194,7 @@ namespace Zalrimex.WebApi.Controllers
             myWebClient.Encoding = System.Text.Encoding.UTF8;
             string Retorno =
             myWebClient.DownloadString(
-              baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +(string.IsNullOrEmpty(Where) ? "" :"&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" :"&Order=" + Order));
+              baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +(string.IsNullOrEmpty(Where) ? "" :"&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" :"&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -250,7 +250,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = (WebHeaderCollection)authHeaders;
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
-            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
 
