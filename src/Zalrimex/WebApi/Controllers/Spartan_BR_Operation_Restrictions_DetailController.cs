@@ -128,7 +128,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -219,7 +218,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = TokenManager.GetAuthenticationHeader(user, password)
             };
             client.Headers["Content-Type"] = "application/json";
-            var responsebody = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var responsebody = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", string.Empty);
             return Request.CreateResponse(HttpStatusCode.OK, responsebody, Configuration.Formatters.JsonFormatter);
         }
 
