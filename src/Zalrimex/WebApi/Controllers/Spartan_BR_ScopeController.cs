@@ -154,7 +154,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(short id)
         {
             //DANG_LAYOUT_INICIO
@@ -217,8 +216,8 @@ namespace Zalrimex.WebApi.Controllers
             + ApiControllerUrl + "/ListaSelAll?"
             + "startRowIndex=" + startRowIndex.ToString()
             + "&maximumRows=" + maximumRows.ToString()
-            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-            + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+            + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(rValue, System.Text.Encoding.UTF8, "text/plain");
@@ -264,7 +263,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new System.Net.WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            var response = client.UploadString(new Uri((baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString())), "DELETE");
+            var response = client.UploadString(new Uri((baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString())), "DELETE", "");
             return Request.CreateResponse<string>(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
             //DANG_LAYOUT_FIM
         }
