@@ -158,7 +158,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(short id)
         {
             var message = string.Empty;
@@ -212,8 +212,8 @@ namespace Zalrimex.WebApi.Controllers
             string result = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll"
                 + "?startRowIndex=" + startRowIndex.ToString()
                 + "&maximumRows=" + maximumRows.ToString()
-                + (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where))
-                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                + (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where)))
+                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {
@@ -256,7 +256,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE");
+            string result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE", string.Empty);
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
