@@ -111,7 +111,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             bool retorno = false;
@@ -163,8 +162,8 @@ namespace Zalrimex.WebApi.Controllers
         {
             string url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString()
             + "&maximumRows=" + maximumRows.ToString()
-            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-            + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+            + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             var wc = new WebClient()
             {
                 Headers = TokenManager.GetAuthenticationHeader(user, password),
@@ -215,7 +214,7 @@ namespace Zalrimex.WebApi.Controllers
             jc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             jc.Headers["Content-Type"] = "application/json";
 
-            response = jc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            response = jc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
