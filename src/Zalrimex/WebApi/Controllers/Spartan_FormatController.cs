@@ -153,7 +153,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string Id = "-1";
@@ -274,7 +273,8 @@ namespace Zalrimex.WebApi.Controllers
 
 			string response = wc.UploadString(
 				new Uri(this.baseApi + Spartan_FormatController.ApiControllerUrl + "/Delete?id=" + id),
-				"DELETE"
+				"DELETE",
+				""
 			);
 
 			return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
