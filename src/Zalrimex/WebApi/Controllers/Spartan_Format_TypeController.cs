@@ -118,7 +118,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(Int16 id)
         {
             string result = "-1";
@@ -232,7 +231,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
             var uri = new Uri(baseApi + ApiControllerUrl + "/" + "Delete?id=" + id.ToString());
-            var jsonResult = client.UploadString(uri, "DELETE");
+            var jsonResult = client.UploadString(uri, "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, jsonResult, Configuration.Formatters.JsonFormatter);
 
