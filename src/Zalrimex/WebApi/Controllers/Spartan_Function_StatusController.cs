@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet()]
+        [Authorize()]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {  
             Spartan_Function_StatusPagingModel model = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -56,6 +57,7 @@ namespace Zalrimex.WebApi.Controllers
             return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Status, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize()]
         public HttpResponseMessage Post(Spartan_Function_Status varSpartan_Function_Status)
         {
             if (ModelState.IsValid)
@@ -84,6 +86,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.HttpPut]
+        [Authorize()]
         public HttpResponseMessage Put(short id, Spartan_Function_Status varSpartan_Function_Status)
         {
             if (ModelState.IsValid && id == varSpartan_Function_Status.Function_Status_Id)
