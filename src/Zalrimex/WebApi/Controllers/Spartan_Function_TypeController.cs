@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
             return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Type, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize()]
         [HttpGet()]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {  
@@ -56,6 +57,7 @@ namespace Zalrimex.WebApi.Controllers
             return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Function_Type, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize()]
         public HttpResponseMessage Post(Spartan_Function_Type varSpartan_Function_Type)
         {
             if (ModelState.IsValid)
@@ -83,6 +85,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize()]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put(short id, Spartan_Function_Type varSpartan_Function_Type)
         {
