@@ -44,6 +44,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, respuesta, Configuration.Formatters.JsonFormatter);
         }
                 
+        [Authorize]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -67,6 +68,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Method_Clasification varSpartan_Method_Clasification)
         {
             if (this.ModelState.IsValid)
@@ -94,6 +96,7 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 		
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put(short id, Spartan_Method_Clasification varSpartan_Method_Clasification)
         {
