@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Method_TypePagingModel varSpartan_Method_TypePagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -56,6 +57,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Method_TypeList, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Method_Type varSpartan_Method_Type)
         {
             if (ModelState.IsValid)
@@ -79,6 +81,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(Int16 id, Spartan_Method_Type varSpartan_Method_Type)
         {
             if (ModelState.IsValid && id == varSpartan_Method_Type.Method_Type_Id)
