@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Method_Type_StatusList, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -56,6 +57,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Method_Type_StatusList, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Method_Type_Status varSpartan_Method_Type_Status)
         {
             if (ModelState.IsValid)
@@ -78,6 +80,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put(Int16 id, Spartan_Method_Type_Status varSpartan_Method_Type_Status)
         {
