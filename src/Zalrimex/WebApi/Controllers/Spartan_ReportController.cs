@@ -115,7 +115,6 @@ namespace Zalrimex.WebApi.Controllers
 
     [Authorize]
     [HttpDelete]
-    [HttpPost]
     public HttpResponseMessage Delete(int id)
     {
       string result = "-1";
@@ -160,8 +159,8 @@ namespace Zalrimex.WebApi.Controllers
                 baseApi + ApiControllerUrl + "/ListaSelAll?" +
                         "startRowIndex=" + startRowIndex.ToString() +
                         "&maximumRows=" + maximumRows.ToString() +
-                        (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                        (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+                        (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                        (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             var json = wc.DownloadString(addres);
             return new HttpResponseMessage(System.Net.HttpStatusCode.OK) { Content = new StringContent(json, Encoding.UTF8, "text/plain") };
         }
@@ -191,7 +190,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient wc = new System.Net.WebClient();
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            string res = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string res = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
         }
         #endregion
