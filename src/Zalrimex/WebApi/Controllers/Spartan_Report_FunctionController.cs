@@ -124,7 +124,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string inserted = "-1";
@@ -230,7 +229,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers["Content-Type"] = "application/json";
             
             string response = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete"
-                + "?id=" + id.ToString()), "DELETE");
+                + "?id=" + id.ToString()), "DELETE", string.Empty);
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 
