@@ -33,6 +33,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, items, Configuration.Formatters.JsonFormatter);
         }
 
+        [System.Web.Http.Authorize()]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -55,6 +56,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, items, Configuration.Formatters.JsonFormatter);
         }
 
+        [System.Web.Http.Authorize()]
         public HttpResponseMessage Post(Spartan_System varSpartan_System)
         {
             if (ModelState.IsValid)
@@ -77,6 +79,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
+        [System.Web.Http.Authorize()]
         [System.Web.Http.HttpPut]
         public HttpResponseMessage Put(short id, Spartan_System varSpartan_System)
         {
