@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var liSpartan_System_Language = this.service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -55,6 +56,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, liSpartan_System_Language, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_System_Language varSpartan_System_Language)
             {
             int result;
@@ -78,6 +80,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, Spartan_System_Language varSpartan_System_Language)
         {
             if (ModelState.IsValid && id == varSpartan_System_Language.System_Language_Id)
