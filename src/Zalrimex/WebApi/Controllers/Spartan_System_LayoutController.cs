@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, liSpartan_System_Layout, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -58,6 +59,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_System_Layout varSpartan_System_Layout)
         {
             int result;
@@ -80,6 +82,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put(int id, Spartan_System_Layout varSpartan_System_Layout)
         {
