@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, liSpartan_Token_Type, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -59,6 +60,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Token_Type varSpartan_Token_Type)
         {
             int result;
@@ -81,6 +83,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpPut]
         public HttpResponseMessage Put(short id, Spartan_Token_Type varSpartan_Token_Type)
         {
