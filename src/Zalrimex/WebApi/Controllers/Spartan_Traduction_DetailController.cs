@@ -155,7 +155,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";
@@ -241,7 +240,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient request = new WebClient();
             request.Headers = TokenManager.GetAuthenticationHeader(user, password);
             request.Headers["Content-Type"] = "application/json";
-            string buildResult = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id="+id.ToString()), "DELETE");
+            string buildResult = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id="+id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, buildResult, Configuration.Formatters.JsonFormatter);
         }
