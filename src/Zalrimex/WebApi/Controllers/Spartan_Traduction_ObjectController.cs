@@ -164,7 +164,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string PkSpartan_Traduction_Object = "-1";
@@ -246,8 +245,8 @@ namespace Zalrimex.WebApi.Controllers
                 startRowIndex.ToString()
                 + "&maximumRows=" +
                 maximumRows.ToString() +
-                (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order); ;
+                (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)); ;
 
             WebClient client = new WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);            
@@ -326,7 +325,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
 
-            string respuesta = client.UploadString(new Uri(url), "DELETE");
+            string respuesta = client.UploadString(new Uri(url), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, respuesta, Configuration.Formatters.JsonFormatter);
         }
