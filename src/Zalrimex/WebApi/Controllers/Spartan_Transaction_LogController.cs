@@ -36,6 +36,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Transaction_LogPagingModel objs = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -57,6 +58,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, objs, Configuration.Formatters.JsonFormatter);
         }
 	
+	    [Authorize]
 	    public HttpResponseMessage Post(Spartan_Transaction_Log varSpartan_Transaction_Log)
 	    {
 	    	if (ModelState.IsValid)
@@ -80,6 +82,7 @@ namespace Zalrimex.WebApi.Controllers
 	    }
 	
 	    [HttpPut]
+	    [Authorize]
 	    public HttpResponseMessage Put(int id, Spartan_Transaction_Log varSpartan_Transaction_Log)
         {
             if (ModelState.IsValid && (id == varSpartan_Transaction_Log.Transaction_Log_Id))
