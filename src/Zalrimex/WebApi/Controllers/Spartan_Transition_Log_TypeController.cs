@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
 	        return Request.CreateResponse(HttpStatusCode.OK, objs, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         [HttpGet]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
@@ -57,6 +58,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, objs, Configuration.Formatters.JsonFormatter);
         }
 	
+	    [Authorize]
 	    public HttpResponseMessage Post(Spartan_Transition_Log_Type varSpartan_Transition_Log_Type)
 	    {
 	    	if (ModelState.IsValid)
@@ -79,6 +81,7 @@ namespace Zalrimex.WebApi.Controllers
             }
 	    }
 	
+	    [Authorize]
 	    [HttpPut]
 	    public HttpResponseMessage Put(short id, Spartan_Transition_Log_Type varSpartan_Transition_Log_Type)
         {
