@@ -549,7 +549,7 @@ namespace Zalrimex.WebApi.Controllers
 				client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader (user, password);
                 client.Headers["Content-Type"] = "application/json";
 				
-				string resultado = client.UploadString(new System.Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");				
+				string resultado = client.UploadString(new System.Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");				
 
                 return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
             }

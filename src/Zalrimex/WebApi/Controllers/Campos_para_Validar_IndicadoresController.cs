@@ -326,7 +326,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
     }

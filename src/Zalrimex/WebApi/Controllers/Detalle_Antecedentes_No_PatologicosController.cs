@@ -348,7 +348,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient serviceClient = new WebClient();
             serviceClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             serviceClient.Headers["Content-Type"] = "application/json";
-            var result = serviceClient.UploadString(new Uri(url), "DELETE");
+            var result = serviceClient.UploadString(new Uri(url), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
     }

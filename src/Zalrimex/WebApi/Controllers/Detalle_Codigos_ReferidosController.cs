@@ -391,7 +391,7 @@ namespace Zalrimex.WebApi.Controllers
 		client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 		client.Headers["Content-Type"] = "application/json";
 	    	    
-	    var json = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+	    var json = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 	    return Request.CreateResponse(HttpStatusCode.OK, json, Configuration.Formatters.JsonFormatter);
 	}
         

@@ -310,7 +310,7 @@ namespace Zalrimex.WebApi.Controllers
             var tunnel = new WebClient();
             tunnel.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             tunnel.Headers["Content-Type"] = "application/json";
-            var result = tunnel.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = tunnel.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 

@@ -452,7 +452,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
 
-            String post_data = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            String post_data = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return this.Request.CreateResponse(HttpStatusCode.OK, post_data, Configuration.Formatters.JsonFormatter);
 

@@ -276,7 +276,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password)
             };
             request.Headers["Content-Type"] = "application/json";
-            string response = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string response = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 

@@ -282,7 +282,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            var result = client.UploadString(new System.Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var result = client.UploadString(new System.Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
     }

@@ -344,7 +344,7 @@ namespace Zalrimex.WebApi.Controllers
 
             client.Headers["Content-Type"] = "application/json";
 
-            string result = client.UploadString(new Uri(baseApi + Zalrimex.WebApi.Controllers.Detalle_Pagos_EspecialistasController.ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = client.UploadString(new Uri(baseApi + Zalrimex.WebApi.Controllers.Detalle_Pagos_EspecialistasController.ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 

@@ -298,7 +298,7 @@ vardb.Realizado = varTmp.Realizado;
         System.Net.WebClient c = new System.Net.WebClient();
         c.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
         c.Headers["Content-Type"] = "application/json";
-        string req = c.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id), "DELETE");
+        string req = c.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id), "DELETE", "");
         return Request.CreateResponse(HttpStatusCode.OK, req, Configuration.Formatters.JsonFormatter);
     }
 }

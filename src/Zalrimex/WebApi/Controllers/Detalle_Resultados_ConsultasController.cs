@@ -307,7 +307,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 wb.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 wb.Headers["Content-Type"] = "application/json";
-                res = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+                res = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             }
             return Request.CreateResponse<string>(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
         }

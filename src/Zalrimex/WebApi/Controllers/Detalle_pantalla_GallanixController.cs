@@ -341,7 +341,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
 
             client.Headers["Content-Type"] = "application/json";
-            string resultadoService = client.UploadString(new Uri(url), "DELETE");
+            string resultadoService = client.UploadString(new Uri(url), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, resultadoService, Configuration.Formatters.JsonFormatter);
         }

@@ -461,7 +461,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
-            string result = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return this.Request.CreateResponse(
                           HttpStatusCode.OK,

@@ -325,7 +325,7 @@ return this.Request.CreateResponse(HttpStatusCode.OK, varEnfermedades, this.Conf
             var client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) };
             client.Headers["Content-Type"] = "application/json";
             
-            var postJson = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var postJson = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return this.Request.CreateResponse(HttpStatusCode.OK, postJson, this.Configuration.Formatters.JsonFormatter);
         }

@@ -322,7 +322,7 @@ namespace Zalrimex.WebApi.Controllers
             var request = new System.Net.WebClient();
             request.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             request.Headers["Content-Type"] = "application/json";
-            var responseFromServer = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var responseFromServer = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, responseFromServer, Configuration.Formatters.JsonFormatter);
         }

@@ -361,7 +361,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
 
-            string result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

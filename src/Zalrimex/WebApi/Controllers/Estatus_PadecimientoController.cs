@@ -409,7 +409,7 @@ namespace Zalrimex.WebApi.Controllers
                 Headers = TokenManager.GetAuthenticationHeader(user, password)
             };
             webClient.Headers["Content-Type"] = "application/json";
-            string response = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
         #endregion

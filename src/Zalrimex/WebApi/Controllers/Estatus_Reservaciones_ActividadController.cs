@@ -268,7 +268,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             var wc = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) };
             wc.Headers["Content-Type"] = "application/json";
-            var message = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE");
+            var message = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete" + "?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(System.Net.HttpStatusCode.OK, message, Configuration.Formatters.JsonFormatter);
         }
     }

@@ -265,7 +265,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wb = new WebClient();
             wb.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wb.Headers["Content-Type"] = "application/json";
-            string s = wb.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string s = wb.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, s, Configuration.Formatters.JsonFormatter);
         }
     }

@@ -434,7 +434,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var response1 = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response1 = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response1, Configuration.Formatters.JsonFormatter);
         }

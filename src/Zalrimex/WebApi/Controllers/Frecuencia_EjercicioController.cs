@@ -333,7 +333,7 @@ namespace Zalrimex.WebApi.Controllers
 			var client = new WebClient();
 			client.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			client.Headers["Content-Type"] = "application/json";
-			var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+			var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 			return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
 		}
 		#endregion

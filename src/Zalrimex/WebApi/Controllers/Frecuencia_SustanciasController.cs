@@ -296,7 +296,7 @@ namespace Zalrimex.WebApi.Controllers
                 wb.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 //Toda la otra información la puedes seguir guardando como si fuera Json normal
                 wb.Headers["Content-Type"] = "application/json";
-                var result = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+                var result = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
                 return this.Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
             }
        #endregion

@@ -358,7 +358,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient httpRequest = new WebClient();
             httpRequest.Headers = TokenManager.GetAuthenticationHeader(user, password);
 	httpRequest.Headers["Content-Type"] = "application/json";
-            string json = httpRequest.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string json = httpRequest.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 	return Request.CreateResponse(HttpStatusCode.OK, json, Configuration.Formatters.JsonFormatter);
         }
     }

@@ -288,7 +288,7 @@ public HttpResponseMessage Put_Datos_Generales(Genero_Ejercicios varGenero_Ejerc
 			var webClient = new WebClient();
 			webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 			webClient.Headers["Content-Type"] = "application/json";
-			var res = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+			var res = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 			return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
 		}
 	}

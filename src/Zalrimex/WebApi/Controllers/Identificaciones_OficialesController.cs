@@ -298,7 +298,7 @@ namespace Zalrimex.WebApi.Controllers
             using (var client = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password) })
             {
                 client.Headers["Content-Type"] = "application/json";
-                var content = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+                var content = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
                 return Request.CreateResponse(HttpStatusCode.OK, content, Configuration.Formatters.JsonFormatter);
             }
         }

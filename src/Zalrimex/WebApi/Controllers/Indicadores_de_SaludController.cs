@@ -316,7 +316,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) };
             client.Headers["Content-Type"] = "application/json";
 
-            var result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var result = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

@@ -292,7 +292,7 @@ namespace Zalrimex.WebApi.Controllers
             using (var client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) })
             {
                 client.Headers["Content-Type"] = "application/json";
-                var r2 = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+                var r2 = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
                 return Request.CreateResponse(HttpStatusCode.OK, r2, Configuration.Formatters.JsonFormatter); ;
             }
         }

@@ -366,7 +366,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient apiClient = new System.Net.WebClient();
             apiClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             apiClient.Headers["Content-Type"] = "application/json";
-            string result = apiClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = apiClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 

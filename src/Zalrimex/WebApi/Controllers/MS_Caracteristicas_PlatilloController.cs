@@ -361,7 +361,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient proxy = new WebClient();
             proxy.Headers = TokenManager.GetAuthenticationHeader(user, password);
             proxy.Headers["Content-Type"] = "application/json";
-            string content = proxy.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string content = proxy.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, content, Configuration.Formatters.JsonFormatter);
         }
         #endregion

@@ -404,7 +404,7 @@ namespace Zalrimex.WebApi.Controllers
                 client.Headers["Content-Type"] = "application/json";
 
 
-                var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+                var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
                 return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
             }

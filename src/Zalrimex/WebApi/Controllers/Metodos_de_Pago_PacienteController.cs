@@ -409,7 +409,7 @@ namespace Zalrimex.WebApi.Controllers
 
             client.Headers["Content-Type"] = "application/json";
 
-            string responseString = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string responseString = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, responseString, Configuration.Formatters.JsonFormatter);
         }
         #endregion

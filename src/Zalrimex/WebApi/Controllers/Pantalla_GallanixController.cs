@@ -291,7 +291,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient client = new System.Net.WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            string HtmlResult = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string HtmlResult = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, HtmlResult, Configuration.Formatters.JsonFormatter);
         }
 

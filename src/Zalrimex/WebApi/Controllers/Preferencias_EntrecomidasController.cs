@@ -615,7 +615,7 @@ entidad_datos_generales.Descripcion=entidad.Descripcion;
 
                 client.Headers["Content-Type"] = "application/json";
 
-                var result = client.UploadString(new Uri(url), "DELETE");
+                var result = client.UploadString(new Uri(url), "DELETE", "");
                 response = result;
             }
 

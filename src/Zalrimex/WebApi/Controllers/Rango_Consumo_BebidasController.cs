@@ -288,7 +288,7 @@ namespace Zalrimex.WebApi.Controllers
             var webClient = new WebClient();
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
-            var valorDelete = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var valorDelete = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, valorDelete, Configuration.Formatters.JsonFormatter);
         }
         /***************************************TÚNEL END**************************************************/

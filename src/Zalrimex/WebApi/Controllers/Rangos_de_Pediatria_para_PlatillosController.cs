@@ -314,7 +314,7 @@ namespace Zalrimex.WebApi.Controllers
 
             Uri address = new Uri(string.Concat(baseApi, u));
 
-            var response = client.UploadString(address, "DELETE");
+            var response = client.UploadString(address, "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }

@@ -385,7 +385,7 @@ namespace Zalrimex.WebApi.Controllers
             var webClientHelper = new WebClient();
             webClientHelper.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClientHelper.Headers[HttpRequestHeader.ContentType] = "application/json";
-            var result = webClientHelper.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id),"DELETE");
+            var result = webClientHelper.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id),"DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 

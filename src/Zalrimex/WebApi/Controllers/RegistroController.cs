@@ -324,7 +324,7 @@ ex.Message);
             var wc = new WebClient();
             wc.Headers = headers;
             wc.Headers["Content-Type"] = "application/json";
-            var response = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var response = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 

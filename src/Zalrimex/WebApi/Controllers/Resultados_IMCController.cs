@@ -323,7 +323,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = new_headers;
             webClient.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
                         
-            string result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return this.Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

@@ -213,7 +213,7 @@ namespace Zalrimex.WebApi.Controllers
             var wc = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) }; 
             wc.Headers["Content-Type"] = "application/json";
            
-            string response = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string response = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return this.Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }        
        

@@ -223,7 +223,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
 
-            var response = wc.UploadString((baseApi + ApiControllerUrl) + "/Delete?id=" + id.ToString(), "DELETE");
+            var response = wc.UploadString((baseApi + ApiControllerUrl) + "/Delete?id=" + id.ToString(), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }

@@ -251,7 +251,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new System.Net.WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            var item = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var item = client.UploadString(new System.Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, item, Configuration.Formatters.JsonFormatter);
         }
     }

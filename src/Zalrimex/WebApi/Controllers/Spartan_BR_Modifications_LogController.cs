@@ -208,7 +208,7 @@ namespace Zalrimex.WebApi.Controllers
             webclient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webclient.Headers["Content-Type"] = "application/json";
 			
-            string result = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string result = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 
         }

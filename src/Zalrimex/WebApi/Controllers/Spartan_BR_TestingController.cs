@@ -230,7 +230,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             var webClient = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) };
             webClient.Headers["Content-Type"] = "application/json";
-            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var result = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 

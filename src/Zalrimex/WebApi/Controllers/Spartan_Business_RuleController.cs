@@ -226,7 +226,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webclient = new WebClient();
             webclient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webclient.Headers["Content-Type"] = "application/json";
-            string response = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string response = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }

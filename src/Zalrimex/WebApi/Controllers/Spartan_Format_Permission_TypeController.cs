@@ -206,7 +206,7 @@ string newId = "-1";
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers[HttpRequestHeader.ContentType] = "application/json";
 
-            string auxData = wc.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string auxData = wc.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, auxData, Configuration.Formatters.JsonFormatter);
         }       
     }

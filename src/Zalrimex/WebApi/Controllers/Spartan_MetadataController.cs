@@ -219,7 +219,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 client.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 client.Headers["Content-Type"] = "application/json";
-                string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+                string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
                 return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
             }
         }

@@ -230,7 +230,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers["Content-Type"] = "application/json";
             
             string response = client.UploadString(new Uri(this.baseApi + ApiControllerUrl + "/Delete"
-                + "?id=" + id.ToString()), "DELETE");
+                + "?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }
 

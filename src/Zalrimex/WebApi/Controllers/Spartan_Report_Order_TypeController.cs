@@ -224,7 +224,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient wc = new System.Net.WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Headers["Content-Type"] = "application/json";
-            string result = wc.UploadString(new Uri(uri), "DELETE");
+            string result = wc.UploadString(new Uri(uri), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
     }

@@ -314,7 +314,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = TokenManager.GetAuthenticationHeader(user, password); ///Security
             client.Headers["Content-Type"] = "application/json";
             var uri = this.baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString();
-            string response = client.UploadString(new System.Uri(uri), "DELETE");
+            string response = client.UploadString(new System.Uri(uri), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
 
         }

@@ -231,7 +231,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient reqObj = new WebClient();
             reqObj.Headers = TokenManager.GetAuthenticationHeader(user, password);
             reqObj.Headers["Content-Type"] = "application/json";
-            string resurl = reqObj.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string resurl = reqObj.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, resurl, Configuration.Formatters.JsonFormatter);
         }
     }

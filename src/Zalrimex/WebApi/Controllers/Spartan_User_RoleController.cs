@@ -229,7 +229,7 @@ namespace Zalrimex.WebApi.Controllers
             _abWebClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             _abWebClient.Headers["Content-Type"] = "application/json";
             // api/Spartan_User_Role/Delete?id=
-            string result = _abWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = _abWebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 

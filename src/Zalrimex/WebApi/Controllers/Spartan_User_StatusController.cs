@@ -261,7 +261,7 @@ namespace Zalrimex.WebApi.Controllers
             var client = new WebClient();
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
-            var jsonString = client.UploadString(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString(), "DELETE");
+            var jsonString = client.UploadString(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString(), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, jsonString, Configuration.Formatters.JsonFormatter);
         }
     }

@@ -274,7 +274,7 @@ namespace Zalrimex.WebApi.Controllers
 			webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			webClient.Headers["Content-Type"] = "application/json";
 
-			var postBack = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + @"/Delete?id=" + id.ToString()), "DELETE");
+			var postBack = webClient.UploadString(new Uri(baseApi + ApiControllerUrl + @"/Delete?id=" + id.ToString()), "DELETE", "");
 			return Request.CreateResponse(HttpStatusCode.OK, postBack, this.Configuration.Formatters.JsonFormatter);
 		}
 	}

@@ -228,7 +228,7 @@ var s = wc.DownloadString(
 
             wc.Headers["Content-Type"] = "application/json";
 
-            string s = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string s = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return this.Request.CreateResponse(HttpStatusCode.OK, s, Configuration.Formatters.JsonFormatter);
 
         }

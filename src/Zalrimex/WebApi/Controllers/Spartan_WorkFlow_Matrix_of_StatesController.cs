@@ -214,7 +214,7 @@ namespace Zalrimex.WebApi.Controllers
             var httpRequest = new System.Net.WebClient();
             httpRequest.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             httpRequest.Headers["Content-Type"] = "application/json";
-            var response = httpRequest.UploadString(@baseApi + Spartan_WorkFlow_Matrix_of_StatesController.ApiControllerUrl + "" + "/Delete?id=" + id, "DELETE");
+            var response = httpRequest.UploadString(@baseApi + Spartan_WorkFlow_Matrix_of_StatesController.ApiControllerUrl + "" + "/Delete?id=" + id, "DELETE", "");
 
 			return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }

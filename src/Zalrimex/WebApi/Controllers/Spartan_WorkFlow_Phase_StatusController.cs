@@ -202,7 +202,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient deleteClient = new WebClient();
             deleteClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             deleteClient.Headers["Content-Type"] = "application/json";
-            var result = deleteClient.UploadString(uri, "DELETE");
+            var result = deleteClient.UploadString(uri, "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
         #endregion

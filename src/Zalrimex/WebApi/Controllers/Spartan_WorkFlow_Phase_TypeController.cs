@@ -268,7 +268,7 @@ namespace Zalrimex.WebApi.Controllers
             var WC = new WebClient();
             WC.Headers = TokenManager.GetAuthenticationHeader(user, password);
             WC.Headers["Content-Type"] = "application/json";
-            var esResult = WC.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var esResult = WC.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, esResult, base.Configuration.Formatters.JsonFormatter);
         }
     }

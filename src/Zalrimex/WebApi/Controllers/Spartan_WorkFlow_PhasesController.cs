@@ -302,7 +302,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Headers["Content-Type"] = "application/json";
 
-            string res = client.UploadString(new Uri(baseApi + Spartan_WorkFlow_PhasesController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string res = client.UploadString(new Uri(baseApi + Spartan_WorkFlow_PhasesController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, res, Configuration.Formatters.JsonFormatter);
         }
 

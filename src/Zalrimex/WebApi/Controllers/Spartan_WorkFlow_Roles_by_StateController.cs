@@ -245,7 +245,7 @@ namespace Zalrimex.WebApi.Controllers
 
             wb.Headers["Content-Type"] = "application/json";
 
-            string ut = wb.UploadString(new Uri(baseApi + ApiControllerUrl + @"/Delete?id=" + id.ToString()), "DELETE");
+            string ut = wb.UploadString(new Uri(baseApi + ApiControllerUrl + @"/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, ut, Configuration.Formatters.JsonFormatter);
 

@@ -221,7 +221,7 @@ namespace Zalrimex.WebApi.Controllers
 				ApiControllerUrl,
 				"/Delete?id=",
 				id.ToString()
-			})), "DELETE");
+			})), "DELETE", "");
 			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 		}
 	}

@@ -290,7 +290,7 @@ namespace Zalrimex.WebApi.Controllers
             cliente.Headers = TokenManager.GetAuthenticationHeader(user, password);
             cliente.Headers["Content-Type"] = "application/json";
 
-            var response = cliente.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var response = cliente.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }

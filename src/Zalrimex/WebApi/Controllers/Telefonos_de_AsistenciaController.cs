@@ -447,7 +447,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers["Content-Type"] = "application/json";
 
             var result =
-                wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?" + "id=" + id.ToString()), "DELETE");
+                wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?" + "id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

@@ -383,7 +383,7 @@ namespace Zalrimex.WebApi.Controllers
             var webclient = new WebClient();
             webclient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webclient.Headers["Content-Type"] = "application/json";
-            string delId = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string delId = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, delId, Configuration.Formatters.JsonFormatter);
         }

@@ -422,7 +422,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient web = new WebClient();
             web.Headers = TokenManager.GetAuthenticationHeader(user, password);
             web.Headers["Content-Type"] = "application/json";
-            string resultado = web.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string resultado = web.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
         }
 

@@ -359,7 +359,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient webclient = new System.Net.WebClient();
             webclient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webclient.Headers["Content-Type"] = "application/json";
-            string stringJSONResult = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string stringJSONResult = webclient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(
                 HttpStatusCode.OK,
                 stringJSONResult,

@@ -420,7 +420,7 @@ namespace Zalrimex.WebApi.Controllers
             var token = new WebClient();
             token.Headers = TokenManager.GetAuthenticationHeader(user, password);
             token.Headers[HttpRequestHeader.ContentType] = "application/json";
-            string resultado = token.UploadString(new Uri(this.baseApi + Tipo_Dia_NotificacionController.ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            string resultado = token.UploadString(new Uri(this.baseApi + Tipo_Dia_NotificacionController.ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, resultado, Configuration.Formatters.JsonFormatter);
         }
         #endregion

@@ -354,7 +354,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers["Content-Type"] = "application/json";
 
             //send the delete request to the service and return its result
-            string result = webClient.UploadString(new Uri(baseApi + Zalrimex.WebApi.Controllers.Tipo_PacienteController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = webClient.UploadString(new Uri(baseApi + Zalrimex.WebApi.Controllers.Tipo_PacienteController.ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

@@ -384,7 +384,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient WebClient = new WebClient();
             WebClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             WebClient.Headers["Content-Type"] = "application/json";
-            var Result = WebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var Result = WebClient.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, Result, Configuration.Formatters.JsonFormatter);
         }
 

@@ -376,7 +376,7 @@ varTipo_de_Accion_Notificacion.Descripcion = _var_Tipo_de_Accion_Notificacion.De
             string url = baseApi + ApiControllerUrl + "/Delete?id=" + id;
             var result = wc.UploadString(
                 new Uri(url),
-                "DELETE");
+                "DELETE", "");
             return Request.CreateResponse(System.Net.HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
         }
         #endregion

@@ -355,7 +355,7 @@ namespace Zalrimex.WebApi.Controllers
             wb.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			wb.Headers["Content-Type"] = "application/json";
 
-			string response = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/" + "Delete" + "?id=" + id.ToString()), "DELETE");
+			string response = wb.UploadString(new Uri(baseApi + ApiControllerUrl + "/" + "Delete" + "?id=" + id.ToString()), "DELETE", "");
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter); 
         }
 

@@ -286,7 +286,7 @@ namespace Zalrimex.WebApi.Controllers
             };
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
-            var jsonString = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+            var jsonString = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, jsonString, Configuration.Formatters.JsonFormatter);
         }

@@ -421,7 +421,7 @@ namespace Zalrimex.WebApi.Controllers
 			client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);	
 
 			client.Headers["Content-Type"] = "application/json";
-			string valor = client.UploadString (new Uri(baseApi + ApiControllerUrl + "/Delete?id="+id.ToString()), "DELETE");            
+			string valor = client.UploadString (new Uri(baseApi + ApiControllerUrl + "/Delete?id="+id.ToString()), "DELETE", "");            
 
             return Request.CreateResponse<String>(HttpStatusCode.OK, valor, Configuration.Formatters.JsonFormatter);
         }

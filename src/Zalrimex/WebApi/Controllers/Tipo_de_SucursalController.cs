@@ -319,7 +319,7 @@ namespace Zalrimex.WebApi.Controllers
             request.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             request.Headers["Content-Type"] = "application/json";
 
-            var results = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            var results = request.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, results, Configuration.Formatters.JsonFormatter);
         }

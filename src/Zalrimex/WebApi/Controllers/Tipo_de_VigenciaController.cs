@@ -538,7 +538,7 @@ namespace Zalrimex.WebApi.Controllers
                                     baseApi + ApiControllerUrl + "/Delete" +
                                     "?id=" + id.ToString()
                                 ),
-                                "DELETE"
+                                "DELETE", ""
                             );
             return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
         }

@@ -415,7 +415,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Headers["Content-Type"] = "application/json";
 
-            var result = webClient.UploadString(new Uri(uri), "DELETE");
+            var result = webClient.UploadString(new Uri(uri), "DELETE", "");
 
             //Crea el HttpResponseMessage que sera retornado
             var response1 = Request.CreateResponse<string>(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);

@@ -355,7 +355,7 @@ namespace Zalrimex.WebApi.Controllers
                     
             webClientData.Headers["Content-Type"] = "application/json";
 
-            string result = webClientData.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+            string result = webClientData.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

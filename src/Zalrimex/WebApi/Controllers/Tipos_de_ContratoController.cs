@@ -404,7 +404,7 @@ namespace Zalrimex.WebApi.Controllers
 
             string outputstr = client.UploadString(
                 new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()),
-                "DELETE"
+                "DELETE", ""
                 );
 
             return this.Request.CreateResponse(HttpStatusCode.OK, outputstr, Configuration.Formatters.JsonFormatter);

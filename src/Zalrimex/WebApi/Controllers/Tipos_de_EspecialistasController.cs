@@ -416,7 +416,7 @@ namespace Zalrimex.WebApi.Controllers
                 client.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 client.Headers["Content-Type"] = "application/json";
 
-                var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+                var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 
                 var result = response;
                 return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);

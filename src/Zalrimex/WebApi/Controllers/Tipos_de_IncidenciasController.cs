@@ -354,7 +354,7 @@ namespace Zalrimex.WebApi.Controllers
                 client.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 client.Headers["Content-Type"] = "application/json";
 
-                var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE");
+                var response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");
                 return Request.CreateResponse(HttpStatusCode.OK, response, Configuration.Formatters.JsonFormatter);
             }
         }

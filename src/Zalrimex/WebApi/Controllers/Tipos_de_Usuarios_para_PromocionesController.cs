@@ -346,7 +346,7 @@ namespace Zalrimex.WebApi.Controllers
             cliente.Headers["Content-Type"] = "application/json";
 
             string url = baseApi + ApiControllerUrl + "/Delete?id=" + id;
-            string result = cliente.UploadString(new Uri(url), "DELETE");
+            string result = cliente.UploadString(new Uri(url), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }

@@ -316,7 +316,7 @@ namespace Zalrimex.WebApi.Controllers
 			WebClient wc = new WebClient();
 			wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			wc.Headers["Content-Type"] = "application/json";
-			var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE");
+			var result = wc.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id.ToString()), "DELETE", "");
 			// Regresa mensaje de respuesta
 			return this.Request.CreateResponse(HttpStatusCode.OK, result, this.Configuration.Formatters.JsonFormatter);
 		}

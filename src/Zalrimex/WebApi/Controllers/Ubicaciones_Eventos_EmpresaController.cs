@@ -466,7 +466,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers["Content-Type"] = "application/json";
             string uri = baseApi + ApiControllerUrl + "/Delete?id=" + id;
 
-            var jsonString = webClient.UploadString(new Uri(uri), "DELETE");
+            var jsonString = webClient.UploadString(new Uri(uri), "DELETE", "");
 
             return Request.CreateResponse(HttpStatusCode.OK, jsonString, Configuration.Formatters.JsonFormatter);
         }
