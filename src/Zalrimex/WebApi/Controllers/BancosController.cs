@@ -266,11 +266,10 @@ namespace Zalrimex.WebApi.Controllers
         }
 		
 		/*
-			Metodo para habilitar la seguridad de la accion de eliminacion (DeleteTunnel la invoca con POST)
+			Metodo para habilitar la seguridad de la accion de eliminacion
 		 */
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
 			bool resultado = false;

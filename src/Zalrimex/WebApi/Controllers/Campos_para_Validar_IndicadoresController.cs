@@ -173,7 +173,6 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var returnObj = "-1";

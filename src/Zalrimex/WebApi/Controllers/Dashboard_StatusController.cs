@@ -144,7 +144,7 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
 	    [System.Web.Http.AuthorizeAttribute()]
-		[System.Web.Http.HttpDelete, HttpPost]
+		[System.Web.Http.HttpDelete]
 		public HttpResponseMessage Delete(short id)
 		{
 			Zalrimex.Core.Classes.Spartan_Bitacora_SQL.Spartan_Bitacora_SQL varSpartan_Bitacora_SQL;

@@ -161,7 +161,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string ret = "-1";

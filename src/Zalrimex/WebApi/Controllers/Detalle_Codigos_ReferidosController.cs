@@ -182,7 +182,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [System.Web.Http.Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var retorno = "-1";

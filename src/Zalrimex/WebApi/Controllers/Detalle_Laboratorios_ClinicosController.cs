@@ -217,7 +217,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string regAffect = "-1";

@@ -117,7 +117,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[AuthorizeAttribute]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 // Verify the model is valid

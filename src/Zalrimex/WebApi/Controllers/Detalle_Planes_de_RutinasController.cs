@@ -145,7 +145,6 @@ public class Detalle_Planes_de_RutinasController : BaseApiController
 
     [Authorize]
     [HttpDelete]
-    [HttpPost]
     public HttpResponseMessage Delete(int id)
     {
         string idAux = "-1";

@@ -155,7 +155,6 @@ public string baseApi;
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string varMensaje = "";

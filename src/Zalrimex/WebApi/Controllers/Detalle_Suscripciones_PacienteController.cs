@@ -142,7 +142,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(Int32 id)
         {
             string resultado="-1";

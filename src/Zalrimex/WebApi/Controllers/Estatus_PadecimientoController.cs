@@ -202,7 +202,6 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

@@ -134,7 +134,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [AuthorizeAttribute]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var serverIdInserted = "-1";

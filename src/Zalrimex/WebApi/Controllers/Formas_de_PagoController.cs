@@ -155,7 +155,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [AuthorizeAttribute]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var varResult = "-1";

@@ -142,7 +142,6 @@ public static string ApiControllerUrl { get; set; }
 		}
 
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string result = "-1";

@@ -147,7 +147,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

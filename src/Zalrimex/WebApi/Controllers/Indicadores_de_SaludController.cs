@@ -153,7 +153,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(Int32 id)
         {
             string varRsp = "-1";

@@ -190,7 +190,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [AuthorizeAttribute]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

@@ -140,7 +140,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string operation_result="-1";

@@ -135,7 +135,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [System.Web.Http.HttpDelete, HttpPost]
+        [System.Web.Http.HttpDelete]
         [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage Delete(int id)
         {

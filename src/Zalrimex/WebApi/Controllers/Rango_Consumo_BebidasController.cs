@@ -149,7 +149,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
         public System.Net.Http.HttpResponseMessage Delete(int id)
         {
             var returnResponse = "-1";

@@ -128,7 +128,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [AuthorizeAttribute]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string ret = "-1";

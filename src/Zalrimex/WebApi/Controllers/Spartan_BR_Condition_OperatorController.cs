@@ -152,7 +152,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [System.Web.Http.HttpDelete]
         [System.Web.Http.Authorize]
         public HttpResponseMessage Delete(short id)
         {

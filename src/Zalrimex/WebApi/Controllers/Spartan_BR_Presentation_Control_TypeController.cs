@@ -115,7 +115,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string response = "-1";

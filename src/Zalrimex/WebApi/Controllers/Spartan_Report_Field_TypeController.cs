@@ -160,7 +160,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [System.Web.Http.Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(short id)
         {
             string result = "-1";

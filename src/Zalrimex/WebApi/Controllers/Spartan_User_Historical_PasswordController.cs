@@ -157,7 +157,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize, AcceptVerbs("PUT")]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

@@ -152,7 +152,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		[Authorize]
 		[HttpDelete]
-		[HttpPost]
 		public HttpResponseMessage Delete(short id)
 		{
 			var messageMSSQL = "-1";

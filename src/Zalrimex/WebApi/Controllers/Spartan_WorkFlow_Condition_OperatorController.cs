@@ -179,7 +179,7 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

@@ -124,7 +124,6 @@ namespace Zalrimex.WebApi.Controllers
 
     	[System.Web.Http.Authorize]
   		[HttpDelete]
-  		[HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             var value = "-1";

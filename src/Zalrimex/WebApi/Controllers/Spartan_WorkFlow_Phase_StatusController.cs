@@ -113,7 +113,7 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(short id)
         {
             string results = "-1";

@@ -153,7 +153,6 @@ namespace Zalrimex.WebApi.Controllers
         }
 
          [HttpDelete]
-         [HttpPost]
         [AuthorizeAttribute]
         public HttpResponseMessage Delete(short id)
         {

@@ -117,7 +117,7 @@ namespace Zalrimex.WebApi.Controllers
 			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 		}
 
-		[Authorize, HttpDelete, HttpPost]
+		[Authorize, HttpDelete]
 		public HttpResponseMessage Delete(short id)
 		{
 			if (!ModelState.IsValid)

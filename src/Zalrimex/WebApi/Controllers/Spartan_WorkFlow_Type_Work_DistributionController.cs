@@ -135,7 +135,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize]
-        [System.Web.Http.HttpDelete, System.Web.Http.HttpPost]
+        [System.Web.Http.HttpDelete]
         public HttpResponseMessage Delete(Int16 id)
         {
             string message = "-1";

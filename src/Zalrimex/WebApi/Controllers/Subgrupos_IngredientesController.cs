@@ -187,7 +187,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [AuthorizeAttribute]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string resultado = "-1";

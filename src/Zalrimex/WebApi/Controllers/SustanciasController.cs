@@ -143,7 +143,6 @@ namespace Zalrimex.WebApi.Controllers
 
         [Authorize]
         [HttpDelete]
-        [HttpPost]
 		public HttpResponseMessage Delete(int id)
 		{
 			string value = "-1";

@@ -185,7 +185,6 @@ namespace Zalrimex.WebApi.Controllers
 
          [Authorize]
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string newId = "-1";

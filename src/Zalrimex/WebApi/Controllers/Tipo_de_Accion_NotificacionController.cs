@@ -170,7 +170,6 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
         [HttpDelete]
-        [HttpPost]
         public HttpResponseMessage Delete(int id)
         {
                if (!ModelState.IsValid)

@@ -174,7 +174,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-[System.Web.Http.HttpDelete, HttpPost]
+[System.Web.Http.HttpDelete]
 [System.Web.Http.Authorize]
         public HttpResponseMessage Delete(int id)
         {

@@ -193,7 +193,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(int id)
         {
             string ID = "-1"; //Lo inicializo de la línea 15 a la 37 por se marca error de no estar inicializada la variable

@@ -203,7 +203,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
 
-        [Authorize, HttpDelete, HttpPost]
+        [Authorize, HttpDelete]
         public HttpResponseMessage Delete(Int32 id)
         {
             //Revisa que los valores en la lista correspondan con los valores solicitados

@@ -154,7 +154,6 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [Authorize][HttpDelete]
-[HttpPost]
         public HttpResponseMessage Delete(int id)
         {
             string wsResult = "-1";

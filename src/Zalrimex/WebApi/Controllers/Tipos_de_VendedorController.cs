@@ -178,7 +178,6 @@ namespace Zalrimex.WebApi.Controllers
 
 		 [Authorize]
 		 [HttpDelete]
-		 [HttpPost]
 		 public HttpResponseMessage Delete(int id)
 		 {
 			 string jsonString = "-1";

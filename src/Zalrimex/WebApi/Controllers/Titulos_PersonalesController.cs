@@ -160,7 +160,7 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
 		[Authorize]
-		[System.Web.Http.HttpDelete, HttpPost]
+		[System.Web.Http.HttpDelete]
 		public HttpResponseMessage Delete(int id)
 		{
 			var result = "-1";
