@@ -482,8 +482,8 @@ namespace Zalrimex.WebApi.Controllers
 				 */
                 string resultado = client.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex 
                                                                                          + "&maximumRows=" + maximumRows
-				                                                                       + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-				                                                                       + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+				                                                                       + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+				                                                                       + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 				
                 return new HttpResponseMessage()
 				{

@@ -257,8 +257,8 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = System.Text.Encoding.UTF8;
 			string json = client.DownloadString(
 				baseApi + ApiControllerUrl + "/ListaSelAll?" + "startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-				(string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-				(string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+				(string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+				(string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
 				);
 			return new HttpResponseMessage(HttpStatusCode.OK)
 			{

@@ -349,7 +349,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 	    wc.Encoding = System.Text.Encoding.UTF8;
 
-	    var dataRequest = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where)?"": "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" +  Order );
+	    var dataRequest = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where)?"": "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" +  Uri.EscapeDataString(Order) );
             var json = wc.DownloadString(dataRequest);  
 	    var response = new HttpResponseMessage(HttpStatusCode.OK)
             {

@@ -259,8 +259,8 @@ vardb.Realizado = varTmp.Realizado;
             baseApi + ApiControllerUrl + "/ListaSelAll" +
             "?startRowIndex=" + startRowIndex.ToString() +
             "&maximumRows=" + maximumRows.ToString() +
-            (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-            (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+            (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
         var response = new HttpResponseMessage(HttpStatusCode.OK)
         {

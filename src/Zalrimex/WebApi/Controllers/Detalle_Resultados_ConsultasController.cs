@@ -264,7 +264,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 wb.Headers = TokenManager.GetAuthenticationHeader(user, password);
                 wb.Encoding = System.Text.Encoding.UTF8;
-                res = wb.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                res = wb.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             }
             var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(res, System.Text.Encoding.UTF8, "text/plain") };
             return response;

@@ -253,7 +253,7 @@ varDetalle_Suscripciones_Paciente.Semana_de_inicio_Semanas =list.Semana_de_inici
             var client = new WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 };
 
             var response = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" + "startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString()
-            + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+            + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
             );
 
             var output = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(response, System.Text.Encoding.UTF8, "text/plain") };

@@ -280,7 +280,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where, string Order, string user, string password)
         {
             string urlTunnel = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                                ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order);
+                                ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
             WebClient client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 };
             string resultadoService = client.DownloadString(urlTunnel);

@@ -286,8 +286,8 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = System.Text.Encoding.UTF8;
             // HTTP GET
             string url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             var responseFromServer = client.DownloadString(url);
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(responseFromServer, System.Text.Encoding.UTF8, "text/plain") };
         }

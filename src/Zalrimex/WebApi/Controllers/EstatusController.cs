@@ -312,7 +312,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = System.Text.Encoding.UTF8;
 
             string respuesta = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-                    ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order));
+                    ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(respuesta, System.Text.Encoding.UTF8, "text/plain");

@@ -394,8 +394,8 @@ namespace Zalrimex.WebApi.Controllers
         {
 
             //Aanadir filtros a la consulta
-            string strWhere = String.IsNullOrEmpty(Where) ? "" : @"&Where=" + Where;
-            string strOrder = String.IsNullOrEmpty(Order) ? "" : @"&Order=" + Order;
+            string strWhere = String.IsNullOrEmpty(Where) ? "" : @"&Where=" + Uri.EscapeDataString(Where);
+            string strOrder = String.IsNullOrEmpty(Order) ? "" : @"&Order=" + Uri.EscapeDataString(Order);
 
             var client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password), Encoding = Encoding.UTF8 };
             var empList = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" 

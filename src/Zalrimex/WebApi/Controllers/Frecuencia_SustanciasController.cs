@@ -252,7 +252,7 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     Headers = TokenManager.GetAuthenticationHeader(user, password),
                     Encoding = System.Text.Encoding.UTF8
-                }.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                }.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
                 return new HttpResponseMessage(HttpStatusCode.OK)
                 {
                     Content = new StringContent(result, System.Text.Encoding.UTF8, "text/plain")

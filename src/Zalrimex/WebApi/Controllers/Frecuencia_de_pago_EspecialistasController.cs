@@ -321,7 +321,7 @@ namespace Zalrimex.WebApi.Controllers
 	WebClient httpRequest = new WebClient();
             httpRequest.Headers = TokenManager.GetAuthenticationHeader(user, password);
 	httpRequest.Encoding = System.Text.Encoding.UTF8;
-	string json = httpRequest.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+	string json = httpRequest.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(json, System.Text.Encoding.UTF8, "text/plain");
             return response;

@@ -258,8 +258,8 @@ namespace Zalrimex.WebApi.Controllers
             using (var client = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password), Encoding = System.Text.Encoding.UTF8 })
             {
                 var content = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows
-                    + (string.IsNullOrEmpty(Where)?"":"&Where=" + Where)
-                    + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                    + (string.IsNullOrEmpty(Where)?"":"&Where=" + Uri.EscapeDataString(Where))
+                    + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
                 HttpResponseMessage res = new HttpResponseMessage(System.Net.HttpStatusCode.OK)
                 {
                     Content = new StringContent(content, System.Text.Encoding.UTF8, "text/plain"),

@@ -314,7 +314,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             System.Net.WebClient apiClient = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 };
             apiClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
-            string request = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            string request = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             var result = apiClient.DownloadString(request);
 
             return new HttpResponseMessage(HttpStatusCode.OK)

@@ -322,7 +322,7 @@ namespace Zalrimex.WebApi.Controllers
 
             WebClient proxy = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) , Encoding=System.Text.Encoding.UTF8};
             string content = proxy.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + 
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order)? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order)? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(content,System.Text.Encoding.UTF8,"text/plain")

@@ -284,8 +284,8 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Encoding = System.Text.Encoding.UTF8;
             var result = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows="
-                + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                 );
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {

@@ -335,8 +335,8 @@ namespace Zalrimex.WebApi.Controllers
                     baseApi + ApiControllerUrl +
                     "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() +
                     "&maximumRows=" + maximumRows.ToString() +
-                    (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                    (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                    (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                    (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                 );
 
                 return new HttpResponseMessage(System.Net.HttpStatusCode.OK)

@@ -366,8 +366,8 @@ namespace Zalrimex.WebApi.Controllers
                 Encoding = System.Text.Encoding.UTF8
             };
             string responseString = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(responseString, System.Text.Encoding.UTF8, "text/plain") };
         }
 

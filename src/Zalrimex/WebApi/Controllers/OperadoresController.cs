@@ -313,7 +313,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = Encoding.UTF8;
 
             var json = client.DownloadString(baseApi+ApiControllerUrl+"/ListaSelAll?startRowIndex="+startRowIndex+"&maximumRows="+maximumRows+
-                (string.IsNullOrEmpty(Where)?(""):"&Where="+Where) + (string.IsNullOrEmpty(Order)?(""):"&Order="+Order));
+                (string.IsNullOrEmpty(Where)?(""):"&Where="+Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order)?(""):"&Order="+Uri.EscapeDataString(Order)));
 
 
 

@@ -249,7 +249,7 @@ namespace Zalrimex.WebApi.Controllers
             System.Net.WebClient client = new System.Net.WebClient();
             client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             client.Encoding = System.Text.Encoding.UTF8;
-            var webRequestedCatalog = (client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)));
+            var webRequestedCatalog = (client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))));
             var Zalrimex = new HttpResponseMessage(HttpStatusCode.OK);
             Zalrimex.Content = new StringContent(webRequestedCatalog, System.Text.Encoding.UTF8, "text/plain");
             return Zalrimex;

@@ -243,7 +243,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = Encoding.UTF8;
             string JSONSourceCode = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JSONSourceCode, Encoding.UTF8, "text/plain") };
         }

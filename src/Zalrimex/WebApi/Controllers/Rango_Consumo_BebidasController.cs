@@ -255,7 +255,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = System.Text.Encoding.UTF8;
             string resultPetition = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(resultPetition, System.Text.Encoding.UTF8, "text/plain");
             return response;

@@ -244,8 +244,8 @@ namespace Zalrimex.WebApi.Controllers
             var retval = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll"
                 + "?startRowIndex=" + startRowIndex.ToString()
                 + "&maximumRows=" + maximumRows.ToString()
-                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
              );
             HttpResponseMessage httpResponseMessage = new HttpResponseMessage(HttpStatusCode.OK);
             httpResponseMessage.Content = new StringContent(retval, Encoding.UTF8, "text/plain");

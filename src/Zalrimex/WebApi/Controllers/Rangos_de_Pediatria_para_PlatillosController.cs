@@ -257,7 +257,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Encoding = Encoding.UTF8;
             client.Headers = TokenManager.GetAuthenticationHeader(user, password);
 
-            string uri = string.Concat(baseApi, ApiControllerUrl, "/ListaSelAll?startRowIndex=", startRowIndex.ToString(), "&maximumRows=", maximumRows.ToString(), (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where), (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string uri = string.Concat(baseApi, ApiControllerUrl, "/ListaSelAll?startRowIndex=", startRowIndex.ToString(), "&maximumRows=", maximumRows.ToString(), (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)), (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             json = client.DownloadString(uri);
 
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(json, Encoding.UTF8, "text/plain") };

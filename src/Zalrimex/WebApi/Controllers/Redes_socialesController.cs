@@ -346,8 +346,8 @@ namespace Zalrimex.WebApi.Controllers
             Encoding = System.Text.Encoding.UTF8,
             }.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="
             +startRowIndex+"&maximumRows="+maximumRows
-            +(string.IsNullOrEmpty(Where)?"":"&Where="+Where)
-            +(string.IsNullOrEmpty(Order)?"":"&Order="+Order));
+            +(string.IsNullOrEmpty(Where)?"":"&Where="+Uri.EscapeDataString(Where))
+            +(string.IsNullOrEmpty(Order)?"":"&Order="+Uri.EscapeDataString(Order)));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(result, Encoding.UTF8, "text/plain") };
         }
 

@@ -269,7 +269,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Encoding = System.Text.Encoding.UTF8;
             var webdata = webClient.DownloadString(
             baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() +
-                 (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                 (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
            
             return new System.Net.Http.HttpResponseMessage(HttpStatusCode.OK)
             {

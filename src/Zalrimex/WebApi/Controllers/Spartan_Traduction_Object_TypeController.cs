@@ -241,8 +241,8 @@ namespace Zalrimex.WebApi.Controllers
              Proxy.Encoding = utf8;
 
              Uri uri = new Uri(this.baseApi + ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex.ToString() + "&" + "maximumRows=" + maximumRows.ToString() +
-                                   (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                                   (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                                   (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                                   (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             var json = Proxy.DownloadString(uri);
             var result = new HttpResponseMessage(HttpStatusCode.OK);
 

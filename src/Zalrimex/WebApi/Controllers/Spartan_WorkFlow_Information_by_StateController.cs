@@ -177,8 +177,8 @@ namespace Zalrimex.WebApi.Controllers
 var s = wc.DownloadString(
                           baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex +
                           "&maximumRows=" + maximumRows +
-                          (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                          (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                          (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                          (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                                                                                                );
             
             return new HttpResponseMessage(HttpStatusCode.OK)

@@ -175,7 +175,7 @@ namespace Zalrimex.WebApi.Controllers
             var myWebClient = new System.Net.WebClient();
             myWebClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             myWebClient.Encoding = System.Text.Encoding.UTF8;
-            string FileData = myWebClient.DownloadString(this.baseApi + Spartan_WorkFlow_Matrix_of_StatesController.ApiControllerUrl + "" + "/ListaSelAll" + "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            string FileData = myWebClient.DownloadString(this.baseApi + Spartan_WorkFlow_Matrix_of_StatesController.ApiControllerUrl + "" + "/ListaSelAll" + "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
 			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(FileData, System.Text.Encoding.UTF8, "text/plain") };
         }

@@ -213,7 +213,7 @@ namespace Zalrimex.WebApi.Controllers
             var WC = new WebClient();
             WC.Headers = TokenManager.GetAuthenticationHeader(user, password);
             WC.Encoding = Encoding.UTF8;
-            var emp = WC.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where)) + (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Order)));
+            var emp = WC.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where))) + (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Uri.EscapeDataString(Order))));
             HttpResponseMessage result = new HttpResponseMessage(HttpStatusCode.OK);
             result.Content = new StringContent(emp, Encoding.UTF8, "text/plain");
             return result;

@@ -173,8 +173,8 @@ namespace Zalrimex.WebApi.Controllers
 				startRowIndex.ToString(),
 				"&maximumRows=",
 				maximumRows.ToString(),
-				string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where),
-				string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Order)
+				string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where)),
+				string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Uri.EscapeDataString(Order))
 			}));
 			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(responseString, Encoding.UTF8, "text/plain") };
 		}

@@ -361,8 +361,8 @@ namespace Zalrimex.WebApi.Controllers
             string json = web.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?"
                 + "startRowIndex=" + startRowIndex.ToString()
                 + "&maximumRows=" + maximumRows.ToString()
-                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {

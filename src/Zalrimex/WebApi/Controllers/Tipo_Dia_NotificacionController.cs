@@ -379,8 +379,8 @@ namespace Zalrimex.WebApi.Controllers
             token.Headers = TokenManager.GetAuthenticationHeader(user, password);
             token.Encoding = System.Text.Encoding.UTF8;//Se corrige este parametro para convertir correctamente el charset de UTF8
             string resultado = token.DownloadString(this.baseApi + Tipo_Dia_NotificacionController.ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows="
-                + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                + maximumRows + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
             );
             var results = new HttpResponseMessage(HttpStatusCode.OK)
             {

@@ -246,7 +246,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             string result = new System.Net.WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password),
             Encoding = System.Text.Encoding.UTF8
-            }. DownloadString(baseApi + ApiControllerUrl  +  "/ListaSelAll" +  "?startRowIndex="+startRowIndex.ToString () +"&maximumRows=" +maximumRows.ToString ()+   ( string.IsNullOrEmpty (Where)? "" : "&Where=" +Where ) +   ( string.IsNullOrEmpty (Order)? "" : "&Order=" +Order));
+            }. DownloadString(baseApi + ApiControllerUrl  +  "/ListaSelAll" +  "?startRowIndex="+startRowIndex.ToString () +"&maximumRows=" +maximumRows.ToString ()+   ( string.IsNullOrEmpty (Where)? "" : "&Where=" +Uri.EscapeDataString(Where) ) +   ( string.IsNullOrEmpty (Order)? "" : "&Order=" +Uri.EscapeDataString(Order)));
             
             return new HttpResponseMessage(HttpStatusCode.OK)
             {

@@ -368,7 +368,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient wc = new WebClient();
             wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
             wc.Encoding = System.Text.Encoding.UTF8;
-            String urlResponse = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((String.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((String.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order));
+            String urlResponse = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((String.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((String.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {
                 Content = new StringContent(urlResponse, System.Text.Encoding.UTF8, "text/plain")

@@ -340,7 +340,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient WebClient = new WebClient();
             WebClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             WebClient.Encoding = Encoding.UTF8;
-            var Result = WebClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" + "startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) == true ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) == true ? "" : "&Order=" + Order));
+            var Result = WebClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" + "startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) == true ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) == true ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
             response.Content = new StringContent(Result, Encoding.UTF8, "text/plain");
             return response;

@@ -311,7 +311,7 @@ varTipo_de_Accion_Notificacion.Descripcion = _var_Tipo_de_Accion_Notificacion.De
             string json = null;
             wc.Encoding = System.Text.Encoding.UTF8;
             wc.Headers = _Spartan_Security_Group;
-            string url = baseApi + ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order);
+            string url = baseApi + ApiControllerUrl + "/ListaSelAll" + "?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((string.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((string.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             json = wc.DownloadString(url);
             var response = new HttpResponseMessage(HttpStatusCode.OK)
             {

@@ -311,7 +311,7 @@ namespace Zalrimex.WebApi.Controllers
         [HttpGet]
         public HttpResponseMessage ListaSelAllTunnel(int startRowIndex, int maximumRows, string Where ,string Order, string user , string password)
         {
-               string api = baseApi + ApiControllerUrl + "/" + "ListaSelAll"+"?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +  (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+               string api = baseApi + ApiControllerUrl + "/" + "ListaSelAll"+"?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +  (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
               WebClient wb = new WebClient();
               wb.Headers = TokenManager.GetAuthenticationHeader(user, password);
               wb.Encoding = UTF8Encoding.UTF8;

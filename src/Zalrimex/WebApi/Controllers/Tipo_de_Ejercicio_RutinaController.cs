@@ -302,7 +302,7 @@ namespace Zalrimex.WebApi.Controllers
             //secureToken
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = System.Text.Encoding.UTF8;
-            var res = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="+ startRowIndex + "&" + "maximumRows="+ maximumRows +(string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+            var res = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="+ startRowIndex + "&" + "maximumRows="+ maximumRows +(string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {

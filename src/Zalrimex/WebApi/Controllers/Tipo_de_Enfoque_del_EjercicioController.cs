@@ -265,8 +265,8 @@ namespace Zalrimex.WebApi.Controllers
             var o = new System.Net.WebClient { Headers = credentials, Encoding = System.Text.Encoding.UTF8 };
             var jsonString = o.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?" +
                 "startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows +
-                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) +
-                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             var resp = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(jsonString, System.Text.Encoding.UTF8, "text/plain") };
             return resp;
         }

@@ -238,7 +238,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             var client = new WebClient { Headers = TokenManager.GetAuthenticationHeader(user, password) , Encoding = Encoding.UTF8};
             string jsonString;
-            jsonString = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="  + startRowIndex + "&maximumRows=" + maximumRows +(string.IsNullOrEmpty(Where)?"":"&Where="+Where) +  (string.IsNullOrEmpty(Order)?"":"&Order="+Order ));
+            jsonString = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="  + startRowIndex + "&maximumRows=" + maximumRows +(string.IsNullOrEmpty(Where)?"":"&Where="+Uri.EscapeDataString(Where)) +  (string.IsNullOrEmpty(Order)?"":"&Order="+Uri.EscapeDataString(Order) ));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(jsonString, Encoding.UTF8, "text/plain") };
 
         }

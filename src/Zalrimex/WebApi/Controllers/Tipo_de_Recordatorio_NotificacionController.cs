@@ -366,7 +366,7 @@ namespace Zalrimex.WebApi.Controllers
                 client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
                 client.Encoding = System.Text.Encoding.UTF8;
 
-                string valor = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + ((string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)) + ((string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)));            
+                string valor = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + ((string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))) + ((string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))));            
 
                 return new HttpResponseMessage(HttpStatusCode.OK) {Content = new StringContent(valor, System.Text.Encoding.UTF8, "text/plain")};
             }

@@ -319,8 +319,8 @@ namespace Zalrimex.WebApi.Controllers
             var client = new WebClient { Headers = AuthenticateHeaders, Encoding = System.Text.Encoding.UTF8 };
             
             string requestUrl = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows
-                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+                + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
             string details = client.DownloadString(requestUrl);
             

@@ -268,8 +268,8 @@ namespace Zalrimex.WebApi.Controllers
                 "/ListaSelAll?" +
                 "startRowIndex=" + startRowIndex.ToString() +
                 "&maximumRows=" + maximumRows.ToString() +
-                (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where)) +
-                (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Order)));
+                (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where))) +
+                (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Uri.EscapeDataString(Order))));
 
             HttpResponseMessage resp = new HttpResponseMessage(HttpStatusCode.OK);
             resp.Content = new StringContent(result, System.Text.Encoding.UTF8, "text/plain");

@@ -470,8 +470,8 @@ namespace Zalrimex.WebApi.Controllers
             String paramUrl = baseApi + ApiControllerUrl + "/ListaSelAll" +
                     "?startRowIndex=" + startRowIndex.ToString() +
                     "&maximumRows=" + maximumRows.ToString() +
-                    (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Where)) +
-                    (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Order));
+                    (string.IsNullOrEmpty(Where) ? "" : ("&Where=" + Uri.EscapeDataString(Where))) +
+                    (string.IsNullOrEmpty(Order) ? "" : ("&Order=" + Uri.EscapeDataString(Order)));
             var response = wc.DownloadString(paramUrl);
             var httpResponseMessage = new HttpResponseMessage(HttpStatusCode.OK)
             {

@@ -360,7 +360,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage ListaSelAllTunnel(Int32 startRowIndex, Int32 maximumRows, String Where, String Order, String user, String password)
         {
             string uri = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString()
-                + ((String.IsNullOrEmpty(Where)) ? "" : "&Where=" + Where) + ((String.IsNullOrEmpty(Order)) ? "" : "&Order=" + Order);
+                + ((String.IsNullOrEmpty(Where)) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + ((String.IsNullOrEmpty(Order)) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
             WebClient webClient = new WebClient();
             webClient.Encoding = Encoding.UTF8;

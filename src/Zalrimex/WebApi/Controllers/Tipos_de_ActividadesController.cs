@@ -306,8 +306,8 @@ namespace Zalrimex.WebApi.Controllers
                 (user, password), Encoding = System.Text.Encoding.UTF8 };
             
             string EmpresasResult = webClientData.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() 
-               + (string.IsNullOrEmpty(Where)? "": "&Where=" + Where)
-               + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+               + (string.IsNullOrEmpty(Where)? "": "&Where=" + Uri.EscapeDataString(Where))
+               + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                 );
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(EmpresasResult, System.Text.Encoding.UTF8, "text/plain") };
 

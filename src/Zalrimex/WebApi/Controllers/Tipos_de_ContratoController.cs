@@ -346,8 +346,8 @@ namespace Zalrimex.WebApi.Controllers
                     "/ListaSelAll",
                     startRowIndex.ToString(),
                     maximumRows.ToString(),
-                    String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where,
-                    String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)
+                    String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where),
+                    String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))
                     );
 
             HttpResponseMessage varReturn = new HttpResponseMessage(HttpStatusCode.OK)

@@ -256,7 +256,7 @@ namespace Zalrimex.WebApi.Controllers
             webClient.Headers = TokenManager.GetAuthenticationHeader(user, password);
             
             webClient.Encoding = Encoding.UTF8;
-            string returns = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)) + ((string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order)));
+            string returns = webClient.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + ((string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))) + ((string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order))));
             return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(returns, Encoding.UTF8, "text/plain") };
         }
 

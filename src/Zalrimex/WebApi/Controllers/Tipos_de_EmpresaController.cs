@@ -292,8 +292,8 @@ namespace Zalrimex.WebApi.Controllers
                 varResult = client.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?"
                     + "startRowIndex=" + startRowIndex.ToString()
                     + "&maximumRows=" + maximumRows.ToString()
-                    + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Where)
-                    + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Order));
+                    + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where))
+                    + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order)));
             }
 
             return new HttpResponseMessage(System.Net.HttpStatusCode.OK)

@@ -290,7 +290,7 @@ namespace Zalrimex.WebApi.Controllers
 
             cliente.Encoding = System.Text.Encoding.UTF8;
 
-            string url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Where) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Order);
+            string url = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex + "&maximumRows=" + maximumRows + (string.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (string.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
             string result = cliente.DownloadString(url);
 
             HttpResponseMessage httpResponse = new HttpResponseMessage(HttpStatusCode.OK);

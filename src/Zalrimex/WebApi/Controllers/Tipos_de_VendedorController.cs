@@ -322,8 +322,8 @@ namespace Zalrimex.WebApi.Controllers
             value = wc.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll" +
                                       "?startRowIndex=" + startRowIndex.ToString() +
                                       "&maximumRows=" + maximumRows.ToString() +
-                                      (string.IsNullOrEmpty(Where) == true ? "" : "&Where=" + Where) +
-                                      (string.IsNullOrEmpty(Order) == true ? "" : "&Order=" + Order));
+                                      (string.IsNullOrEmpty(Where) == true ? "" : "&Where=" + Uri.EscapeDataString(Where)) +
+                                      (string.IsNullOrEmpty(Order) == true ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 
             
             HttpResponseMessage response = new HttpResponseMessage(System.Net.HttpStatusCode.OK);

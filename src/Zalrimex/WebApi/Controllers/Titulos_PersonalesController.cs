@@ -278,7 +278,7 @@ namespace Zalrimex.WebApi.Controllers
 			WebClient wc = new WebClient();
 			wc.Headers = TokenManager.GetAuthenticationHeader(user, password);
 			wc.Encoding = System.Text.Encoding.UTF8;
-			var resultado = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) == true ? "" : "&Where=" + Where) + (String.IsNullOrEmpty(Order) == true ? "" : "&Order=" + Order));
+			var resultado = wc.DownloadString(baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) == true ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) == true ? "" : "&Order=" + Uri.EscapeDataString(Order)));
 			HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.OK);
 			response.Content = new StringContent(resultado, System.Text.Encoding.UTF8, "text/plain");
 			return response;

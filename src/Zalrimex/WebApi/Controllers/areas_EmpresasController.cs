@@ -329,7 +329,7 @@ namespace Zalrimex.WebApi.Controllers
             WebClient webClient = new WebClient();
             webClient.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             webClient.Encoding = Encoding.UTF8;
-            var = webClient.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="+startRowIndex.ToString()+"&maximumRows="+maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where="+Where )+ (String.IsNullOrEmpty(Order) ? "" : "&Order="+Order ) );
+            var = webClient.DownloadString(this.baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex="+startRowIndex.ToString()+"&maximumRows="+maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where="+Uri.EscapeDataString(Where) )+ (String.IsNullOrEmpty(Order) ? "" : "&Order="+Uri.EscapeDataString(Order) ) );
             var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(var, Encoding.UTF8, "text/plain") };
             return response;
         }
