@@ -20,6 +20,7 @@ namespace Zalrimex.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, Api.Login("nadie-" + System.Guid.NewGuid(), Api.Password).StatusCode);
             var api = new Api();
             Assert.Equal(HttpStatusCode.Unauthorized, api.Send(HttpMethod.Get, "api/Token/RefeshTokenMain").StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, api.Send(HttpMethod.Get, "api/Spartan_User/ListaSelAll?startRowIndex=1&maximumRows=10").StatusCode);
             api.Client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", "no-es-un-token");
             Assert.Equal(HttpStatusCode.Unauthorized, api.Send(HttpMethod.Get, "api/Token/RefeshTokenMain").StatusCode);
         }

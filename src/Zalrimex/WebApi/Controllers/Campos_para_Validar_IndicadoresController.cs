@@ -173,6 +173,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
             var returnObj = "-1";

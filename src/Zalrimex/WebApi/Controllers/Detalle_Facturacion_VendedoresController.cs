@@ -141,6 +141,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

@@ -202,6 +202,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
             string result = "-1";

@@ -142,6 +142,7 @@ public static string ApiControllerUrl { get; set; }
 		}
 
 		[HttpDelete]
+		[Authorize]
 		public HttpResponseMessage Delete(int id)
 		{
 			string result = "-1";

@@ -183,6 +183,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
+        [AuthorizeAttribute]
         public HttpResponseMessage Delete(int id)
         {
             string response = "-1";

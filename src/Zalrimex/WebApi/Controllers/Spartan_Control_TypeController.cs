@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var result = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -58,6 +59,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Control_Type varSpartan_Control_Type)
         {
             HttpResponseMessage result = null;
@@ -85,6 +87,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_Control_Type varSpartan_Control_Type)
         {
             HttpResponseMessage result = null;

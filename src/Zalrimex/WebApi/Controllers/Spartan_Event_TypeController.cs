@@ -36,6 +36,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var result = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -59,6 +60,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Event_Type varSpartan_Event_Type)
         {
             HttpResponseMessage result = null;
@@ -86,6 +88,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(Int16 id, Spartan_Event_Type varSpartan_Event_Type)
         {
             HttpResponseMessage result = null;

@@ -36,6 +36,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var varSpartan_Function_CharacteristicPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -61,6 +62,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         // POST api/<table>
+        [Authorize]
         public HttpResponseMessage Post([FromBody]Spartan_Function_Characteristic varSpartan_Function_Characteristic)
         {
             if (ModelState.IsValid)
@@ -90,6 +92,7 @@ namespace Zalrimex.WebApi.Controllers
 
         // PUT api/<table>/5
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, [FromBody]Spartan_Function_Characteristic varSpartan_Function_Characteristic)
         {
             if (ModelState.IsValid && id == varSpartan_Function_Characteristic.Function_Characteristic)

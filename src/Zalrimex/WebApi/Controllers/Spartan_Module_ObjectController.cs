@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.HttpGet]
+        [Authorize]
         public System.Net.Http.HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Module_ObjectPagingModel itemObj = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -58,6 +59,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, itemObj, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Module_Object varSpartan_Module_Object)
         {
             if (ModelState.IsValid)
@@ -87,6 +89,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [System.Web.Http.HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_Module_Object varSpartan_Module_Object )
         {
             if (ModelState.IsValid && id == varSpartan_Module_Object.Module_Object_Id)

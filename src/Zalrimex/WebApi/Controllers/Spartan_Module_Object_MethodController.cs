@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Module_Object_MethodPagingModel objSpartan_Module_Object_MethodPagingModel = this.service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -58,6 +59,7 @@ namespace Zalrimex.WebApi.Controllers
             return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Module_Object_Method, this.Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Module_Object_Method varSpartan_Module_Object_Method)
         {
             if (this.ModelState.IsValid)
@@ -83,6 +85,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, Spartan_Module_Object_Method varSpartan_Module_Object_Method)
         {
             if (this.ModelState.IsValid && id == varSpartan_Module_Object_Method.Module_Object_Method_Id)

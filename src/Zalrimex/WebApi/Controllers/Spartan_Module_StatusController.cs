@@ -35,6 +35,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Module_StatusPagingModel objSpartan_Module_StatusPagingModel = this.service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -58,6 +59,7 @@ namespace Zalrimex.WebApi.Controllers
             return this.Request.CreateResponse(HttpStatusCode.OK, varSpartan_Module_Status, this.Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Module_Status varSpartan_Module_Status)
         {
             if (this.ModelState.IsValid)
@@ -83,6 +85,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, Spartan_Module_Status varSpartan_Module_Status)
         {
             if (this.ModelState.IsValid && id == varSpartan_Module_Status.Module_Status_Id)

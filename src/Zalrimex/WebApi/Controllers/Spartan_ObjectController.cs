@@ -38,6 +38,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_ObjectPagingModel clsSpartan_ObjectPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -64,6 +65,7 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Object varSpartan_Object)
         {
             if (ModelState.IsValid)
@@ -88,6 +90,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_Object varSpartan_Object)
         {
             if (ModelState.IsValid && id == varSpartan_Object.Object_Id)

@@ -39,6 +39,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Object_ConfigPagingModel clsSpartan_Object_ConfigPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -65,6 +66,7 @@ namespace Zalrimex.WebApi.Controllers
 
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Object_Config varSpartan_Object_Config)
         {
             if (ModelState.IsValid)
@@ -89,6 +91,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(Int16 id, Spartan_Object_Config varSpartan_Object_Config)
         {
             if (ModelState.IsValid && id == varSpartan_Object_Config.Object_Config_Id)

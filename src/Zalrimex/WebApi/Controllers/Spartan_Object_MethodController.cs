@@ -60,6 +60,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order ="")
         {
             Spartan_Object_MethodPagingModel varSpartan_Object_MethodPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -102,6 +103,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <param name="varSpartan_Object_Method">Service model Spartan_Object_Method</param>
         /// <returns>Response with status and the new id</returns>
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Object_Method varSpartan_Object_Method)
         {
             if (ModelState.IsValid)
@@ -132,6 +134,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="varSpartan_Object_Method">Service model Spartan_Object_Method</param>
         /// <returns>Response with status and the update result</returns>
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_Object_Method varSpartan_Object_Method)
         {
             if (ModelState.IsValid && id == varSpartan_Object_Method.Object_Method_Id)

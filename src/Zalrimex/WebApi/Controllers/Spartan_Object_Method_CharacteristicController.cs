@@ -60,6 +60,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order ="")
         {
             Spartan_Object_Method_CharacteristicPagingModel varSpartan_Object_Method_CharacteristicPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -102,6 +103,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <param name="varSpartan_Object_Method_Characteristic">Service model Spartan_Object_Method_Characteristic</param>
         /// <returns>Response with status and the new id</returns>
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Object_Method_Characteristic varSpartan_Object_Method_Characteristic)
         {
             if (ModelState.IsValid)
@@ -132,6 +134,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="varSpartan_Object_Method_Characteristic">Service model Spartan_Object_Method_Characteristic</param>
         /// <returns>Response with status and the update result</returns>
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_Object_Method_Characteristic varSpartan_Object_Method_Characteristic)
         {
             if (ModelState.IsValid && id == varSpartan_Object_Method_Characteristic.Object_Method_Characteristic_Id)

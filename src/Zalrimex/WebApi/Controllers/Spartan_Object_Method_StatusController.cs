@@ -60,6 +60,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order ="")
         {
             Spartan_Object_Method_StatusPagingModel varSpartan_Object_Method_StatusPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -102,6 +103,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <param name="varSpartan_Object_Method_Status">Service model Spartan_Object_Method_Status</param>
         /// <returns>Response with status and the new id</returns>
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Object_Method_Status varSpartan_Object_Method_Status)
         {
             if (ModelState.IsValid)
@@ -132,6 +134,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="varSpartan_Object_Method_Status">Service model Spartan_Object_Method_Status</param>
         /// <returns>Response with status and the update result</returns>
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, Spartan_Object_Method_Status varSpartan_Object_Method_Status)
         {
             if (ModelState.IsValid && id == varSpartan_Object_Method_Status.Object_Method_Status_Id)

@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [AuthorizeAttribute]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Object_StatusPagingModel varPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -56,6 +57,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, ListSpartan_Object_Status, Configuration.Formatters.JsonFormatter);
         }
         
+        [AuthorizeAttribute]
         public HttpResponseMessage Post(Spartan_Object_Status varSpartan_Object_Status)
         {
             if (ModelState.IsValid)
@@ -80,6 +82,7 @@ namespace Zalrimex.WebApi.Controllers
         }
         
         [HttpPut]
+        [AuthorizeAttribute]
         public HttpResponseMessage Put(short id, Spartan_Object_Status varSpartan_Object_Status)
         {
             if (ModelState.IsValid && id == varSpartan_Object_Status.Object_Status_Id)

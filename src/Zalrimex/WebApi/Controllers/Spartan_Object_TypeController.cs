@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [AuthorizeAttribute]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Object_TypePagingModel varPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -56,6 +57,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, ListSpartan_Object_Type, Configuration.Formatters.JsonFormatter);
         }
         
+        [AuthorizeAttribute]
         public HttpResponseMessage Post(Spartan_Object_Type varSpartan_Object_Type)
         {
             if (ModelState.IsValid)
@@ -80,6 +82,7 @@ namespace Zalrimex.WebApi.Controllers
         }
         
         [HttpPut]
+        [AuthorizeAttribute]
         public HttpResponseMessage Put(short id, Spartan_Object_Type varSpartan_Object_Type)
         {
             if (ModelState.IsValid && id == varSpartan_Object_Type.Object_Type_Id)

@@ -34,6 +34,7 @@ namespace Zalrimex.WebApi.Controllers
     }
 
     [HttpGet]
+    [Authorize]
     public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
     {
       var varSpartan_Order_Type = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -55,6 +56,7 @@ namespace Zalrimex.WebApi.Controllers
       return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Order_Type, Configuration.Formatters.JsonFormatter);
     }
 
+    [Authorize]
     public HttpResponseMessage Post(Spartan_Order_Type varSpartan_Order_Type)
     {
       if (ModelState.IsValid)
@@ -79,6 +81,7 @@ namespace Zalrimex.WebApi.Controllers
     }
 
     [HttpPut]
+    [Authorize]
     public HttpResponseMessage Put(short id, Spartan_Order_Type varSpartan_Order_Type)
     {
       if (ModelState.IsValid && id == varSpartan_Order_Type.Order_Type_Id)

@@ -40,6 +40,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 		
 		[System.Web.Http.HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Session_Event_TypePagingModel varSpartan_Session_Event_Type = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -66,6 +67,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 		
         // POST /api/Spartan_Session_Event_Type/
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Session_Event_Type varSpartan_Session_Event_Type)
         {
 			if(ModelState.IsValid)
@@ -91,6 +93,7 @@ namespace Zalrimex.WebApi.Controllers
         
         // PUT /api/Spartan_Session_Event_Type/5
 		[System.Web.Http.HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, Spartan_Session_Event_Type varSpartan_Session_Event_Type)
         {
             if (ModelState.IsValid && id == varSpartan_Session_Event_Type.Session_Event_Type_Id)

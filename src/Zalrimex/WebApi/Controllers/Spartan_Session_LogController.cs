@@ -40,6 +40,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 		
 		[System.Web.Http.HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             Spartan_Session_LogPagingModel varSpartan_Session_Log = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -66,6 +67,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 		
         // POST /api/Spartan_Session_Log/
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Session_Log varSpartan_Session_Log)
         {
 			if(ModelState.IsValid)
@@ -91,6 +93,7 @@ namespace Zalrimex.WebApi.Controllers
         
         // PUT /api/Spartan_Session_Log/5
 		[System.Web.Http.HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_Session_Log varSpartan_Session_Log)
         {
             if (ModelState.IsValid && id == varSpartan_Session_Log.Session_Log_Id)

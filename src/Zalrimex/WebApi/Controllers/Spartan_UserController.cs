@@ -47,6 +47,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var runList = service.ListaSelAll(startRowIndex, maximumRows, where, order);

@@ -40,6 +40,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var runList = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -62,6 +63,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, spartanUsers, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_User_Alert varSpartan_User_Alert)
         {
             if (ModelState.IsValid)
@@ -88,6 +90,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_User_Alert varSpartan_User_Alert)
         {
             if (ModelState.IsValid && id == varSpartan_User_Alert.User__Alert_Id)

@@ -68,6 +68,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="order">SQL Order by clause</param>
         /// <returns>An HttpResponseMessage containing the Spartan_User_Alert_Status collection and http status code</returns>
         [HttpGet]
+        [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "" )
         {
             Spartan_User_Alert_StatusPagingModel _varSpartan_User_Alert_Status;
@@ -112,6 +113,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <param name="varSpartan_User_Alert_Status">the Spartan_User_Alert_Status containing the data to add</param>
         /// <returns>An HttpResponseMessage containing either the new primary key/id or the validation errors and http status code</returns>
+        [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage Post(Spartan_User_Alert_Status varSpartan_User_Alert_Status)
         {
             if (ModelState.IsValid)
@@ -144,6 +146,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="varSpartan_User_Alert_Status">the Spartan_User_Alert_Status containing the data to add</param>
         /// <returns>An HttpResponseMessage containing either the number of rows affected or the validation errors and http status code</returns>
         [HttpPut]
+        [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage Put(short id, Spartan_User_Alert_Status varSpartan_User_Alert_Status)
         {
             if (ModelState.IsValid && id == varSpartan_User_Alert_Status.User_Alert_Status_Id) {

@@ -68,6 +68,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="order">SQL Order by clause</param>
         /// <returns>An HttpResponseMessage containing the Spartan_User_Favorite_List collection and http status code</returns>
         [HttpGet]
+        [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "" )
         {
             Spartan_User_Favorite_ListPagingModel _varSpartan_User_Favorite_List;
@@ -112,6 +113,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <param name="varSpartan_User_Favorite_List">the Spartan_User_Favorite_List containing the data to add</param>
         /// <returns>An HttpResponseMessage containing either the new primary key/id or the validation errors and http status code</returns>
+        [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage Post(Spartan_User_Favorite_List varSpartan_User_Favorite_List)
         {
             if (ModelState.IsValid)
@@ -144,6 +146,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="varSpartan_User_Favorite_List">the Spartan_User_Favorite_List containing the data to add</param>
         /// <returns>An HttpResponseMessage containing either the number of rows affected or the validation errors and http status code</returns>
         [HttpPut]
+        [System.Web.Http.AuthorizeAttribute]
         public HttpResponseMessage Put(int id, Spartan_User_Favorite_List varSpartan_User_Favorite_List)
         {
             if (ModelState.IsValid && id == varSpartan_User_Favorite_List.User_Favorite_List_Id) {

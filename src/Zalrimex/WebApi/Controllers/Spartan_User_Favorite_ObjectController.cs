@@ -56,6 +56,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <returns></returns>		
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var result = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -90,6 +91,7 @@ namespace Zalrimex.WebApi.Controllers
         /// </summary>
         /// <param name="varSpartan_User_Favorite_Object"></param>
         /// <returns></returns>
+        [Authorize]
         public HttpResponseMessage Post(Spartan_User_Favorite_Object varSpartan_User_Favorite_Object)
         {
             if (ModelState.IsValid)
@@ -120,6 +122,7 @@ namespace Zalrimex.WebApi.Controllers
         /// <param name="varSpartan_User_Favorite_Object"></param>
         /// <returns></returns>		
         [AcceptVerbs("PUT")]
+        [Authorize]
         public HttpResponseMessage Put(int id, Spartan_User_Favorite_Object varSpartan_User_Favorite_Object)
         {
             if (ModelState.IsValid && id == varSpartan_User_Favorite_Object.User_Favorite_Object_Id)

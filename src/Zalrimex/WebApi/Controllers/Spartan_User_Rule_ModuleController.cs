@@ -33,6 +33,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, spartan_User_Rule_ModuleList, Configuration.Formatters.JsonFormatter);
         }
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(Int32 startRowIndex, Int32 maximumRows, String where = "", String order = "") 
         {
             Spartan_User_Rule_ModulePagingModel spartan_User_Rule_ModulePagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -52,6 +53,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, spartan_User_Rule_ModuleList, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_User_Rule_Module varSpartan_User_Rule_Module)
         {
             if (ModelState.IsValid)
@@ -74,6 +76,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(Int16 id, Spartan_User_Rule_Module varSpartan_User_Rule_Module)
         {
             if (ModelState.IsValid && id == varSpartan_User_Rule_Module.User_Rule_Module_Id)
@@ -97,6 +100,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
+        [Authorize]
         public HttpResponseMessage Delete(Int16 id, Int32 Spartan_User_Role)
         {
             Boolean result = false;

@@ -33,6 +33,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, spartan_User_Rule_Object_FunctionList, Configuration.Formatters.JsonFormatter);
         }
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(Int32 startRowIndex, Int32 maximumRows, String where = "", String order = "") 
         {
             Spartan_User_Rule_Object_FunctionPagingModel spartan_User_Rule_Object_FunctionPagingModel = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -52,6 +53,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, spartan_User_Rule_Object_FunctionList, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_User_Rule_Object_Function varSpartan_User_Rule_Object_Function)
         {
             if (ModelState.IsValid)
@@ -74,6 +76,7 @@ namespace Zalrimex.WebApi.Controllers
             }
         }
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(Int32 id, Spartan_User_Rule_Object_Function varSpartan_User_Rule_Object_Function)
         {
             if (ModelState.IsValid && id == varSpartan_User_Rule_Object_Function.User_Rule_Object_Function_Id)
@@ -97,6 +100,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpDelete]
+        [Authorize]
         public HttpResponseMessage Delete(Int32 id, Int32 SpartanUserRule)
         {
             Boolean result = false;

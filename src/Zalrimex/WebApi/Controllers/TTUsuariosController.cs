@@ -41,6 +41,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var lred = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -65,6 +66,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         // POST api/TTUsuarios
+        [Authorize]
         public HttpResponseMessage Post(Zalrimex.Core.Classes.TTUsuarios.TTUsuarios varTTUsuarios)
         {
             try
@@ -97,6 +99,7 @@ namespace Zalrimex.WebApi.Controllers
 
         // PUT api/TTUsuarios/5
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(int id, Zalrimex.Core.Classes.TTUsuarios.TTUsuarios varTTUsuarios)
         {
             try

@@ -170,6 +170,7 @@ namespace Zalrimex.WebApi.Controllers
 		}
 
         [HttpDelete]
+        [Authorize]
         public HttpResponseMessage Delete(int id)
         {
                if (!ModelState.IsValid)

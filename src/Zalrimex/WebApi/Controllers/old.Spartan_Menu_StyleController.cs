@@ -33,6 +33,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpGet]
+        [Authorize]
         public HttpResponseMessage ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "")
         {
             var varSpartan_Menu_Style = service.ListaSelAll(startRowIndex, maximumRows, where, order);
@@ -54,6 +55,7 @@ namespace Zalrimex.WebApi.Controllers
             return Request.CreateResponse(HttpStatusCode.OK, varSpartan_Menu_Style, Configuration.Formatters.JsonFormatter);
         }
 
+        [Authorize]
         public HttpResponseMessage Post(Spartan_Menu_Style varSpartan_Menu_Style)
         {
             if (ModelState.IsValid)
@@ -82,6 +84,7 @@ namespace Zalrimex.WebApi.Controllers
         }
 
         [HttpPut]
+        [Authorize]
         public HttpResponseMessage Put(short id, Spartan_Menu_Style varSpartan_Menu_Style)
         {
             if (ModelState.IsValid && id == varSpartan_Menu_Style.Menu_Style_Id)
