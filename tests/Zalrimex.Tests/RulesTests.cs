@@ -20,7 +20,7 @@ namespace Zalrimex.Tests
         {
             var medico = new Medico { Folio = 12, Nombre = "O'Hara", Activo = true, Alta = new DateTime(2024, 3, 5) };
             string query = MedicosRules.ReplaceQuery("SELECT FLD[Folio], FLD[Nombre], FLD[Activo], FLD[Alta], FLD[Folio] + 1", medico);
-            Assert.Equal("SELECT 12, 'O''Hara', 1, '" + medico.Alta.ToShortDateString() + "', 12 + 1", query);
+            Assert.Equal("SELECT 12, 'O''Hara', 1, '20240305', 12 + 1", query);
             Assert.Equal("SELECT 1", MedicosRules.ReplaceQuery("SELECT 1", null));
         }
     }

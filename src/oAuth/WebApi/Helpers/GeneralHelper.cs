@@ -3,6 +3,7 @@ using System.Web;
 using System.Reflection;
 using System.Data.SqlClient;
 using System.Configuration;
+using System.Globalization;
 
 namespace oAuth.WebApi.Helpers
 {
@@ -28,7 +29,7 @@ namespace oAuth.WebApi.Helpers
             if (info.PropertyType == typeof(DateTime))
             {
                 DateTime tmpValue = (DateTime)obj.GetType().GetProperty(auxMatch).GetValue(obj, null);
-                query = query.Replace(capture, "'"+tmpValue.ToShortDateString()+"'");
+                query = query.Replace(capture, "'"+tmpValue.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+"'");
             }
             return query;
         }
