@@ -6,7 +6,7 @@ namespace Zalrimex.Services.Suplementos
 
     public interface ISuplementosService
     {
-        Suplementos GetByKey(object Key, bool ConRelaciones = false);
+        Suplementos GetByKey(int Key, bool ConRelaciones = false);
         IList<Suplementos> SelAll(bool ConRelaciones = false, string where = "", string order = "");
         IList<Suplementos> SelAllComplete(bool ConRelaciones = false);
         SuplementosPagingModel ListaSelAll(int startRowIndex, int maximumRows, string where = "", string order = "");

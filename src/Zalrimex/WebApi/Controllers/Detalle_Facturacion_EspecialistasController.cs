@@ -218,14 +218,14 @@ namespace Zalrimex.WebApi.Controllers {
         [HttpGet]
         public HttpResponseMessage GetAllTunnel(string user, string password) {
             string temp = new System.Net.WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password) }.DownloadString(baseApi + Detalle_Facturacion_EspecialistasController.ApiControllerUrl + "/GetAll");
-            var dyn = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<List<Detalle_Facturacion_Especialistas>>((string)temp);
+            var dyn = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<List<Detalle_Facturacion_Especialistas>>(temp);
             return this.Request.CreateResponse(HttpStatusCode.OK, dyn, this.Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]
         public HttpResponseMessage GetTunnel(int id, string user, string password) {
             string temp = new System.Net.WebClient { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password) }.DownloadString(baseApi + Detalle_Facturacion_EspecialistasController.ApiControllerUrl + "/Get?id=" + id);
-            Detalle_Facturacion_Especialistas dyn = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Detalle_Facturacion_Especialistas>((string)temp);
+            Detalle_Facturacion_Especialistas dyn = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Detalle_Facturacion_Especialistas>(temp);
             return this.Request.CreateResponse(HttpStatusCode.OK, dyn, this.Configuration.Formatters.JsonFormatter);
         }
 

@@ -183,12 +183,12 @@ namespace Zalrimex.WebApi.Controllers
             {
 
               response = Convert.ToString(service.Update_Datos_Generales(varDetalle_Pagos_Especialistas_Datos_Generales));
-              var _bitacora = BitacoraHelper.GetBitacora(Request, object_id, (int)varDetalle_Pagos_Especialistas_Datos_Generales.Folio, BitacoraHelper.TypeSql.UPDATE, "sp_UpdDetalle_Pagos_Especialistas", new JavaScriptSerializer().Serialize(varDetalle_Pagos_Especialistas_Datos_Generales), true,null);
+              var _bitacora = BitacoraHelper.GetBitacora(Request, object_id, varDetalle_Pagos_Especialistas_Datos_Generales.Folio, BitacoraHelper.TypeSql.UPDATE, "sp_UpdDetalle_Pagos_Especialistas", new JavaScriptSerializer().Serialize(varDetalle_Pagos_Especialistas_Datos_Generales), true,null);
                     serviceBitacora.Insert(_bitacora);
             }
             catch (ServiceException e)
             {
-                var _bitacora = BitacoraHelper.GetBitacora(Request, object_id, (int)varDetalle_Pagos_Especialistas_Datos_Generales.Folio, BitacoraHelper.TypeSql.UPDATE, "sp_UpdDetalle_Pagos_Especialistas", new JavaScriptSerializer().Serialize(varDetalle_Pagos_Especialistas_Datos_Generales), false, e.Message);
+                var _bitacora = BitacoraHelper.GetBitacora(Request, object_id, varDetalle_Pagos_Especialistas_Datos_Generales.Folio, BitacoraHelper.TypeSql.UPDATE, "sp_UpdDetalle_Pagos_Especialistas", new JavaScriptSerializer().Serialize(varDetalle_Pagos_Especialistas_Datos_Generales), false, e.Message);
                 serviceBitacora.Insert(_bitacora);
                 return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
             }

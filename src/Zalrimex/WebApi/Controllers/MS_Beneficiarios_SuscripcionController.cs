@@ -39,7 +39,7 @@ namespace Zalrimex.WebApi.Controllers
 		[Authorize]
 		public HttpResponseMessage Get(int id)
 		{
-			var varMS_Beneficiarios_Suscripcion = service.GetByKey((Int32)id,false);
+			var varMS_Beneficiarios_Suscripcion = service.GetByKey(id,false);
 			return Request.CreateResponse(HttpStatusCode.OK, varMS_Beneficiarios_Suscripcion, Configuration.Formatters.JsonFormatter);
 		}
 

@@ -83,13 +83,13 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     result = Convert.ToString(service.Insert(varMarca));
 
-					var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, Convert.ToInt32(result), BitacoraHelper.TypeSql.INSERT, "sp_InsMarca", new JavaScriptSerializer().Serialize(varMarca), true);
+					var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, Convert.ToInt32(result), BitacoraHelper.TypeSql.INSERT, "sp_InsMarca", new JavaScriptSerializer().Serialize(varMarca), true);
 					serviceBitacora.Insert(BitacoraInsInsert);
 				}
 				catch (ServiceException ex)
 				{
                     /*Bitacora*/
-					var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsMarca", new JavaScriptSerializer().Serialize(varMarca), true);
+					var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsMarca", new JavaScriptSerializer().Serialize(varMarca), true);
 					serviceBitacora.Insert(BitacoraInsInsert);
 
 					return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
@@ -103,7 +103,7 @@ namespace Zalrimex.WebApi.Controllers
                 var errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList();
 
                 /*Bitacora*/
-				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsMarca", new JavaScriptSerializer().Serialize(varMarca), false, String.Join(",", errors.ToArray()));
+				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_InsMarca", new JavaScriptSerializer().Serialize(varMarca), false, String.Join(",", errors.ToArray()));
 				serviceBitacora.Insert(BitacoraInsInsert);
 
 
@@ -122,12 +122,12 @@ namespace Zalrimex.WebApi.Controllers
                 {
                     result = Convert.ToString(service.Update(varMarca));
 
-					var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca), true);
+					var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca), true);
 					serviceBitacora.Insert(BitacoraInsInsert);
 				}
 				catch (ServiceException ex)
 				{
-                    var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca), false, ex.Message);
+                    var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca), false, ex.Message);
                     serviceBitacora.Insert(BitacoraInsInsert);
 					
 					return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
@@ -139,7 +139,7 @@ namespace Zalrimex.WebApi.Controllers
             {
                 // Return the validation errors in the response.
                 var errors = ModelState.SelectMany(m => m.Value.Errors.Select(err => err.ErrorMessage != string.Empty ? err.ErrorMessage : err.Exception.Message)).ToList();
-				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca), false, String.Join(",", errors.ToArray()));
+				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca), false, String.Join(",", errors.ToArray()));
 				serviceBitacora.Insert(BitacoraInsInsert);
 
 				return Request.CreateResponse(HttpStatusCode.BadRequest, errors);
@@ -155,12 +155,12 @@ namespace Zalrimex.WebApi.Controllers
             {
                 result = Convert.ToString(service.Delete(id));
 
-                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMarca", new JavaScriptSerializer().Serialize(id), true);
+                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMarca", new JavaScriptSerializer().Serialize(id), true);
                 serviceBitacora.Insert(BitacoraInsInsert);
             }
             catch (ServiceException ex)
             {
-                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMarca", new JavaScriptSerializer().Serialize(id), false, ex.Message);
+                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, id, BitacoraHelper.TypeSql.DELETE, "sp_DelMarca", new JavaScriptSerializer().Serialize(id), false, ex.Message);
                 serviceBitacora.Insert(BitacoraInsInsert);
 
                 return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
@@ -178,13 +178,13 @@ namespace Zalrimex.WebApi.Controllers
             {
                 result = Convert.ToString(service.Update_Datos_Generales(varMarca_Datos_Generales));
 
-				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, varMarca_Datos_Generales.Clave, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca_Datos_Generales), true);
+				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, varMarca_Datos_Generales.Clave, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca_Datos_Generales), true);
 				serviceBitacora.Insert(BitacoraInsInsert);
 
 			}
             catch (ServiceException ex)
             {
-                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, varMarca_Datos_Generales.Clave, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca_Datos_Generales), false, ex.Message);
+                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, varMarca_Datos_Generales.Clave, BitacoraHelper.TypeSql.UPDATE, "sp_UpdMarca", new JavaScriptSerializer().Serialize(varMarca_Datos_Generales), false, ex.Message);
                 serviceBitacora.Insert(BitacoraInsInsert);
 
 				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);
@@ -214,12 +214,12 @@ namespace Zalrimex.WebApi.Controllers
             {
                 result = Convert.ToString(service.Insert(oMarca));
 
-				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, Convert.ToInt32(result), BitacoraHelper.TypeSql.INSERT, "sp_MarcaGenerateID", new JavaScriptSerializer().Serialize(oMarca), true);
+				var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, Convert.ToInt32(result), BitacoraHelper.TypeSql.INSERT, "sp_MarcaGenerateID", new JavaScriptSerializer().Serialize(oMarca), true);
 				serviceBitacora.Insert(BitacoraInsInsert);
 			}
 			catch (ServiceException ex)
 			{
-                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, (int)object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_MarcaGenerateID", new JavaScriptSerializer().Serialize(oMarca), true);
+                var BitacoraInsInsert = BitacoraHelper.GetBitacora(Request, object_id, 0, BitacoraHelper.TypeSql.INSERT, "sp_MarcaGenerateID", new JavaScriptSerializer().Serialize(oMarca), true);
                 serviceBitacora.Insert(BitacoraInsInsert);
 
 				return Request.CreateResponse(HttpStatusCode.InternalServerError, ex.Message);

@@ -33,7 +33,7 @@ namespace Zalrimex.WebApi.Controllers
         [Authorize]
         public HttpResponseMessage Get(int id)
         {
-            var varMusculos = service.GetByKey((int)id, false);
+            var varMusculos = service.GetByKey(id, false);
             return Request.CreateResponse(HttpStatusCode.OK, varMusculos, Configuration.Formatters.JsonFormatter);
         }
 

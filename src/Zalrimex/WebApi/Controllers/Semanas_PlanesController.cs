@@ -189,7 +189,7 @@ namespace Zalrimex.WebApi.Controllers
             Semanas_Planes_Datos_Generales.Folio = Semanas_PlanesItem.Folio;
             Semanas_Planes_Datos_Generales.Semana = Semanas_PlanesItem.Semana;
             Semanas_Planes_Datos_Generales.Semanas_del_mes = Semanas_PlanesItem.Semanas_del_mes;
-            return Request.CreateResponse(HttpStatusCode.OK, ((Zalrimex.Core.Classes.Semanas_Planes.Semanas_Planes)Semanas_Planes_Datos_Generales), Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, Semanas_Planes_Datos_Generales, Configuration.Formatters.JsonFormatter);
         }
 
         // GET api/Semanas_Planes

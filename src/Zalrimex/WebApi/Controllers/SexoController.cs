@@ -292,7 +292,7 @@ namespace Zalrimex.WebApi.Controllers
             var webPageUrl = baseApi + ApiControllerUrl + "/ListaSelAll?startRowIndex=" + startRowIndex.ToString() + "&maximumRows=" + maximumRows.ToString() + (String.IsNullOrEmpty(Where) ? "" : "&Where=" + Uri.EscapeDataString(Where)) + (String.IsNullOrEmpty(Order) ? "" : "&Order=" + Uri.EscapeDataString(Order));
 
             var result = client.DownloadString(webPageUrl);
-            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent((String)result, System.Text.Encoding.UTF8, "text/plain") };
+            return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(result, System.Text.Encoding.UTF8, "text/plain") };
         }
 
         [HttpPost]

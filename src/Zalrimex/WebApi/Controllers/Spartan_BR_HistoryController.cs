@@ -211,7 +211,7 @@ namespace Zalrimex.WebApi.Controllers
             var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
-            client.Headers = (WebHeaderCollection)authHeaders;
+            client.Headers = authHeaders;
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
             JavaScriptSerializer js = new JavaScriptSerializer();
@@ -229,7 +229,7 @@ namespace Zalrimex.WebApi.Controllers
             var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
-            client.Headers = (WebHeaderCollection)authHeaders;
+            client.Headers = authHeaders;
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
             JavaScriptSerializer js = new JavaScriptSerializer();
@@ -247,7 +247,7 @@ namespace Zalrimex.WebApi.Controllers
             var authHeaders = TokenManager.GetAuthenticationHeader(user, password);
 
             WebClient client = new WebClient();
-            client.Headers = (WebHeaderCollection)authHeaders;
+            client.Headers = authHeaders;
             client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
             string response = client.UploadString(new Uri(baseApi + ApiControllerUrl + "/Delete?id=" + id), "DELETE", "");

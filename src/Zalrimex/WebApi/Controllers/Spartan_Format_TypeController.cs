@@ -195,7 +195,7 @@ namespace Zalrimex.WebApi.Controllers
             client.Headers["Content-Type"] = "application/json";
 
             System.Web.Script.Serialization.JavaScriptSerializer jss = new System.Web.Script.Serialization.JavaScriptSerializer();
-            var data = jss.Serialize((object)emp);
+            var data = jss.Serialize(emp);
 
             var uri = new Uri(baseApi + ApiControllerUrl + "/" + "Post");
             var jsonResult = client.UploadString(uri, "POST", data);
@@ -214,7 +214,7 @@ namespace Zalrimex.WebApi.Controllers
 
 
             System.Web.Script.Serialization.JavaScriptSerializer jss = new System.Web.Script.Serialization.JavaScriptSerializer();
-            var data = jss.Serialize((object)emp);
+            var data = jss.Serialize(emp);
             var uri = new Uri(baseApi + ApiControllerUrl + "/" + "Put?Id=" + emp.FormatTypeId.ToString());
             var jsonResult = client.UploadString(uri, "PUT", data);
             return Request.CreateResponse(HttpStatusCode.OK, jsonResult, Configuration.Formatters.JsonFormatter);

@@ -134,7 +134,7 @@ namespace Zalrimex.WebApi.Controllers
             string strUri = baseApi + ApiControllerUrl + "/GetAll";
             string json_result = wc.DownloadString(strUri);
             var jss = new System.Web.Script.Serialization.JavaScriptSerializer();
-            List<Spartan_Settings> myItems = (List<Spartan_Settings>)jss.Deserialize<List<Spartan_Settings>>(json_result);
+            List<Spartan_Settings> myItems = jss.Deserialize<List<Spartan_Settings>>(json_result);
             return Request.CreateResponse(HttpStatusCode.OK, myItems, Configuration.Formatters.JsonFormatter);
         }
 
@@ -146,7 +146,7 @@ namespace Zalrimex.WebApi.Controllers
             wc.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
             string json_result = wc.DownloadString(baseApi + ApiControllerUrl + "/Get?id=" + id);
             var jss = new System.Web.Script.Serialization.JavaScriptSerializer();
-            Spartan_Settings myItem = (Spartan_Settings)jss.Deserialize<Spartan_Settings>(json_result);
+            Spartan_Settings myItem = jss.Deserialize<Spartan_Settings>(json_result);
             return Request.CreateResponse(HttpStatusCode.OK, myItem, Configuration.Formatters.JsonFormatter);
         }
 

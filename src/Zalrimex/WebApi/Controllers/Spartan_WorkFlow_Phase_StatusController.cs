@@ -138,7 +138,7 @@ namespace Zalrimex.WebApi.Controllers
             var resultString = getClient.DownloadString(baseApi + ApiControllerUrl + "/GetAll");
             var ser = new System.Web.Script.Serialization.JavaScriptSerializer();
             var result = ser.Deserialize<List<Spartan_WorkFlow_Phase_Status>>(resultString);
-            return Request.CreateResponse(HttpStatusCode.OK, result as List<Spartan_WorkFlow_Phase_Status>, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]
@@ -150,7 +150,7 @@ namespace Zalrimex.WebApi.Controllers
             var ser = new System.Web.Script.Serialization.JavaScriptSerializer();
             var result = ser.Deserialize<Spartan_WorkFlow_Phase_Status>(resultString);
 
-            return Request.CreateResponse(HttpStatusCode.OK, result as Spartan_WorkFlow_Phase_Status, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 
         [HttpGet]

@@ -33,7 +33,7 @@ namespace Zalrimex.WebApi.Controllers
         [Authorize]
         public HttpResponseMessage Get(int id)
         {
-            var result = (Spartan_WorkFlow_Roles_by_State)service.GetByKey(id, false);
+            var result = service.GetByKey(id, false);
             return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
         }
 

@@ -45,7 +45,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Get(int id)
         {
             //Consultamos el Suplemento
-            Suplementos result = service.GetByKey((object)id, false);
+            Suplementos result = service.GetByKey(id, false);
             //Creamos y retornamos la respuesta
             return Request.CreateResponse(HttpStatusCode.OK, result,
                 Configuration.Formatters.JsonFormatter);

@@ -46,7 +46,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Get(int id)
         {
             var varTipo_Frecuencia_Notificacion = service.GetByKey(id, false);
-            return Request.CreateResponse(HttpStatusCode.OK, (Tipo_Frecuencia_Notificacion)varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
         }
         /// <summary>
         /// SelAll de Tipo_Frecuencia_Notificacion
@@ -56,7 +56,7 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage GetAll()
         {
             System.Collections.Generic.IList<Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_Notificacion> varTipo_Frecuencia_Notificacion = service.SelAll(false);
-            return Request.CreateResponse(HttpStatusCode.OK, (System.Collections.Generic.IList<Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_Notificacion>)varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
         }
         [Authorize]
         [HttpGet]
@@ -64,7 +64,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             var varTipo_Frecuencia_Notificacion = service.ListaSelAll(startRowIndex, maximumRows, where, order);
             varTipo_Frecuencia_Notificacion.RowCount = service.ListaSelAllCount(where);
-            return Request.CreateResponse(HttpStatusCode.OK, (Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_NotificacionPagingModel)varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
         }
         /// <summary>
         /// Select Tipo_Frecuencia_Notificacions
@@ -74,13 +74,13 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage GetAllComplete()
         {
             System.Collections.Generic.IList<Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_Notificacion> varTipo_Frecuencia_Notificacion = service.SelAllComplete(false);
-            return Request.CreateResponse(HttpStatusCode.OK, (System.Collections.Generic.IList<Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_Notificacion>)varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
         }
         [Authorize]
         public HttpResponseMessage GetAll(string @where, string order)
         {
             IList<Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_Notificacion> varTipo_Frecuencia_Notificacion = service.SelAll(false, where, order);
-            return Request.CreateResponse(HttpStatusCode.OK, (IList<Zalrimex.Core.Classes.Tipo_Frecuencia_Notificacion.Tipo_Frecuencia_Notificacion>)varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, varTipo_Frecuencia_Notificacion, Configuration.Formatters.JsonFormatter);
         }
         #region POST
         /// <summary>

@@ -63,7 +63,7 @@ namespace Zalrimex.WebApi.Controllers
         public Tipo_de_VigenciaController(ITipo_de_VigenciaService service, ISpartan_Bitacora_SQLService bitacoraService)
         {
             this.service = service;
-            this.serviceBitacora = (ISpartan_Bitacora_SQLService)bitacoraService;
+            this.serviceBitacora = bitacoraService;
             this.baseApi = System.Configuration.ConfigurationManager.AppSettings["DBBaseURL"].ToString();
             ApiControllerUrl = "api/Tipo_de_Vigencia";
         }

@@ -286,7 +286,7 @@ namespace Zalrimex.WebApi.Controllers
             string result = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader
                 (user, password) }.DownloadString(baseApi + ApiControllerUrl + "/GetAll");
 
-            List<Tipos_de_Actividades> varList = (List<Tipos_de_Actividades>)(new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<List<Tipos_de_Actividades>>(result));
+            List<Tipos_de_Actividades> varList = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<List<Tipos_de_Actividades>>(result);
             return Request.CreateResponse(HttpStatusCode.OK, varList, Configuration.Formatters.JsonFormatter);
         }
 
@@ -295,7 +295,7 @@ namespace Zalrimex.WebApi.Controllers
         {
             string result = new WebClient() { Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader
                 (user, password) }.DownloadString(baseApi + ApiControllerUrl + "/Get?id=" + id.ToString());
-            Tipos_de_Actividades varTipos_de_Actividades = (Tipos_de_Actividades)(new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Tipos_de_Actividades>(result));
+            Tipos_de_Actividades varTipos_de_Actividades = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Tipos_de_Actividades>(result);
             return Request.CreateResponse(HttpStatusCode.OK, varTipos_de_Actividades, Configuration.Formatters.JsonFormatter);
         }
 

@@ -231,7 +231,7 @@ namespace Zalrimex.WebApi.Controllers
 		 public HttpResponseMessage Get_Datos_Generales(int id)
 		 {
 			// Lógica para regresar datos de la entidad
-			 Tipos_de_Vendedor varTipos_de_Vendedor= service.ListaSelAll(1,1, "Tipos_de_Vendedor.Clave='" + ((int)id).ToString() + "'","").Tipos_de_Vendedors.First();			
+			 Tipos_de_Vendedor varTipos_de_Vendedor= service.ListaSelAll(1,1, "Tipos_de_Vendedor.Clave='" + id.ToString() + "'","").Tipos_de_Vendedors.First();			
 			// Lógica de limpieza para regresar vista con sólo datos de la vista requeridos
 			 Tipos_de_Vendedor varTipos_de_Vendedor_Datos_Generales = new Tipos_de_Vendedor();
 			varTipos_de_Vendedor_Datos_Generales.Clave= varTipos_de_Vendedor.Clave;
