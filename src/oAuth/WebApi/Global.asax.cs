@@ -455,8 +455,7 @@ namespace oAuth.WebApi
             _Container.Register<Zalrimex.Core.Data.IDataProvider>(x =>
             {
                 var dataProviderManager = x.Resolve<BaseDataProviderManager>();
-                var dataProvider = dataProviderManager.LoadDataProvider();
-                return dataProvider;
+                return dataProviderManager.LoadDataProvider();
             })
             .As<Zalrimex.Core.Data.IDataProvider>()
             .InstancePerLifetimeScope();
@@ -878,7 +877,7 @@ namespace oAuth.WebApi
             _Container.RegisterType<Detalle_de_Maximos_por_Semana_de_SuscripcionService>().As<IDetalle_de_Maximos_por_Semana_de_SuscripcionService>().InstancePerLifetimeScope();
             _Container.RegisterType<ZalrimexFileService>().As<IZalrimexFileService>().InstancePerLifetimeScope();
 
-            // VI) Finally, register ALL API Controllers directly in this assembly
+            // Finally, register ALL API Controllers directly in this assembly
             GlobalConfiguration.Configuration.EnsureInitialized();
             // Web API reads DependencyResolver when it creates controllers for each request, so
             // assigning it after EnsureInitialized still takes effect.
