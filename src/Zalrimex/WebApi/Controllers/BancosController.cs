@@ -59,13 +59,13 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Get(int id)
         {
             // Obtenemos el resultado de la lista de registros
-            Zalrimex.Core.Classes.Bancos.Bancos list = service.GetByKey(id, false);
+            Zalrimex.Core.Classes.Bancos.Bancos item = service.GetByKey(id, false);
 
             /* 	Esecificamos el Request, lo que nos regresara la lista, 
 				respuesta OK
 				y especificamos que la coleccion 
 			*/
-            return Request.CreateResponse(HttpStatusCode.OK, list, Configuration.Formatters.JsonFormatter);
+            return Request.CreateResponse(HttpStatusCode.OK, item, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

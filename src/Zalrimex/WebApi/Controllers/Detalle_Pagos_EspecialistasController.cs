@@ -41,8 +41,8 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Get(int id)
         {
 
-            var list = service.GetByKey(id,false);
-            return Request.CreateResponse(HttpStatusCode.OK, list, Configuration.Formatters.JsonFormatter);
+            var item = service.GetByKey(id,false);
+            return Request.CreateResponse(HttpStatusCode.OK, item, Configuration.Formatters.JsonFormatter);
         }
 
         [Authorize]

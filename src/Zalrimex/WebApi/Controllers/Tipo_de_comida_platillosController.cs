@@ -53,10 +53,10 @@ namespace Zalrimex.WebApi.Controllers
         public HttpResponseMessage Get(Int32 id)
         {
             //Obtiene una entidad por medio del Id
-            var list = service.GetByKey(id);
+            var item = service.GetByKey(id);
 
             //Crea el HttpResponseMessage que sera retornado
-            var response = Request.CreateResponse<Tipo_de_comida_platillos>(HttpStatusCode.OK, list, Configuration.Formatters.JsonFormatter);
+            var response = Request.CreateResponse<Tipo_de_comida_platillos>(HttpStatusCode.OK, item, Configuration.Formatters.JsonFormatter);
 
             return response;
         }
