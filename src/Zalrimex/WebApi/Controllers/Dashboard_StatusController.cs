@@ -300,7 +300,7 @@ namespace Zalrimex.WebApi.Controllers
 			System.Net.WebClient Client = new System.Net.WebClient();
 			Client.Headers = oAuth.WebAPI.Consumer.TokenManager.GetAuthenticationHeader(user, password);
 			Client.Headers["Content-Type"] = "application/json";
-			string result = Client.UploadString(new Uri(serviceURL + "/Delete?id=" + id), method);
+			string result = Client.UploadString(new Uri(serviceURL + "/Delete?id=" + id), method, "");
 			return Request.CreateResponse(HttpStatusCode.OK, result, Configuration.Formatters.JsonFormatter);
 		}
 		#endregion
