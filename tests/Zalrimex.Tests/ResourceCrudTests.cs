@@ -85,6 +85,11 @@ namespace Zalrimex.Tests
                 string both = name + "." + key.Name + " in ('" + id1 + "','" + id2 + "')";
                 var filtered = api.Get(url + "GetAll?where=" + Uri.EscapeDataString(both) + "&order=" + key.Name + "%20desc");
                 Assert.Equal(new[] { id2, id1 }, filtered.Select(r => r[key.Name].ToString()));
+                // where and order name only this table's columns: a subquery on another table is refused
+                Assert.Equal(HttpStatusCode.InternalServerError, api.Send(HttpMethod.Get, url + "GetAll?where="
+                    + Uri.EscapeDataString(key.Name + " IN (SELECT Id_User FROM Spartan_User)") + "&order=").StatusCode);
+                Assert.Equal(HttpStatusCode.InternalServerError, api.Send(HttpMethod.Get, url + "GetAll?where=&order="
+                    + Uri.EscapeDataString("(SELECT COUNT(*) FROM Spartan_User)")).StatusCode);
                 if (controller.GetMethods().Any(m => m.Name == "ListaSelAll" && m.GetParameters().Any(p => p.Name == "startRowIndex")))
                 {
                     var page = api.Get(url + "ListaSelAll?startRowIndex=2&maximumRows=1&where=" + Uri.EscapeDataString(both) + "&order=" + key.Name);

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Zalrimex.Core.Data;
 using Zalrimex.Core.Exceptions.Service;
 
@@ -12,7 +14,7 @@ namespace Zalrimex.Data.EF
 {
     /// <summary>
     /// Repositorio de una entidad: tabla = nombre de la clase, columnas = propiedades escalares públicas,
-    /// llave = la propiedad [Key]. Los valores van como parámetros; where y order se agregan como llegan.
+    /// llave = la propiedad [Key]. Los valores van como parámetros; where y order del cliente se revisan (Tabla.Donde, Tabla.Orden).
     /// </summary>
     public class EFRepository<T> : IRepository<T> where T : class, new()
     {
@@ -31,19 +33,24 @@ namespace Zalrimex.Data.EF
 
         public IList<T> Select(string where, string order, bool conRelaciones, params object[] valores)
         {
-            return Ejecuta(() => tabla.Lee(context, tabla.Comando(context, tabla.Consulta(where, order), valores), conRelaciones).Cast<T>().ToList());
+            var parametros = valores.ToList();
+            string sql = tabla.Consulta(where, order, parametros);
+            return Ejecuta(() => tabla.Lee(context, tabla.Comando(context, sql, parametros.ToArray()), conRelaciones).Cast<T>().ToList());
         }
 
         public IList<T> Page(int startRowIndex, int maximumRows, string where, string order)
         {
-            string sql = tabla.Consulta(where, string.IsNullOrEmpty(order) ? tabla.Llave.Name : order)
+            var parametros = new List<object>();
+            string sql = tabla.Consulta(where, string.IsNullOrEmpty(order) ? tabla.Llave.Name : order, parametros)
                 + " OFFSET " + Math.Max(startRowIndex - 1, 0) + " ROWS FETCH NEXT " + maximumRows + " ROWS ONLY";
-            return Ejecuta(() => tabla.Lee(context, tabla.Comando(context, sql), true).Cast<T>().ToList());
+            return Ejecuta(() => tabla.Lee(context, tabla.Comando(context, sql, parametros.ToArray()), true).Cast<T>().ToList());
         }
 
         public int Count(string where)
         {
-            return Ejecuta(() => Convert.ToInt32(tabla.Comando(context, "SELECT COUNT(*) FROM " + tabla.Nombre + Tabla.Donde(where)).ExecuteScalar()));
+            var parametros = new List<object>();
+            string sql = "SELECT COUNT(*) FROM " + tabla.Nombre + tabla.Donde(where, parametros);
+            return Ejecuta(() => Convert.ToInt32(tabla.Comando(context, sql, parametros.ToArray()).ExecuteScalar()));
         }
 
         public object Insert(T entity)
@@ -137,14 +144,86 @@ namespace Zalrimex.Data.EF
             return valor == null || "".Equals(valor) || (valor.GetType().IsValueType && valor.Equals(Activator.CreateInstance(valor.GetType())));
         }
 
-        public static string Donde(string where)
+        private static readonly Regex pieza = new Regex(@"\s+|'(?:[^']|'')*'|-?\d+(?:\.\d+)?|[A-Za-z_]\w*(?:\.[A-Za-z_]\w*)?|<>|!=|<=|>=|[=<>(),]");
+        private static readonly HashSet<string> palabras = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "AND", "OR", "NOT", "LIKE", "IN", "IS", "NULL", "BETWEEN" };
+
+        /// <summary>
+        /// Un where con valores es del servicio mismo y los nombra (@p0, @p1...). Sin ellos viene del cliente y solo lleva
+        /// columnas de la tabla (Columna o Tabla.Columna), comparaciones, paréntesis y AND OR NOT LIKE IN IS NULL BETWEEN;
+        /// cada literal ('texto' o número) va a valores como parámetro, con el tipo de la última columna nombrada.
+        /// </summary>
+        public string Donde(string where, List<object> valores)
         {
-            return string.IsNullOrWhiteSpace(where) ? "" : " WHERE " + where;
+            if (string.IsNullOrWhiteSpace(where))
+                return "";
+            if (valores.Count > 0)
+                return " WHERE " + where;
+            var sql = new List<string>();
+            PropertyInfo columna = null;
+            int fin = 0;
+            for (Match m = pieza.Match(where); m.Success && m.Index == fin; m = m.NextMatch())
+            {
+                string t = m.Value;
+                fin += t.Length;
+                if (char.IsWhiteSpace(t[0]) || palabras.Contains(t) || !(char.IsLetter(t[0]) || t[0] == '_'))
+                {
+                    if (t[0] == '\'' || char.IsDigit(t[t.Length - 1]))
+                    {
+                        sql.Add("@p" + valores.Count);
+                        valores.Add(Valor(t[0] == '\'' ? t.Substring(1, t.Length - 2).Replace("''", "'") : t, columna));
+                    }
+                    else if (!char.IsWhiteSpace(t[0]))
+                        sql.Add(t);
+                }
+                else if ((columna = Columna(t)) != null)
+                    sql.Add(t);
+                else
+                    fin = -1;
+            }
+            if (fin != where.Length)
+                throw new ServiceException("Filtro no válido: " + where, null);
+            return " WHERE " + string.Join(" ", sql);
         }
 
-        public string Consulta(string where, string order)
+        private static object Valor(string texto, PropertyInfo columna)
         {
-            return "SELECT * FROM " + Nombre + Donde(where) + (string.IsNullOrWhiteSpace(order) ? "" : " ORDER BY " + order);
+            var destino = columna == null ? typeof(string) : Nullable.GetUnderlyingType(columna.PropertyType) ?? columna.PropertyType;
+            try
+            {
+                return destino == typeof(string) ? texto : Convert.ChangeType(texto, destino, CultureInfo.InvariantCulture);
+            }
+            catch (Exception ex)
+            {
+                throw new ServiceException("Valor no válido para " + columna.Name + ": " + texto, ex);
+            }
+        }
+
+        private PropertyInfo Columna(string nombre)
+        {
+            int punto = nombre.IndexOf('.');
+            if (punto >= 0 && !string.Equals(nombre.Substring(0, punto), Nombre, StringComparison.OrdinalIgnoreCase))
+                return null;
+            return Columnas.FirstOrDefault(c => string.Equals(c.Name, nombre.Substring(punto + 1), StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// order: columnas de la tabla separadas por coma, cada una con ASC o DESC opcional
+        /// </summary>
+        public string Orden(string order)
+        {
+            return string.Join(", ", order.Split(',').Select(parte =>
+            {
+                var partes = parte.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (partes.Length == 0 || partes.Length > 2 || Columna(partes[0]) == null
+                    || (partes.Length == 2 && !partes[1].Equals("ASC", StringComparison.OrdinalIgnoreCase) && !partes[1].Equals("DESC", StringComparison.OrdinalIgnoreCase)))
+                    throw new ServiceException("Orden no válido: " + order, null);
+                return string.Join(" ", partes);
+            }));
+        }
+
+        public string Consulta(string where, string order, List<object> valores)
+        {
+            return "SELECT * FROM " + Nombre + Donde(where, valores) + (string.IsNullOrWhiteSpace(order) ? "" : " ORDER BY " + Orden(order));
         }
 
         public IDbCommand Comando(IDbContext context, string sql, params object[] valores)
